@@ -1,0 +1,26 @@
+using Newtonsoft.Json;
+
+namespace EigenbelegToolAlpha.APIHandler.BackMarket.Models
+{
+    public class BackMarketClient
+    {
+        [JsonProperty("id")]
+        public int Id { get; set; }
+
+        [JsonProperty("username")]
+        public string Username { get; set; }
+
+        [JsonProperty("first_name")]
+        public string FirstName { get; set; }
+
+        [JsonProperty("last_name")]
+        public string LastName { get; set; }
+
+        [JsonProperty("email")]
+        public string Email { get; set; }
+
+        [JsonProperty("country_code")]
+        public string CountryCode { get; set; }
+    }
+
+}

@@ -1,0 +1,11 @@
+using Newtonsoft.Json;
+
+namespace EigenbelegToolAlpha.APIHandler.BackMarket.Models
+{
+    public class BackMarketReturnLabel
+    {
+        [JsonProperty("merchant")]
+        public BackMarketMerchant Merchant { get; set; }
+    }
+
+}

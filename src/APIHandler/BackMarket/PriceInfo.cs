@@ -1,0 +1,14 @@
+using Newtonsoft.Json;
+
+namespace EigenbelegToolAlpha.APIHandler.BackMarket
+{
+    public class PriceInfo
+    {
+        [JsonProperty("amount")]
+        public string Amount { get; set; }
+
+        [JsonProperty("currency")]
+        public string Currency { get; set; }
+    }
+
+}

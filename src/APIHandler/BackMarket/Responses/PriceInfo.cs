@@ -1,0 +1,13 @@
+using Newtonsoft.Json;
+
+namespace EigenbelegToolAlpha.APIHandler.BackMarket.Responses
+{
+    public class PriceInfo
+    {
+        [JsonProperty("amount")]
+        public string Amount { get; set; }
+
+        [JsonProperty("currency")]
+        public string Currency { get; set; }
+    }
+}

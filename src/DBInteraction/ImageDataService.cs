@@ -1,0 +1,12 @@
+using EigenbelegToolAlpha.Models;
+
+namespace EigenbelegToolAlpha.DBInteraction
+{
+    public class ImageDataService
+    {
+        public ImageDataService()
+        {
+        }
+
+    }
+}

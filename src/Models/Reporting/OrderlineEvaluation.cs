@@ -1,0 +1,7 @@
+namespace EigenbelegToolAlpha.Models.Reporting
+{
+    public class OrderlineEvaluation
+    {
+        public int MyProperty {  get; set; }
+    }
+}

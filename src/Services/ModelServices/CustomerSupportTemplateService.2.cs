@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Data;
+using EigenbelegToolAlpha.DBInteraction;
+using EigenbelegToolAlpha.Models;
+using EigenbelegToolAlpha.Models.CustomerSupport;
+
+namespace EigenbelegToolAlpha.Services.ModelServices
+{
+    /// <summary>
+    /// Pass-through service for customer support templates, forwarding every call to the data
+    /// service.
+    /// </summary>
+    public class CustomerSupportTemplateService
+    {
+        private readonly CustomerSupportTemplateDataService _dataService;
+        private DBManager _dbManager;
+
+        public CustomerSupportTemplateService(DBManager dbManager)
+        {
+            this._dbManager = dbManager;
+            this._dataService = new CustomerSupportTemplateDataService(dbManager);
+        }
+
+        public CustomerSupportTemplate GetTemplateById(int id)
+        {
+            return _dataService.GetTemplateById(id);
+        }
+
+        public DataTable GetAllTemplates()
+        {
+            return _dataService.GetAllTemplates();
+        }
+
+        public List<CustomerSupportTemplate> GetAllTemplatesAsList()
+        {
+            return _dataService.GetAllTemplatesAsList();
+        }
+
+        public void AddTemplate(CustomerSupportTemplate template)
+        {
+            _dataService.CreateTemplate(template);
+        }
+
+        public void UpdateTemplate(CustomerSupportTemplate template)
+        {
+            _dataService.UpdateTemplate(template);
+        }
+
+        public void DeleteTemplate(int id)
+        {
+            _dataService.DeleteTemplate(id);
+        }
+    }
+}
