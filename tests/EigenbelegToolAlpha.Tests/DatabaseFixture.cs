@@ -1,0 +1,35 @@
+using System.Configuration;
+using System.IO;
+using MySql.Data.MySqlClient;
+using Xunit;
+
+namespace EigenbelegToolAlpha.Tests
+{
+    /// <summary>Builds the test databases from db/schema.sql once per test run.</summary>
+    public class DatabaseFixture
+    {
+        public DatabaseFixture()
+        {
+            foreach (string name in new[] { "EigenbelegDb", "JalvizoDb" })
+            {
+                var builder = new MySqlConnectionStringBuilder(ConfigurationManager.ConnectionStrings[name].ConnectionString);
+                string database = builder.Database;
+                builder.Database = "";
+                builder.AllowUserVariables = true;
+                using (var conn = new MySqlConnection(builder.ConnectionString))
+                {
+                    conn.Open();
+                    new MySqlCommand($"DROP DATABASE IF EXISTS `{database}`; CREATE DATABASE `{database}` CHARACTER SET utf8mb4; USE `{database}`;", conn).ExecuteNonQuery();
+                    new MySqlScript(conn, File.ReadAllText(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "schema.sql"))).Execute();
+                }
+            }
+            DBManager.connString = ConfigurationManager.ConnectionStrings["EigenbelegDb"].ConnectionString;
+            DBManager._connString = DBManager.connString;
+        }
+    }
+
+    [CollectionDefinition("Database")]
+    public class DatabaseCollection : ICollectionFixture<DatabaseFixture>
+    {
+    }
+}
