@@ -1,5 +1,4 @@
 using EigenbelegToolAlpha.ConstsAndEnums;
-using EigenbelegToolAlpha.CRUD;
 using System.Diagnostics.Eventing.Reader;
 using System.Runtime.CompilerServices;
 

@@ -1,9 +1,6 @@
-using EigenbelegToolAlpha.GoogleStuff;
 using ExcelDataReader;
-using Google.Apis.Sheets.v4.Data;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Org.BouncyCastle.Ocsp;
 using RestSharp;
 using System;
 using System.Collections.Generic;
@@ -18,8 +15,6 @@ using System.Threading.Tasks;
 using System.Transactions;
 using System.Windows.Forms;
 using System.Windows.Media;
-using WIAHelper;
-using XmlManager;
 
 
 namespace EigenbelegToolAlpha

@@ -1,6 +1,5 @@
 using EigenbelegToolAlpha.ConstsAndEnums;
 using Newtonsoft.Json.Linq;
-using NodaTime;
 using System.Linq;
 using System.Security.Cryptography;
 using Org.BouncyCastle.Asn1.X509;

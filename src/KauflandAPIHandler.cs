@@ -1,4 +1,3 @@
-using Google.Cloud.Storage.V1;
 using RestSharp;
 using System;
 using System.Collections.Generic;
@@ -11,13 +10,8 @@ using System.Text;
 using System.Windows.Forms;
 using EigenbelegToolAlpha.APIHandler;
 using EigenbelegToolAlpha.APIHandler.BackMarket;
-using EigenbelegToolAlpha.APIHandler.Kaufland.HelperClasses;
 using EigenbelegToolAlpha.APIHandler.Kaufland.Models;
 using EigenbelegToolAlpha.APIHandler.Kaufland.Responses;
-using EigenbelegToolAlpha.APIHandler.Kaufland.Strukturen.Basis;
-using EigenbelegToolAlpha.APIHandler.Kaufland.Strukturen.Orders;
-using EigenbelegToolAlpha.APIHandler.Kaufland.Strukturen.Ticket;
-using Google.Apis.Auth.OAuth2;
 using HtmlAgilityPack;
 using Newtonsoft.Json;
 
@@ -25,7 +19,7 @@ using Newtonsoft.Json;
 public class KauflandAPIHandler
 {
     private readonly HttpClient _httpClient;
-    private const string _baseUrl = "https://sellerapi.kaufland.com/v2";
+    private static readonly string _baseUrl = System.Configuration.ConfigurationManager.AppSettings["KauflandBaseUrl"] ?? "https://sellerapi.kaufland.com/v2";
     private const string _clientKey = "YOUR_CLIENT_KEY";
     private const string _secretKey = "YOUR_SECRET_KEY";
 

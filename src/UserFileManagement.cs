@@ -4,17 +4,9 @@ using System.Windows.Forms;
 using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Models;
-using Google.Cloud.Storage.V1;
 using System.Security.Policy;
-using EigenbelegToolAlpha.GoogleDrivePckg;
-using Google.Apis.Http;
-using EigenbelegToolAlpha.Excel;
 using MySql.Data.MySqlClient;
-using EigenbelegToolAlpha.Control;
-using EigenbelegToolAlpha.CSV;
 using System.Drawing.Imaging;
-using PdfiumViewer;
-using EigenbelegToolAlpha.WooCommercePlugin;
 
 namespace EigenbelegToolAlpha
 {

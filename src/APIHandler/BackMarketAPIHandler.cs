@@ -18,16 +18,16 @@ namespace EigenbelegToolAlpha.APIHandler
 {
     public class BackMarketAPIHandler
     {
-        private readonly string _baseUrl = "https://www.backmarket.fr/ws";
+        private readonly string _baseUrl = System.Configuration.ConfigurationManager.AppSettings["BackMarketBaseUrl"] ?? "https://www.backmarket.fr/ws";
         private readonly string _apiKey;
         private readonly string _userAgent;
         private readonly RestClient _restClient;
 
-        public BackMarketAPIHandler()
+        public BackMarketAPIHandler(bool jalvizo = false)
         {
             var credentials = CredentialsLoader.Load("http://203.0.113.10/app.publish/credentials.json");
 
-            Backmarket mpApi = credentials.MarketplaceApis.Backmarket;
+            Backmarket mpApi = jalvizo ? credentials.MarketplaceApis.BackmarketJalvizo : credentials.MarketplaceApis.Backmarket;
 
             _apiKey = mpApi.ApiKey;
             _userAgent = mpApi.UserAgent;

@@ -31,7 +31,7 @@ namespace EigenbelegToolAlpha.APIHandler
         public List<DatabaseEntryDebtCapital> QueryDatabaseDebtCapital(string databaseId)
         {
             // Die Notion API-Endpunkt zur Abfrage einer Datenbank
-            string url = $"https://api.notion.com/v1/databases/{databaseId}/query";
+            string url = $"{System.Configuration.ConfigurationManager.AppSettings["NotionBaseUrl"] ?? "https://api.notion.com/v1"}/databases/{databaseId}/query";
 
             try
             {
@@ -118,7 +118,7 @@ namespace EigenbelegToolAlpha.APIHandler
         public List<DatabaseEntry> QueryDatabaseRepairManagement(string databaseId)
         {
             // Die Notion API-Endpunkt zur Abfrage einer Datenbank
-            string url = $"https://api.notion.com/v1/databases/{databaseId}/query";
+            string url = $"{System.Configuration.ConfigurationManager.AppSettings["NotionBaseUrl"] ?? "https://api.notion.com/v1"}/databases/{databaseId}/query";
 
             try
             {

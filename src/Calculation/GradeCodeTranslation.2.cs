@@ -44,6 +44,7 @@ namespace EigenbelegToolAlpha.Calculation
             { BuyBackGradeDefinition.Grade.F, "NOT_FUNCTIONAL_CRACKED"}
 
         };
+        public static Dictionary<BuyBackGradeDefinition.Grade, string> gradeToText = fromTextToGrade;
 
         /// <summary>
         /// Listing numbers 0 and 1 both give A, 2 gives B and 3 gives C. 4, 9 and every other

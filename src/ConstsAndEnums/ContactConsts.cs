@@ -7,6 +7,11 @@ namespace EigenbelegToolAlpha.ConstsAndEnums
         public string ProductName { get; set; }
         public string ProductCode { get; set; }
         public string BillingNo { get; set; }
+        public string Shipper { get; set; }
+        /// <summary>
+        /// Price in euro cents (ShoppingCartPdfRequest.Total of a Deutsche Post checkout).
+        /// </summary>
+        public int Amount { get; set; }
     }
     
     public class ShippingProductConsts
@@ -27,6 +32,20 @@ namespace EigenbelegToolAlpha.ConstsAndEnums
 
         public static readonly string germanyCountryCode = "DEU";
         public static readonly string franceCountryCode = "FRA";
+
+        /// <summary>
+        /// ISO 3166 alpha-2 to alpha-3, as the DHL API takes the country; callers fall back to
+        /// "NO_MATCHING_COUNTRY" for a code not listed.
+        /// </summary>
+        public static readonly Dictionary<string, string> Iso2ToIso3 = new Dictionary<string, string>
+        {
+            { "DE", "DEU" }, { "AT", "AUT" }, { "BE", "BEL" }, { "BG", "BGR" }, { "CY", "CYP" }, { "CZ", "CZE" },
+            { "DK", "DNK" }, { "EE", "EST" }, { "ES", "ESP" }, { "FI", "FIN" }, { "FR", "FRA" }, { "GR", "GRC" },
+            { "HR", "HRV" }, { "HU", "HUN" }, { "IE", "IRL" }, { "IT", "ITA" }, { "LT", "LTU" }, { "LU", "LUX" },
+            { "LV", "LVA" }, { "MT", "MLT" }, { "NL", "NLD" }, { "PL", "POL" }, { "PT", "PRT" }, { "RO", "ROU" },
+            { "SE", "SWE" }, { "SI", "SVN" }, { "SK", "SVK" }, { "CH", "CHE" }, { "GB", "GBR" }, { "LI", "LIE" },
+            { "NO", "NOR" }, { "MC", "MCO" }
+        };
 
         public static readonly string productNameKompaktBrief = "Deutsche Post Kompaktbrief";
         public static readonly string productNameGroßbrief = "Deutsche Post Großbrief";
@@ -62,6 +81,7 @@ namespace EigenbelegToolAlpha.ConstsAndEnums
                     {
                         ProductName = productNamePaket, 
                         ProductCode = "V01PAK", 
+                        Shipper = ShippingCompanies.DHL,
                         BillingNo = "YOUR_BILLING_NO_PAKET"
                     }
                 },
@@ -70,6 +90,7 @@ namespace EigenbelegToolAlpha.ConstsAndEnums
                     {
                         ProductName = productNamePaketInternational, 
                         ProductCode = "V53WPAK", 
+                        Shipper = ShippingCompanies.DHL,
                         BillingNo = "YOUR_BILLING_NO_PAKET_INTERNATIONAL"
                     }
                 }, 
@@ -78,6 +99,7 @@ namespace EigenbelegToolAlpha.ConstsAndEnums
                     {
                         ProductName = productNameWarenpost, 
                         ProductCode = "V62WP", 
+                        Shipper = ShippingCompanies.DHL,
                         BillingNo = "YOUR_BILLING_NO_WARENPOST"
                     }
                 }

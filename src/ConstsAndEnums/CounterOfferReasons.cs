@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Runtime.InteropServices.ComTypes;
-using Google.Apis.Sheets.v4.Data;
 
 namespace EigenbelegToolAlpha.ConstsAndEnums
 {

@@ -44,6 +44,7 @@ namespace EigenbelegToolAlpha.ConstsAndEnums
         public static RepairStateDefinition CounterOfferProposed = new RepairStateDefinition("Gegenangebot gestellt", false);
         public static RepairStateDefinition CounterOfferDeclined = new RepairStateDefinition("Gegenangebot abgelehnt", false);
         public static RepairStateDefinition CounterOfferAccepted = new RepairStateDefinition("Gegenangebot angenommen", false);
+        public static RepairStateDefinition BuybackPaid = new RepairStateDefinition(Repair.RepairOrderHistoryEvent.setFreeBuyBackOrder, false);
 
         /// <summary>
         /// Returns all RepairStateDefinition objects that are marked as selectable.
@@ -88,6 +89,8 @@ namespace EigenbelegToolAlpha.ConstsAndEnums
             Value = value;
             IsSelectable = isSelectable;
         }
+
+        public override string ToString() => Value;
     }
 
     public static class SparePartConsts

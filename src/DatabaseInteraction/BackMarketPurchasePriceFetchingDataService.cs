@@ -32,7 +32,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
                 priceEntry.Model,
                 priceEntry.Storage.ToString(),
                 priceEntry.Grade.ToString(),
-                priceEntry.Price.ToString(),
+                priceEntry.Price.ToString(System.Globalization.CultureInfo.InvariantCulture),
                 priceEntry.Market,
                 priceEntry.Date.ToString("yyyy-MM-dd HH:mm:ss")
             };
@@ -51,7 +51,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
                 {
                     Model = row["Model"].ToString(),
                     Storage = Convert.ToInt32(row["Storage"]),
-                    Grade = (BuyBackGradeDefinition.Grade)Convert.ToInt32(row["Grade"]),
+                    Grade = GradeCodeTranslation.saleConvertExcel[row["Grade"].ToString()],
                     Price = Convert.ToDecimal(row["Price"]),
                     Market = row["Market"].ToString(),
                     Date = Convert.ToDateTime(row["Date"])

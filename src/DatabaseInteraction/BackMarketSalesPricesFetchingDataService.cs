@@ -28,7 +28,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
                 entry.Model,
                 entry.Storage.ToString(),
                 entry.OpticalCondition,
-                entry.Price.ToString(),
+                entry.Price.ToString(System.Globalization.CultureInfo.InvariantCulture),
                 entry.Sku,
                 entry.Date.ToString("yyyy-MM-dd HH:mm:ss")
             };

@@ -41,7 +41,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
                 employee.Department,
                 Convert.ToInt32(employee.HasOvertimeAccount).ToString(),  // Convert boolean to int (1 or 0)
                 formattedOvertime,  // Overtime as TimeSpan string
-                employee.FixHoursPerMonth.ToString()  // Fix hours per month
+                employee.FixHoursPerMonth.ToString(System.Globalization.CultureInfo.InvariantCulture)  // Fix hours per month
             };
 
             _dbManager.CreateEntry("Employee", attributes.ToArray(), values.ToArray());
@@ -62,7 +62,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
                 employee.Department,
                 Convert.ToInt32(employee.HasOvertimeAccount).ToString(),  // Convert boolean to int (1 or 0)
                 formattedOvertime,  // Overtime as TimeSpan string
-                employee.FixHoursPerMonth.ToString()  // Fix hours per month
+                employee.FixHoursPerMonth.ToString(System.Globalization.CultureInfo.InvariantCulture)  // Fix hours per month
             };
 
             // The row is chosen by employee.Id; all five columns are overwritten.

@@ -96,10 +96,9 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
             {
                 DataRow row = result.Rows[0];
 
-                // Id is not read from the row here, so the returned object keeps the default Id;
-                // passing it to UpdateProduct would target that Id instead of the stored row.
                 ProductDetails product = new ProductDetails
                 {
+                    Id = Convert.ToInt32(row["Id"]),
                     Model = row["Model"].ToString(),
                     Connectivity = row["Connectivity"].ToString(),
                     RAM = row["RAM"].ToString(),

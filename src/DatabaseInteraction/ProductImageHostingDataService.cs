@@ -101,10 +101,9 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
             if (result.Rows.Count > 0)
             {
                 DataRow row = result.Rows[0];
-                // Id is not copied from the row, so the result keeps the default Id and cannot be
-                // passed to Update or Delete as it stands.
                 return new ProductImageHosting
                 {
+                    Id = Convert.ToInt32(row["Id"]),
                     Model = row["Model"].ToString(),
                     Color = row["Color"].ToString(),
                     Link = row["Link"].ToString()

@@ -28,7 +28,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
                 serviceOrder.PIN,
                 serviceOrder.DateCreated.ToString("yyyy-MM-dd HH:mm:ss"),
                 serviceOrder.Service,
-                serviceOrder.ServiceCost.ToString(),
+                serviceOrder.ServiceCost.ToString(System.Globalization.CultureInfo.InvariantCulture),
                 serviceOrder.CustomerAcquisitionChannel.ToString()
             };
             dbManager.CreateEntry("ServiceOrder", attributes.ToArray(), values.ToArray());
@@ -40,7 +40,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
                 serviceOrder.PIN,
                 serviceOrder.DateCreated.ToString("yyyy-MM-dd HH:mm:ss"),
                 serviceOrder.Service,
-                serviceOrder.ServiceCost.ToString(),
+                serviceOrder.ServiceCost.ToString(System.Globalization.CultureInfo.InvariantCulture),
                 serviceOrder.CustomerAcquisitionChannel.ToString()
             };
             dbManager.UpdateSpecificEntry("ServiceOrder", attributes.ToArray(), values.ToArray(), serviceOrder.Id);

@@ -49,10 +49,9 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
             List<TimeTracking> timeTrackings = new List<TimeTracking>();
             foreach (DataRow row in data.Rows)
             {
-                // Id is not copied from the row, so TimeTracking objects loaded here keep the
-                // default Id.
                 timeTrackings.Add(new TimeTracking
                 {
+                    Id = Convert.ToInt32(row["Id"]),
                     User = row["User"].ToString(),
                     Task = row["Task"].ToString(),
                     Time = TimeSpan.Parse(row["Time"].ToString()),
@@ -79,6 +78,30 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
                 DataRow row = data.Rows[0];
                 return new TimeTracking
                 {
+                    Id = Convert.ToInt32(row["Id"]),
+                    User = row["User"].ToString(),
+                    Task = row["Task"].ToString(),
+                    Time = TimeSpan.Parse(row["Time"].ToString()),
+                    DateCreated = Convert.ToDateTime(row["DateCreated"]),
+                    RepairId = Convert.ToInt32(row["RepairId"])
+                };
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Newest entry (by DateCreated) of the task "Refurbishment" for the repair, or null.
+        /// </summary>
+        public TimeTracking GetLatestRefurbishmentByRepairId(int repairId)
+        {
+            string query = $"SELECT * FROM `TimeTracking` WHERE `Task` = 'Refurbishment' AND `RepairId` = {repairId} ORDER BY `DateCreated` DESC LIMIT 1";
+            DataTable data = _dbManager.GetDataTable(query);
+            if (data.Rows.Count > 0)
+            {
+                DataRow row = data.Rows[0];
+                return new TimeTracking
+                {
+                    Id = Convert.ToInt32(row["Id"]),
                     User = row["User"].ToString(),
                     Task = row["Task"].ToString(),
                     Time = TimeSpan.Parse(row["Time"].ToString()),

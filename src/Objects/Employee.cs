@@ -9,5 +9,7 @@ namespace EigenbelegToolAlpha.Objects
         public string Name { get; set; }
         public string Department { get; set; }
         public bool HasOvertimeAccount { get; set; }
+        public System.TimeSpan OverTimeBalance { get; set; }
+        public decimal FixHoursPerMonth { get; set; }
     }
 }

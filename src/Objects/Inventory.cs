@@ -8,6 +8,7 @@ namespace EigenbelegToolAlpha.Objects
         public int Id { get; set; }
         public int Quantity { get; set; }
         public string SKU { get; set; }
+        public string Category { get; set; }
         public decimal Price { get; set; }
     }
 }

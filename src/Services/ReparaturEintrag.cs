@@ -1,27 +1,15 @@
 using EigenbelegToolAlpha.APIHandler;
 using EigenbelegToolAlpha.Calculation;
-using EigenbelegToolAlpha.Data;
-using EigenbelegToolAlpha.Echarts;
-using EigenbelegToolAlpha.EigenbelegBuilder;
-using EigenbelegToolAlpha.Forms;
-using EigenbelegToolAlpha.Marketplaces;
-using EigenbelegToolAlpha.Model;
 using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Objects.Analytics;
 using EigenbelegToolAlpha.Objects.BackMarketAPI;
-using EigenbelegToolAlpha.Objects.Calculation;
-using EigenbelegToolAlpha.Objects.Management;
-using EigenbelegToolAlpha.OneOffs;
 using EigenbelegToolAlpha.Services.Analytics;
-using IxritorSoftware.Objects.ChannelizeAPI;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using RestSharp;
 using System;
 using System.Net.Http.Headers;
 using System.Windows.Forms;
-using AmazonOrder = EigenbelegToolAlpha.Objects.Analytics.AmazonOrder;
-using Meta = EigenbelegToolAlpha.EigenbelegBuilder.Meta;
 
 namespace EigenbelegToolAlpha.Services
 {

@@ -1,19 +1,10 @@
 using EigenbelegToolAlpha.APIHandler;
 using EigenbelegToolAlpha.Calculation;
-using EigenbelegToolAlpha.Data;
-using EigenbelegToolAlpha.Echarts;
-using EigenbelegToolAlpha.EigenbelegBuilder;
-using EigenbelegToolAlpha.Forms;
-using EigenbelegToolAlpha.Marketplaces;
-using EigenbelegToolAlpha.Model;
 using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Objects.Analytics;
 using EigenbelegToolAlpha.Objects.BackMarketAPI;
 using EigenbelegToolAlpha.Objects.Calculation;
-using EigenbelegToolAlpha.Objects.Management;
-using EigenbelegToolAlpha.OneOffs;
 using EigenbelegToolAlpha.Services.Analytics;
-using IxritorSoftware.Objects.ChannelizeAPI;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using RestSharp;
@@ -28,15 +19,13 @@ using System.Text.RegularExpressions;
 using System.Web;
 using System.Windows.Forms;
 using static OfficeOpenXml.ExcelErrorValue;
-using AmazonOrder = EigenbelegToolAlpha.Objects.Analytics.AmazonOrder;
-using Meta = EigenbelegToolAlpha.EigenbelegBuilder.Meta;
 
 namespace EigenbelegToolAlpha.Services
 {
     public class SalesPrices
     {
         private BackMarketSalesPricesFetchingService _backMarketSalesPricesFetchingService;
-        private readonly BackMarketAPIHandlerNew _backMarketAPIHandlerNew = new BackMarketAPIHandlerNew();
+        private readonly BackMarketAPIHandler _backMarketAPIHandlerNew = new BackMarketAPIHandler();
         DBManager dbManager = new DBManager();
         /// <summary>
         /// DeviceData is never cleared, so a second call on the same instance throws when Add meets

@@ -21,8 +21,8 @@ namespace EigenbelegToolAlpha.APIHandler.DHL
         private readonly string _portoPass;
         private string _accessTokenDP;
         private readonly RestClient _restClient;
-        private readonly string _baseUrl = "https://api-eu.dhl.com/parcel/de/";
-        private readonly string _baseUrlPost = "https://api-eu.dhl.com/post/de";
+        private readonly string _baseUrl = System.Configuration.ConfigurationManager.AppSettings["DhlBaseUrl"] ?? "https://api-eu.dhl.com/parcel/de/";
+        private readonly string _baseUrlPost = System.Configuration.ConfigurationManager.AppSettings["DhlPostBaseUrl"] ?? "https://api-eu.dhl.com/post/de";
 
         public DHLAPIHandler(bool usePost = false)
         {

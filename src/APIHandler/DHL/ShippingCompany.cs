@@ -4,7 +4,6 @@ using ClosedXML.Excel;
 using RestSharp;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using NodaTime;
 using OfficeOpenXml;
 using OfficeOpenXml.Drawing;
 using MySql.Data.MySqlClient;

@@ -1,5 +1,4 @@
 using EigenbelegToolAlpha.APIHandler.DeepL.Responses;
-using EigenbelegToolAlpha.Forms;
 using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Services.Config;
 using Newtonsoft.Json;
@@ -15,7 +14,7 @@ namespace EigenbelegToolAlpha.APIHandler.DeepL
     {
         private readonly string _apiKey;
         private readonly RestClient _restClient;
-        private readonly string _baseUrl = "https://api.deepl.com";
+        private readonly string _baseUrl = System.Configuration.ConfigurationManager.AppSettings["DeepLBaseUrl"] ?? "https://api.deepl.com";
 
         public DeepLAPIHandler()
         {

@@ -12,7 +12,7 @@ namespace EigenbelegToolAlpha.APIHandler.ImgBB
     {
         private readonly RestClient _restClient;
         private readonly string _apiKey = "YOUR_IMGBB_API_KEY";
-        private readonly string _baseUrl = "https://api.imgbb.com/1/upload";
+        private readonly string _baseUrl = System.Configuration.ConfigurationManager.AppSettings["ImgBBBaseUrl"] ?? "https://api.imgbb.com/1/upload";
 
         public ImgBBAPIHandler()
         {

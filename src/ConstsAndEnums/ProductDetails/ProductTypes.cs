@@ -18,5 +18,7 @@ namespace EigenbelegToolAlpha.ConstsAndEnums.ProductDetails
             Smartwatch,
             Laptop,
         };
+
+        public static readonly string[] possibleValues = { Smartphone, Tablet };
     }
 }

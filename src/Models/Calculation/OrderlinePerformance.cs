@@ -17,5 +17,13 @@ namespace EigenbelegToolAlpha.Models.Calculation
         public double CostsTotal { get; set; }
         public List<OrderlinePerformanceCosts> CostsDetailsList { get; set; }
         public int OrderlineId { get; set; }
+        public double PurchasePrice { get; set; }
+        public double PurchasePriceFees { get; set; }
+        public double PurchasePriceWithFees { get; set; }
+        public double SalesPrice { get; set; }
+        public int SalesCycle { get; set; }
+        public int ProcessingCycle { get; set; }
+        public Objects.Device Device { get; set; }
+        public Objects.Order Order { get; set; }
     }
 }

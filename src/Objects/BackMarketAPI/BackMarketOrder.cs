@@ -68,6 +68,9 @@ namespace EigenbelegToolAlpha.Objects.BackMarketAPI
 
         [JsonProperty("country_code")]
         public string CountryCode { get; set; }
+
+        [JsonProperty("is_backship")]
+        public bool IsBackShip { get; set; }
     }
 
     /// <summary>

@@ -14,6 +14,7 @@ namespace EigenbelegToolAlpha.Services.Config
         {
             if (_cached != null)
                 return _cached;
+            url = System.Configuration.ConfigurationManager.AppSettings["CredentialsUrl"] ?? url;
 
             using (var httpClient = new HttpClient())
             {

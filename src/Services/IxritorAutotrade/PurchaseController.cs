@@ -6,7 +6,7 @@ namespace EigenbelegToolAlpha.Services.IxritorAutotrade
 {
     public class PurchaseController
     {
-        private BackMarketAPIHandlerNew _backMarketAPIHandlerNew = new BackMarketAPIHandlerNew();
+        private BackMarketAPIHandler _backMarketAPIHandlerNew = new BackMarketAPIHandler();
         public PurchaseController() { }
 
         public void TurnOffAllListings()

@@ -18,7 +18,7 @@ namespace EigenbelegToolAlpha.Services.IxritorAutotrade
     public class SalesPriceBot
     {
 
-        private BackMarketAPIHandlerNew _backMarketAPIHandlerNew = new BackMarketAPIHandlerNew();
+        private BackMarketAPIHandler _backMarketAPIHandlerNew = new BackMarketAPIHandler();
 
         public SalesPriceBot() { }
 

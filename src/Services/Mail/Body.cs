@@ -1,4 +1,3 @@
-using EigenbelegToolAlpha.Helpers;
 using System;
 using System.Collections.Generic;
 

@@ -3,15 +3,11 @@ using EigenbelegToolAlpha;
 using EigenbelegToolAlpha.APIHandler;
 using EigenbelegToolAlpha.APIHandler.Ebay;
 using EigenbelegToolAlpha.ConstsAndEnums;
-using EigenbelegToolAlpha.ExpensesFileDesigner;
 using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
 using EigenbelegToolAlpha.Services.SalesPriceFetching;
-using EigenbelegToolAlpha.WinForms;
-using EigenbelegToolAlpha.WinForms.EbayProduct;
 using ExcelDataReader;
 using Newtonsoft.Json.Linq;
-using OutlookBilbo;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -151,7 +147,7 @@ namespace EigenbelegToolAlpha.Services.MultiChannel
             Console.WriteLine($"Erstelle Importdatei für {missingDevices.Count} fehlende Geräte...");
 
             var importFileCreator = new EigenbelegToolAlpha.Services.SalesPriceFetching.ImportFileCreatorDE();
-            var apiHandler = new EigenbelegToolAlpha.APIHandler.BackMarketAPIHandlerNew();
+            var apiHandler = new EigenbelegToolAlpha.APIHandler.BackMarketAPIHandler();
             var importListings = new List<EigenbelegToolAlpha.Services.SalesPriceFetching.ImportListingObject>();
 
             foreach (var device in missingDevices)
@@ -490,14 +486,14 @@ namespace EigenbelegToolAlpha.Services.MultiChannel
     {
         private DBManager _dbManager;
         private EigenbelegToolAlpha.Services.OnlyForObjects.InventoryService _inventoryService;
-        private EigenbelegToolAlpha.APIHandler.BackMarketAPIHandlerNew _backMarketAPIHandler;
+        private EigenbelegToolAlpha.APIHandler.BackMarketAPIHandler _backMarketAPIHandler;
         private EigenbelegToolAlpha.APIHandler.Ebay.EbayApiHandler _ebayAPIHandler;
 
         public WholeStockComparer()
         {
             _dbManager = new DBManager();
             _inventoryService = new EigenbelegToolAlpha.Services.OnlyForObjects.InventoryService(_dbManager);
-            _backMarketAPIHandler = new EigenbelegToolAlpha.APIHandler.BackMarketAPIHandlerNew();
+            _backMarketAPIHandler = new EigenbelegToolAlpha.APIHandler.BackMarketAPIHandler();
             _ebayAPIHandler = new EigenbelegToolAlpha.APIHandler.Ebay.EbayApiHandler();
         }
 

@@ -1,6 +1,5 @@
 using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.DatabaseInteraction;
-using EigenbelegToolAlpha.ErrorHandling;
 using EigenbelegToolAlpha.Objects.Analytics;
 using System.Collections.Generic;
 

@@ -1,7 +1,5 @@
 using EigenbelegToolAlpha.APIHandler.Qonto;
 using EigenbelegToolAlpha.DatabaseInteraction;
-using EigenbelegToolAlpha.ErrorHandling;
-using EigenbelegToolAlpha.Forms;
 using EigenbelegToolAlpha.Objects;
 using System.Collections.Generic;
 

@@ -9,7 +9,7 @@ namespace EigenbelegToolAlpha.Services.PayLaterMigration
     public class DBAccessJalvizo
     {
         MySqlConnection conn;
-        public static string connString = "SERVER=203.0.113.10;PORT=3306;Initial Catalog='app_database';username=app_user;password=<DB_PASSWORD>;Pooling=True;";
+        public static string connString = System.Configuration.ConfigurationManager.ConnectionStrings["JalvizoDb"]?.ConnectionString ?? "SERVER=203.0.113.10;PORT=3306;Initial Catalog='app_database';username=app_user;password=<DB_PASSWORD>;Pooling=True;";
 
         public DBAccessJalvizo()
         {

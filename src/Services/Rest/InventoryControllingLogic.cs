@@ -13,7 +13,7 @@ namespace EigenbelegToolAlpha.Services.Rest
     /// </summary>
     public class InventoryControllingLogic
     {
-        BackMarketAPIHandlerNew BackMarketAPIHandlerNew = new BackMarketAPIHandlerNew();
+        BackMarketAPIHandler BackMarketAPIHandlerNew = new BackMarketAPIHandler();
         DoNotDeleteOldListingManagementForm listing = new DoNotDeleteOldListingManagementForm();
         /// <summary>
         /// GetsBackMarket orders.

@@ -11,7 +11,6 @@ using EigenbelegToolAlpha.APIHandler.Qonto;
 using EigenbelegToolAlpha.Models;
 using EigenbelegToolAlpha.Objects.LexOffice;
 using EigenbelegToolAlpha.Services.Rest;
-using EigenbelegToolAlpha.UI.HelperForms;
 using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Objects.LexOffice.Responses;
 using EigenbelegToolAlpha.Services.ModelServices;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using EigenbelegToolAlpha.Objects;
-using EigenbelegToolAlpha.Services.Firebird;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
 using Microsoft.Office.Interop.Excel;
 using Excel = Microsoft.Office.Interop.Excel;

@@ -2,7 +2,6 @@ using EigenbelegToolAlpha.Objects.Analytics;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
 using EigenbelegToolAlpha.Services.SalesPriceFetching;
 using EigenbelegToolAlpha.Objects.Calculation;
-using OutlookBilbo;
 using System;
 using System.Collections.Generic;
 

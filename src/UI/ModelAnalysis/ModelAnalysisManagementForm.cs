@@ -30,7 +30,7 @@ namespace EigenbelegToolAlpha.UI.ModelAnalysis
             new NavBar(this);
             new UIHelper(this);
             InitializeComponent();
-            _grid = UIHelper.SfGridHelper.CreateGrid(this, AutoSizeColumnsMode.AllCellsWithLastColumnFill, 60, 260, 250, 1500, 700, false, 13, 14);
+            _grid = Services.UIHelper.SfGridHelper.CreateGrid(this, AutoSizeColumnsMode.AllCellsWithLastColumnFill, 60, 260, 250, 1500, 700, false, 13, 14);
             _modelAnalyzer = new ModelAnalyzer();
         }
 

@@ -1,5 +1,4 @@
 using EigenbelegToolAlpha.Objects;
-using EigenbelegToolAlpha.Services.UserFileManagement;
 using PdfSharp.Drawing;
 using PdfSharp.Drawing.Layout;
 using PdfSharp.Pdf;

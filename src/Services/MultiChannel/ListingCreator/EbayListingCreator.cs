@@ -1,6 +1,5 @@
 using EigenbelegToolAlpha.APIHandler;
 using EigenbelegToolAlpha.APIHandler.Ebay;
-using EigenbelegToolAlpha.APIHandler.Ebay.Consts;
 using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.Models;
 using EigenbelegToolAlpha.Models.Products;

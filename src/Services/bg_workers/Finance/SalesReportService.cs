@@ -1,11 +1,9 @@
 using EigenbelegToolAlpha.Models;
 using EigenbelegToolAlpha.Objects;
-using EigenbelegToolAlpha.Services.LookUpServices;
 using EigenbelegToolAlpha.Services.ModelServices;
 using EigenbelegToolAlpha.Services.Mail;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
 using EigenbelegToolAlpha.Models.Calculation;
-using EigenbelegToolAlpha.Models.Exceptions;
 using EigenbelegToolAlpha.ConstsAndEnums;
 using UserFileManagement;
 using System;

@@ -1,5 +1,3 @@
-using EigenbelegToolAlpha.Services.bg_workers.finance.sourcing;
-using EigenbelegToolAlpha.Services.bg_workers.finance.sourcing.Buyback;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,3 @@
-using EigenbelegToolAlpha.Services.bg_workers.finance.sourcing;
 using System;
 using System.Collections.Generic;
 using System.IO;

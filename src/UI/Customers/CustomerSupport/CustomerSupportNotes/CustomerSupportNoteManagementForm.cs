@@ -7,7 +7,6 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using MB.Controls;
 using System.Media;
 using EigenbelegToolAlpha.Models.CustomerSupport;
 

@@ -3,9 +3,7 @@ using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Services;
 using MySql.Data.MySqlClient;
 
-using NodaTime;
 
-using Syncfusion.Windows.Forms.Resources;
 
 using System;
 using System.Collections.Generic;
@@ -17,7 +15,6 @@ using EigenbelegToolAlpha.DatabaseInteraction;
 using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Services;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
-using Syncfusion.Windows.Forms.Resources;
 using static EigenbelegToolAlpha.UI.Workflows.ArrivalOfGoods.ArrivalOfGoodsWorkflow;
 using EigenbelegToolAlpha.ConstsAndEnums;
 

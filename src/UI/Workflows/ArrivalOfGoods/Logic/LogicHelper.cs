@@ -4,10 +4,8 @@ using EigenbelegToolAlpha.APIHandler.DeepL;
 using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.Services;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
-using EigenbelegToolAlpha.UI.Workflows.ArrivalOfGoods.Steps;
 using MySql.Data.MySqlClient;
 
-using NodaTime;
 
 using System;
 using System.Collections.Generic;
@@ -15,7 +13,6 @@ using System.Linq;
 using System.Windows.Forms;
 using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.APIHandler;
-using EigenbelegToolAlpha.UI.Workflows.ArrivalOfGoods.Steps;
 using static EigenbelegToolAlpha.UI.Workflows.ArrivalOfGoods.ArrivalOfGoodsWorkflow;
 using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.Calculation;

@@ -1,0 +1,39 @@
+using EigenbelegToolAlpha.Calculation;
+using EigenbelegToolAlpha.ConstsAndEnums;
+using Xunit;
+using static EigenbelegToolAlpha.ConstsAndEnums.BuyBackGradeDefinition;
+
+namespace EigenbelegToolAlpha.Tests
+{
+    public class ConstsTests
+    {
+        [Fact]
+        public void GradeCodesTranslateBothWays()
+        {
+            foreach (var pair in GradeCodeTranslation.purchase)
+            {
+                Assert.Equal(pair.Key, GradeCodeTranslation.gradeToText[pair.Value]);
+            }
+            Assert.Same(GradeCodeTranslation.fromTextToGrade, GradeCodeTranslation.gradeToText);
+            Assert.Equal(Grade.A, GradeCodeTranslation.ConvertListingToGrade(1));
+            Assert.Equal(Grade.C, GradeCodeTranslation.ConvertListingToGrade(3));
+            Assert.Equal(Grade.Unknown, GradeCodeTranslation.ConvertListingToGrade(9));
+        }
+
+        [Fact]
+        public void RepairStateInQueryTextIsItsValue()
+        {
+            Assert.Equal("WHERE `Event` = '2. Getestet'", $"WHERE `Event` = '{RepairStates.Tested}'");
+            Assert.Equal("BuyBack ankauf bezahlt", RepairStates.BuybackPaid.Value);
+        }
+
+        [Fact]
+        public void ColorsComeFromTheModelCatalogAndUnknownModelsHaveNone()
+        {
+            var colors = ProductColors.GetColorsForModel("IPHONE 7");
+            Assert.Contains(ProductColors.Jetblack, colors);
+            Assert.Contains(ProductColors.Schwarz, colors);
+            Assert.Empty(ProductColors.GetColorsForModel("Nokia 3310"));
+        }
+    }
+}

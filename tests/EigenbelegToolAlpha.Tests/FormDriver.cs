@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace EigenbelegToolAlpha.Tests
+{
+    /// <summary>
+    /// Drives a form the way a user does: reads its designer fields and clicks its buttons. Message
+    /// boxes that a click opens are closed at once and their texts collected.
+    /// </summary>
+    public static class FormDriver
+    {
+        public static T Field<T>(object form, string name) where T : class
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+        }
+
+        public static List<string> Click(Button button)
+        {
+            var messages = new List<string>();
+            var known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => !known.Contains(f) && f.Modal).ToList())
+                {
+                    // Mono's message box keeps its text in the field msgbox_text.
+                    var text = dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    messages.Add(text != null ? (string)text.GetValue(dialog) : dialog.Text);
+                    dialog.Close();
+                }
+            };
+            timer.Start();
+            button.PerformClick();
+            timer.Stop();
+            return messages;
+        }
+    }
+}
