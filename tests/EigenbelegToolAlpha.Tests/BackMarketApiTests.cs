@@ -4,7 +4,7 @@ using Xunit;
 
 namespace EigenbelegToolAlpha.Tests
 {
-    [Collection("StandIns")]
+    [Collection("Database")]
     public class BackMarketApiTests
     {
         [Fact]

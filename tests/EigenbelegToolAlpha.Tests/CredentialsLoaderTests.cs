@@ -6,7 +6,7 @@ using Xunit;
 
 namespace EigenbelegToolAlpha.Tests
 {
-    [Collection("StandIns")]
+    [Collection("Database")]
     public class CredentialsLoaderTests
     {
         [Fact]

@@ -28,8 +28,9 @@ namespace EigenbelegToolAlpha.Tests
         }
     }
 
+    /// <summary>Every test of the database or of the stand-ins runs in this one collection, one at a time.</summary>
     [CollectionDefinition("Database")]
-    public class DatabaseCollection : ICollectionFixture<DatabaseFixture>
+    public class DatabaseCollection : ICollectionFixture<DatabaseFixture>, ICollectionFixture<StandInFixture>
     {
     }
 }

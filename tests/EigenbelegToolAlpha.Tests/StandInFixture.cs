@@ -150,9 +150,4 @@ namespace EigenbelegToolAlpha.Tests
                 process.WaitForExit();
         }
     }
-
-    [CollectionDefinition("StandIns")]
-    public class StandInCollection : ICollectionFixture<StandInFixture>
-    {
-    }
 }
