@@ -923,6 +923,10 @@ INSERT IGNORE INTO `Address` (`Id`, `FirstName`, `LastName`, `CompanyName`, `Str
 INSERT IGNORE INTO `MasterData` (`Id`, `CompanyName`, `CompanyNameOfficial`, `VatId`, `AddressId`, `Phone`, `Email`)
     VALUES (1, 'Muster Recommerce', 'Muster Recommerce GmbH', 'DE123456789', 1, '+49 30 1234567', 'info@muster-recommerce.example');
 
+-- The employees whose work times the dashboard lists: the users of MainUserConsts.
+INSERT IGNORE INTO `Employee` (`Id`, `Name`, `Department`, `HasOvertimeAccount`, `OverTimeBalance`, `FixHoursPerMonth`)
+    VALUES (1, 'Alex', 'Verwaltung', 1, '00:00:00', 160), (2, 'Jordan', 'Fulfillment', 1, '00:00:00', 160), (3, 'Sam', 'Refurbishment', 0, '00:00:00', 80);
+
 -- Accessory listing description read by EbayListingDescription (template Id 2).
 INSERT IGNORE INTO `EbayHtmlTemplate` (`Id`, `Name`, `HtmlContent`)
     VALUES (2, 'Zubehör', '<html><body><h1>{title}</h1><p>{shortDescription}</p><div>{description}</div><!-- DYNAMISCHE_BILDER --><p>Preis: {price} EUR</p></body></html>');

@@ -16,6 +16,8 @@ namespace EigenbelegToolAlpha
         /// </summary>
         internal static readonly Dictionary<string, Action<string[]>> Jobs = new Dictionary<string, Action<string[]>>
         {
+            { "OrderSynchronizationJob", jobArgs => new Services.bg_workers.OrderSynchronizationJob().ExecuteSync() },
+            { "OrderCancellationSyncJob", jobArgs => new global::OrderCancellationSyncJob().Execute() },
         };
 
         [STAThread]

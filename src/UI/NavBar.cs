@@ -16,6 +16,10 @@ namespace EigenbelegToolAlpha.UI
         private static readonly (string Text, Func<Form> Open)[] Screens =
         {
             ("Dashboard", () => new UserDashboard()),
+            ("Kundennotizen", () => new Customers.CustomerSupport.CustomerSupportNotes.CustomerSupportNoteManagementForm()),
+            ("Antwortvorlagen", () => new Customers.CustomerSupport.CustomerSupportTemplates.CustomerSupportTemplateManagementForm()),
+            ("Einkäufe", () => new Purchase_Orders.PurchaseOrderManagement()),
+            ("Rücksendungen", () => new Returns.ReturnPriorInformationManagement()),
         };
 
         public NavBar(Form parentForm)

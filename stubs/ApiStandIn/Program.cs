@@ -26,6 +26,8 @@ namespace ApiStandIn
             {
                 { "/app.publish/", CredentialsStandIn.Routes(store) },
                 { "/backmarket/ws/", BackMarketStandIn.Routes(store.Api("backmarket")) },
+                { "/ebay/", EbayStandIn.Routes(store.Api("ebay")) },
+                { "/kaufland/v2/", KauflandStandIn.Routes(store.Api("kaufland")) },
             };
 
             var listener = new HttpListener();

@@ -19,6 +19,12 @@ namespace EigenbelegToolAlpha.Tests
 
         public static List<string> Click(Button button)
         {
+            return Click(button.PerformClick);
+        }
+
+        /// <summary>Runs a click that is not a button's (e.g. a grid cell) the same way.</summary>
+        public static List<string> Click(Action click)
+        {
             var messages = new List<string>();
             var known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             var timer = new Timer { Interval = 50 };
@@ -33,7 +39,7 @@ namespace EigenbelegToolAlpha.Tests
                 }
             };
             timer.Start();
-            button.PerformClick();
+            click();
             timer.Stop();
             return messages;
         }

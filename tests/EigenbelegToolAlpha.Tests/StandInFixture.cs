@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Text.RegularExpressions;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -17,7 +14,8 @@ namespace EigenbelegToolAlpha.Tests
 {
     /// <summary>
     /// Starts the HTTP stand-in (stubs/ApiStandIn, with StandInData.json) and the SMTP stand-in (stubs/SmtpStandIn)
-    /// once per test run on free ports and points the appSettings (CredentialsUrl, *BaseUrl) at them.
+    /// once per test run: the API stand-in on the port of the appSettings (CredentialsUrl, *BaseUrl), the SMTP
+    /// stand-in on a free port that the stand-in's credentials name.
     /// The stand-ins are built through the ProjectReferences of the test project.
     /// </summary>
     public class StandInFixture
@@ -43,7 +41,7 @@ namespace EigenbelegToolAlpha.Tests
                 if (!File.Exists(Path.Combine(CertDir, "server.pfx")))
                     Run("bash", $"\"{Path.Combine(stubs, "install-certs.sh")}\"");
 
-                int apiPort = FreePort(), smtpPort = FreePort();
+                int apiPort = new Uri(ConfigurationManager.AppSettings["CredentialsUrl"]).Port, smtpPort = FreePort();
                 string work = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "eigenbeleg-standins-" + apiPort)).FullName;
                 var data = JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "StandInData.json")));
                 data["credentials"]["Email"]["SmtpPort"] = smtpPort;
@@ -55,28 +53,6 @@ namespace EigenbelegToolAlpha.Tests
                 AppDomain.CurrentDomain.DomainUnload += (s, e) => Stop();
                 Start(stubs, "ApiStandIn", $"\"{dataFile}\" {apiPort}", apiPort, work);
                 Start(stubs, "SmtpStandIn", $"\"{MailFolder}\" {smtpPort} \"{Path.Combine(CertDir, "server.pfx")}\"", smtpPort, work);
-
-                foreach (string key in ConfigurationManager.AppSettings.AllKeys)
-                    SetSetting(key, Regex.Replace(ConfigurationManager.AppSettings[key], @"^http://127\.0\.0\.1:\d+/", $"http://127.0.0.1:{apiPort}/"));
-            }
-        }
-
-        /// <summary>Changes an appSetting for this test run (in memory; the settings are read-only at run time).</summary>
-        public static void SetSetting(string key, string value)
-        {
-            if (Type.GetType("Mono.Runtime") == null)
-            {
-                // .NET Framework: one cached, read-only collection
-                NameValueCollection settings = ConfigurationManager.AppSettings;
-                typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
-                settings[key] = value;
-            }
-            else
-            {
-                // Mono: a new collection on each read, built from the cached configuration
-                object system = typeof(ConfigurationManager).GetProperty("ConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-                var config = (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system);
-                config.AppSettings.Settings[key].Value = value;
             }
         }
 

@@ -8,7 +8,6 @@ using System.Linq;
 using EigenbelegToolAlpha.APIHandler;
 using EigenbelegToolAlpha.APIHandler.Ebay;
 using EigenbelegToolAlpha.APIHandler.Kaufland.Models;
-using EigenbelegToolAlpha.Objects.KauflandAPI;
 using Order = EigenbelegToolAlpha.Objects.Order;
 
 namespace EigenbelegToolAlpha.Services.bg_workers
@@ -55,9 +54,9 @@ namespace EigenbelegToolAlpha.Services.bg_workers
             // fetch time wait for a later run.
             SyncBackMarketOrders(_backMarketAPIHandler.GetAllOrdersByState(3));
             SyncEbayOrders(_ebayApiHandler.GetEbayOrders(false, true));
-            // Only Kaufland orders waiting to be sent are fetched, passing 30 as the second
-            // argument.
-            SyncKauflandOrders(_kauflandAPIHandler.GetFilteredKauflandOrders("need_to_be_sent", 30));
+            // Only Kaufland orders waiting to be sent are fetched, from the German storefront, 30
+            // per page.
+            SyncKauflandOrders(_kauflandAPIHandler.GetFilteredKauflandOrders("need_to_be_sent", "de", 30));
         }
 
         /// <summary>
@@ -78,7 +77,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers
             {
                 // Each order is confirmed with its own call, so a failure partway through leaves
                 // earlier orders confirmed and later ones still in state 1.
-                _backMarketAPIHandler.SetOrderToState(orderState, order.OrderId);
+                _backMarketAPIHandler.SetOrderToState(orderState, order.OrderId.ToString());
             }
         }
 

@@ -322,7 +322,7 @@ namespace EigenbelegToolAlpha.UI.Purchase_Orders
             {
                 var pictureBox = new PictureBox()
                 {
-                    Image = Image.FromStream(ms),
+                    Image = new Bitmap(System.Drawing.Image.FromStream(ms)),
                     SizeMode = PictureBoxSizeMode.Zoom,
                     Width = 120,
                     Height = 120,

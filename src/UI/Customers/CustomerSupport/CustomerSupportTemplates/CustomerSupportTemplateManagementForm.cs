@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using EigenbelegToolAlpha.Services;
 using EigenbelegToolAlpha.Services.ModelServices;
 using EigenbelegToolAlpha.Services.UIHelper;
+using EigenbelegToolAlpha.UI.Customers.CustomerSupport.FormGenerator;
 using Syncfusion.WinForms.DataGrid;
 using Syncfusion.WinForms.DataGrid.Enums;
 using Syncfusion.WinForms.DataGrid.Events;
