@@ -7,7 +7,9 @@ bash stubs/start-standins.sh >/dev/null
 dotnet build src/EigenbelegToolAlpha.csproj -nologo -v:q -clp:NoSummary >/dev/null
 mkdir -p "$HOME/Desktop"
 export LANG=de_DE.UTF-8 MONO_IOMAP=all
-EXE=src/bin/Debug/net48/EigenbelegToolAlpha.exe
+# the code reads some files relative to its working directory: the exe's folder
+cd src/bin/Debug/net48
+EXE=EigenbelegToolAlpha.exe
 if [ -z "${DISPLAY:-}" ]; then
   exec xvfb-run -a -s "-screen 0 1920x1080x24" mono "$EXE" "$@"
 else

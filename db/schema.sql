@@ -286,6 +286,14 @@ CREATE TABLE IF NOT EXISTS `Device` (
     `IsResellable` TINYINT(1) DEFAULT 0
 );
 
+-- Price of the preferred spare part per model (MaterialPreferredPart; Part = Battery, Display, Backcover).
+CREATE TABLE IF NOT EXISTS `MaterialPreferredPart` (
+    `Id` INT AUTO_INCREMENT PRIMARY KEY,
+    `Model` VARCHAR(255),
+    `Part` VARCHAR(255),
+    `Price` DOUBLE
+);
+
 -- Spare parts built into a device (DeviceService.GetSparePartsForDevice reads Type, Brand, Quality).
 CREATE TABLE IF NOT EXISTS `SparePart` (
     `Id` INT AUTO_INCREMENT PRIMARY KEY,

@@ -1,3 +1,4 @@
+using EigenbelegToolAlpha.APIHandler;
 using EigenbelegToolAlpha.APIHandler.Qonto;
 using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.Services;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Services.Rest.BMCommissionRefund;
-using EigenbelegToolAlpha.Services.Sheets;
 
 
 namespace EigenbelegToolAlpha

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
 namespace EigenbelegToolAlpha.ConstsAndEnums
 {
     public static partial class BuyBackGradeDefinition
@@ -7,5 +11,78 @@ namespace EigenbelegToolAlpha.ConstsAndEnums
         /// (A=0 ... F=5, Unknown=6), so neither may change.
         /// </summary>
         public enum Grade { A, B, C, D, E, F, Unknown }
+
+        /// <summary>
+        /// Broken glass: the "CRACKED" part of the Back Market codes (D = FUNCTIONAL_CRACKED,
+        /// F = NOT_FUNCTIONAL_CRACKED). Every other defect makes a device NOT_FUNCTIONAL (E, F).
+        /// </summary>
+        private static readonly string[] crackedDefects = { "Display Glas Bruch", "Backcover Glas", "Kameraglas" };
+
+        /// <summary>
+        /// Best optical condition (index in OpticalConditions.possibleValues) that still fits the
+        /// listed grade: A = "Wie Neu", B = "Sehr Gut", C = "Gut". D to F promise no optical condition.
+        /// </summary>
+        private static readonly Dictionary<Grade, int> worstConditionForGrade = new Dictionary<Grade, int>
+        {
+            { Grade.A, 0 },
+            { Grade.B, 1 },
+            { Grade.C, 2 },
+        };
+
+        /// <summary>
+        /// True when the observed optical condition is worse than the worst condition the listed
+        /// grade allows (e.g. "Gut" on a "Sehr Gut" listing). An unknown condition is no deviation.
+        /// </summary>
+        public static bool IsConditionDeviation(string opticalCondition, Grade listedGrade)
+        {
+            int observed = Array.IndexOf(OpticalConditions.possibleValues, opticalCondition);
+            return observed >= 0 && worstConditionForGrade.TryGetValue(listedGrade, out int worst) && observed > worst;
+        }
+
+        /// <summary>
+        /// True when the selected defect does not fit the listed grade: any defect on A to C, a
+        /// functional defect on D (cracked but working), broken glass on E (not working, not cracked);
+        /// F allows everything.
+        /// </summary>
+        public static bool IsCounterOfferRequired(string selectedDefect, Grade grade)
+        {
+            if (string.IsNullOrWhiteSpace(selectedDefect))
+                return false;
+            bool cracked = crackedDefects.Contains(selectedDefect);
+            switch (grade)
+            {
+                case Grade.A:
+                case Grade.B:
+                case Grade.C:
+                    return true;
+                case Grade.D:
+                    return !cracked;
+                case Grade.E:
+                    return cracked;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
+        /// The grade a device really has: without defects the grade of its optical condition
+        /// ("Akzeptabel" and unknown give C), with broken glass only D, with functional defects E,
+        /// with both F.
+        /// </summary>
+        public static Grade GetDropdownGrade(List<string> repairDefects, string deviceCondition)
+        {
+            var defects = repairDefects ?? new List<string>();
+            bool cracked = defects.Any(d => crackedDefects.Contains(d));
+            bool functional = defects.Any(d => !crackedDefects.Contains(d));
+            if (cracked && functional)
+                return Grade.F;
+            if (functional)
+                return Grade.E;
+            if (cracked)
+                return Grade.D;
+
+            int condition = Array.IndexOf(OpticalConditions.possibleValues, deviceCondition);
+            return condition == 0 ? Grade.A : condition == 1 ? Grade.B : Grade.C;
+        }
     }
 }

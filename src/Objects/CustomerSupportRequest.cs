@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace EigenbelegToolAlpha.Objects
@@ -12,15 +13,16 @@ namespace EigenbelegToolAlpha.Objects
         public string Channel { get; set; }
         public List<ChatEntry> ChatHistory { get; set; }
         public int RepairId { get; set; }
+        public string TicketIdAPI { get; set; }
+        public SendSupportMessageCommand SendMessage { get; set; }
+        public List<CustomerSupportRequestOrderline> Orderlines { get; set; }
+        public List<Attachment> Attachments { get; set; }
     }
 
     public class ChatEntry
     {
         public string Body { get; set; }
-        /// <summary>
-        /// The date is stored as text, so it is not parsed or checked here.
-        /// </summary>
-        public string Date { get; set; }
+        public DateTime Date { get; set; }
         public List<string> Attachments { get; set; }
         public string Author { get; set; }
     }

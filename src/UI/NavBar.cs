@@ -16,10 +16,14 @@ namespace EigenbelegToolAlpha.UI
         private static readonly (string Text, Func<Form> Open)[] Screens =
         {
             ("Dashboard", () => new UserDashboard()),
+            ("Kundensupport", () => new Customers.CustomerSupport.CustomerSupportInbox()),
             ("Kundennotizen", () => new Customers.CustomerSupport.CustomerSupportNotes.CustomerSupportNoteManagementForm()),
             ("Antwortvorlagen", () => new Customers.CustomerSupport.CustomerSupportTemplates.CustomerSupportTemplateManagementForm()),
             ("Einkäufe", () => new Purchase_Orders.PurchaseOrderManagement()),
             ("Rücksendungen", () => new Returns.ReturnPriorInformationManagement()),
+            ("Produkte", () => new Products.ProductManagement()),
+            ("Modellanalyse", () => new ModelAnalysis.ModelAnalysisManagementForm()),
+            ("Warenannahme", () => new Workflows.ArrivalOfGoods.ArrivalOfGoodsWorkflow()),
         };
 
         public NavBar(Form parentForm)

@@ -1,5 +1,5 @@
 // Stand-in for the Back Market API (https://www.backmarket.fr/ws, BackMarketAPIHandler): seller orders, shipments,
-// listings, Backbox competitors, customer-care folders and buy-back orders/listings/competitors.
+// listings, Backbox competitors, customer-care folders and buy-back orders/listings/competitors/counter-offers.
 // Collections in the data file under "backmarket": orders, shipments, listings, competitors, care_folders,
 // buyback_orders, buyback_messages, buyback_listings, buyback_competitors.
 using System.Linq;
@@ -33,6 +33,8 @@ namespace ApiStandIn
             .Add("GET buyback/v1/orders", call => Answer.Json(bm.Items("buyback_orders").Where("status", call.Query["status"])
                 .Since("creationDate", call.Query["creationDate"]).Since("receivalDate", call.Query["receivedDate"])
                 .Page(call, "page", "pageSize")))
+            .Add("GET buyback/v1/orders/pending-reply", call => Answer.Json(new JObject { ["results"] = new JArray(bm.Items("buyback_orders").Where(o =>
+                (string)bm.Items("buyback_messages").Where("order_id", (string)o["orderPublicId"]).OrderBy(m => (string)m["date"]).LastOrDefault()?["author"] is string a && a != "merchant")) }))
             .Add("GET buyback/v1/orders/{id}", call => Found(bm.Find("buyback_orders", "orderPublicId", call["id"])))
             .Add("GET buyback/v1/orders/{id}/messages", call => Answer.Json(bm.Items("buyback_messages").Where("order_id", call["id"]).Page(call, "page", "pageSize")))
             .Add("POST buyback/v1/orders/{id}/messages", call => PostBuyBackMessage(bm, call))
@@ -47,6 +49,7 @@ namespace ApiStandIn
                 ["status"] = "PAID",
                 ["paymentDate"] = Store.Now,
             }))
+            .Add("PUT buyback/v2/orders/{id}/counter-offers", call => CounterOffer(bm.Find("buyback_orders", "orderPublicId", call["id"]), call))
             .Add("GET buyback/v1/listings", call => Answer.Json(bm.Items("buyback_listings").Page(call, "page", "pageSize")))
             .Add("PUT buyback/v1/listings/{id}", call => Changed(bm.Find("buyback_listings", "id", call["id"]), call.Json()))
             .Add("GET buyback/v1/competitors/{id}", call => Answer.Json(new JArray(bm.Items("buyback_competitors").Where("listing_id", call["id"]))));
@@ -136,6 +139,25 @@ namespace ApiStandIn
             messages.Add(message);
             folder["date_last_message"] = Store.Now;
             return Answer.Json(message, 201);
+        }
+
+        /// <summary>Form "price", "comment", n x "reasons", n x "files": the order becomes COUNTER_OFFER with that price, reasons and file names.</summary>
+        private static Answer CounterOffer(JObject order, Call call)
+        {
+            if (order == null)
+                return Answer.NotFound();
+            var form = call.Form();
+            string Text(string name) => Encoding.UTF8.GetString(form.FirstOrDefault(p => p.Name == name).Content ?? new byte[0]);
+            order.Merge(new JObject
+            {
+                ["status"] = "COUNTER_OFFER",
+                ["counterProposalDate"] = Store.Now,
+                ["counterOfferPrice"] = new JObject { ["value"] = decimal.Parse(Text("price"), System.Globalization.CultureInfo.InvariantCulture), ["currency"] = "EUR" },
+                ["counterOfferComment"] = Text("comment"),
+                ["counterOfferReasons"] = new JArray(form.Where(p => p.Name == "reasons").Select(p => Encoding.UTF8.GetString(p.Content))),
+                ["counterOfferFiles"] = new JArray(form.Where(p => p.Name == "files").Select(p => p.FileName)),
+            });
+            return Answer.Json(order);
         }
 
         /// <summary>{"message","attachments":[{"name","content"}]}: stored as {order_id,body,date,attachments:[names],author}.</summary>

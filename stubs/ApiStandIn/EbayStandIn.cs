@@ -11,6 +11,17 @@ namespace ApiStandIn
     {
         public static Router Routes(JObject ebay) => new Router()
             .Add("GET sell/fulfillment/v1/order", call => Orders(ebay, call))
+            .Add("POST sell/fulfillment/v1/order/{id}/shipping_fulfillment", call =>
+            {
+                var order = ebay.Find("orders", "orderId", call["id"]);
+                if (order == null)
+                    return Answer.NotFound();
+                var fulfillment = call.Json();
+                fulfillment["fulfillmentId"] = fulfillment["trackingNumber"];
+                order.Items("fulfillments").Add(fulfillment);
+                order["orderFulfillmentStatus"] = "FULFILLED";
+                return Answer.Json(new JObject(), 201);
+            })
             .Add("GET sell/fulfillment/v1/order/{id}", call =>
             {
                 var order = ebay.Find("orders", "orderId", call["id"]);

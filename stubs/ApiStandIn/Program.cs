@@ -26,8 +26,21 @@ namespace ApiStandIn
             {
                 { "/app.publish/", CredentialsStandIn.Routes(store) },
                 { "/backmarket/ws/", BackMarketStandIn.Routes(store.Api("backmarket")) },
+                { "/ebay/ws/", EbayTradingStandIn.Routes(store.Api("ebay")) },
+                { "/ebay/sell/inventory/", EbayInventoryStandIn.Routes(store.Api("ebay")) },
+                { "/ebay/buy/browse/", EbayInventoryStandIn.BrowseRoutes(store.Api("ebay")) },
+                { "/ebay/commerce/catalog/", EbayInventoryStandIn.CatalogRoutes(store.Api("ebay")) },
                 { "/ebay/", EbayStandIn.Routes(store.Api("ebay")) },
+                { "/kaufland/v2/units/", KauflandUnitsStandIn.Routes(store.Api("kaufland")) },
                 { "/kaufland/v2/", KauflandStandIn.Routes(store.Api("kaufland")) },
+                { "/googlesheets/v4/spreadsheets/", GoogleSheetsStandIn.Routes(store.Api("googlesheets")) },
+                { "/deepl/", DeepLStandIn.Routes(store.Api("deepl")) },
+                { "/ifreeicloud/", IFreeiCloudStandIn.Routes(store.Api("ifreeicloud")) },
+                { "/firebase/", FirebaseStandIn.Routes(store.Api("firebase")) },
+                { "/qonto/v2/", QontoStandIn.Routes(store.Api("qonto")) },
+                { "/dhl/", DhlStandIn.Routes(store.Api("dhl")) },
+                { "/lexoffice/v1/", LexOfficeStandIn.Routes(store.Api("lexoffice")) },
+                { "/notion/v1/", NotionStandIn.Routes(store.Api("notion")) },
             };
 
             var listener = new HttpListener();

@@ -1,5 +1,6 @@
 using System.Configuration;
 using System.IO;
+using System.Reflection;
 using MySql.Data.MySqlClient;
 using Xunit;
 
@@ -10,6 +11,13 @@ namespace EigenbelegToolAlpha.Tests
     {
         public DatabaseFixture()
         {
+            // Under Mono, System.Web replaces the configuration system of the test domain at its first use
+            // (RestSharp's query encoding), after which the appSettings read empty: let that happen now and undo it.
+            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+            object before = ConfigurationManager.AppSettings != null ? configSystem?.GetValue(null) : null;
+            System.Web.HttpUtility.UrlEncode("/");
+            configSystem?.SetValue(null, before);
+
             foreach (string name in new[] { "EigenbelegDb", "JalvizoDb" })
             {
                 var builder = new MySqlConnectionStringBuilder(ConfigurationManager.ConnectionStrings[name].ConnectionString);

@@ -7,7 +7,6 @@ using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.ConstsAndEnums.ProductDetails.Models;
 using EigenbelegToolAlpha.Models;
 using EigenbelegToolAlpha.Models.Calculation;
-using EigenbelegToolAlpha.Models.DTO;
 using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
 using EigenbelegToolAlpha.Services.PayLaterMigration;

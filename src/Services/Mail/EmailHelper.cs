@@ -54,6 +54,8 @@ namespace EigenbelegToolAlpha.Services.Mail
                         }
 
                         smtpClient.Send(mailMessage);
+                        // Mono's MailMessage.Dispose does not close the attachment's file.
+                        mailMessage.Attachments.Dispose();
                         Console.WriteLine("Email sent successfully.");
                     }
                 }

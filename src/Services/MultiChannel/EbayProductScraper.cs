@@ -1,5 +1,6 @@
 using EigenbelegToolAlpha.APIHandler.DHL;
 using EigenbelegToolAlpha.APIHandler.Ebay;
+using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.Models;
 using EigenbelegToolAlpha.Models.Products;
 using Newtonsoft.Json;

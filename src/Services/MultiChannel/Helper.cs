@@ -257,7 +257,7 @@ namespace EigenbelegToolAlpha.Services.MultiChannel
 
             foreach (var sku in skus)
             {
-                string offerID = apiHandler.GetOfferBySKU(sku.Replace("/", "-"));
+                string offerID = apiHandler.GetOfferBySKU(sku.Replace("/", "-")).Data?.offerId;
                 if (!string.IsNullOrEmpty(offerID))
                 {
                     apiHandler.DeleteOfferById(offerID);
@@ -283,16 +283,16 @@ namespace EigenbelegToolAlpha.Services.MultiChannel
                 string sku = SKUGenerator.GenerateSKU(device).Replace("/", "-");
                 // First try the title with the " 100% Batterie" suffix. If that fails, delete any
                 // offer left half-created under the SKU and retry once with no suffix.
-                string listingId = listingCreation.Execute(device, sku, " 100% Batterie");
+                string listingId = listingCreation.Execute(device, sku, " 100% Batterie").Data;
                 if (string.IsNullOrEmpty(listingId))
                 {
-                    string offerID = ebayApiHandler.GetOfferBySKU(sku.Replace("/", "-"));
+                    string offerID = ebayApiHandler.GetOfferBySKU(sku.Replace("/", "-")).Data?.offerId;
                     if (!string.IsNullOrEmpty(offerID))
                     {
                         ebayApiHandler.DeleteOfferById(offerID);
                     }
 
-                    listingId = listingCreation.Execute(device, sku, "");
+                    listingId = listingCreation.Execute(device, sku, "").Data;
                 }
                 if (string.IsNullOrWhiteSpace(listingId))
                 {

@@ -59,6 +59,7 @@ namespace EigenbelegToolAlpha.Services.PdfFiles
 
         public void CreateDeliveryNote(string paymentType, string outputFilePath)
         {
+            PdfFontResolver.Register();
             PdfDocument invoice = new PdfDocument();
             PdfPage page = invoice.AddPage();
             XGraphics gfx = XGraphics.FromPdfPage(page);

@@ -40,6 +40,7 @@ namespace EigenbelegToolAlpha.Services.Rest
             XGraphics gfx = XGraphics.FromPdfPage(page);
 
             // Create fonts
+            EigenbelegToolAlpha.Services.PdfFiles.PdfFontResolver.Register();
             XFont titleFont = new XFont("Verdana", 12, XFontStyleEx.Regular);
             XFont headerFont = new XFont("Verdana", 12, XFontStyleEx.Bold);
 
@@ -102,7 +103,7 @@ namespace EigenbelegToolAlpha.Services.Rest
             gfx.DrawString("Order Date: " + DateTime.Now.ToShortDateString(), titleFont, XBrushes.Black, new XRect(40, 220, page.Width, page.Height),
               XStringFormats.TopLeft);
 
-            gfx.DrawString("Processed: " + UserFileManagement.currentUser, titleFont, XBrushes.Black, new XRect(40, 240, page.Width, page.Height),
+            gfx.DrawString("Processed: " + UserFileManagement.CurrentUser, titleFont, XBrushes.Black, new XRect(40, 240, page.Width, page.Height),
               XStringFormats.TopLeft);
 
             // Add table contents

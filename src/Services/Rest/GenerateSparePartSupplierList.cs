@@ -1,4 +1,5 @@
 using EigenbelegToolAlpha;
+using EigenbelegToolAlpha.Objects;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,6 +2,7 @@ namespace EigenbelegToolAlpha.Services.Rest
 {
     using System;
     using System.Linq;
+    using EigenbelegToolAlpha.APIHandler;
     using EigenbelegToolAlpha.APIHandler.Qonto;
     using EigenbelegToolAlpha.Services.OnlyForObjects;
 
@@ -29,7 +30,9 @@ namespace EigenbelegToolAlpha.Services.Rest
             // transactions from that point on.
             DateTime StartDate = this.DetermineStartDate();
             var transactions = this.QontoAPIHandler.GetAllTransactions(StartDate);
-            foreach(var transaction in transactions)
+            // Die zuletzt gespeicherte Transaktion kommt ab ihrem SettledAt erneut mit
+            var storedIds = this.QontoTransactionService.GetAllQontoTransactions().Select(t => t.TransactionId).ToList();
+            foreach(var transaction in transactions.Where(t => !storedIds.Contains(t.TransactionId)))
             {
                 this.QontoTransactionService.AddQontoTransaction(transaction);
             }
@@ -48,7 +51,8 @@ namespace EigenbelegToolAlpha.Services.Rest
             .FirstOrDefault();
 
 
-            return lastTransaction.SettledAt;
+            // Beim ersten Lauf ist noch nichts gespeichert: dann alles holen
+            return lastTransaction?.SettledAt ?? DateTime.MinValue;
         }
     }
 }

@@ -59,6 +59,32 @@ namespace EigenbelegToolAlpha.Services.Rest
             _errorList = new List<string>();
         }
 
+        public void UpdateOrdersToday()
+        {
+            try
+            {
+                // External-channel orders are dropped up front; the marketplace steps below and
+                // invoicing only see orders from BackMarket, eBay and Kaufland.
+                List<Objects.Order> orders = orderService.GetShippedOrdersToday().Where(o => o.SalesChannel != SalesChannel.external).ToList();
+
+                ProcessBackMarketOrders(orders.Where(o => o.SalesChannel == SalesChannel.backMarket).ToList());
+                ProcessEbayOrders(orders.Where(o => o.SalesChannel == SalesChannel.ebay).ToList());
+                ProcessKauflandOrders(orders.Where(o => o.SalesChannel == SalesChannel.kaufland).ToList());
+
+                // Invoicing runs after all marketplace updates, and still runs for orders whose
+                // marketplace update failed, since those failures are caught per order.
+                CreateAndSendInvoices(orders);
+
+            }
+            catch (Exception ex)
+            {
+                LogError($"Fehler beim Aktualisieren der Bestellungen: {ex.Message}");
+            }
+            // Runs outside the try so a status mail is sent even when the batch aborts with an
+            // exception.
+            SendAdminMail();
+        }
+
         public void FulfillSingleOrder(string externalOrderId)
         {
             try
@@ -181,7 +207,7 @@ namespace EigenbelegToolAlpha.Services.Rest
                 {
                     // Only the first 30 units still waiting to be sent are checked. If none of
                     // this order's units are among them, nothing is marked and no error is logged.
-                    var offeredOrders = kauflandAPIHandler.GetOrderUnits("need_to_be_sent", 30, 0);
+                    var offeredOrders = kauflandAPIHandler.GetOrderUnits("de", "need_to_be_sent", 30, 0);
 
                     foreach (var ouUnit in offeredOrders)
                     {
@@ -315,7 +341,7 @@ namespace EigenbelegToolAlpha.Services.Rest
                 }
                 else
                 {
-                    regularTaxGroup.AddItem(lineItem);
+                    regularTaxGroup.AddItem(lineItem, false);
                 }
             }
 

@@ -119,6 +119,7 @@ namespace EigenbelegToolAlpha.Services.Rest
 
             PdfPage page = pdfDocument.AddPage();
             XGraphics gfx = XGraphics.FromPdfPage(page);
+            EigenbelegToolAlpha.Services.PdfFiles.PdfFontResolver.Register();
             XFont font = new XFont("Verdana", 12, XFontStyleEx.Regular);
             XFont fontBold = new XFont("Verdana", 12, XFontStyleEx.Bold);
 

@@ -342,7 +342,7 @@ namespace EigenbelegToolAlpha.Services.Rest
             string username = Environment.UserName;
 
             // Expects a per-user SumatraPDF under that user's AppData\Local.
-            string exeFile = Path.Combine(@"C:\Users", username, @"AppData\Local\SumatraPDF\SumatraPDF.exe");
+            string exeFile = System.Configuration.ConfigurationManager.AppSettings["SumatraPdfPath"] ?? Path.Combine(@"C:\Users", username, @"AppData\Local\SumatraPDF\SumatraPDF.exe");
             string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), fileName);
 
             if (!File.Exists(filePath))
@@ -398,7 +398,7 @@ namespace EigenbelegToolAlpha.Services.Rest
                     };
 
                     // The two colours are for the bars and the human-readable text under them.
-                    iTextSharp.text.Image barcodeImage = code128.CreateImageWithBarcode(pdfStamper.GetOverContent(1), BaseColor.BLACK, BaseColor.BLACK);
+                    iTextSharp.text.Image barcodeImage = code128.CreateImageWithBarcode(pdfStamper.GetOverContent(1), BaseColor.Black, BaseColor.Black);
 
                     float origWidth = barcodeImage.ScaledWidth;
                     float origHeight = barcodeImage.ScaledHeight;

@@ -31,7 +31,7 @@ namespace EigenbelegToolAlpha.Services.SalesPriceFetching
         {
             // Starts a separate spreadsheet application instance through late-bound COM, so the
             // installed application's version does not matter.
-            dynamic excelApp = Activator.CreateInstance(Type.GetTypeFromProgID("Excel.Application"));
+            dynamic excelApp = new Microsoft.Office.Interop.Excel.Application();
 
             var wbs = excelApp.Workbooks;
 
@@ -74,7 +74,7 @@ namespace EigenbelegToolAlpha.Services.SalesPriceFetching
 
         public List<ImportListingObject> ReadExcelFile(string filePath)
         {
-            dynamic excelApp = Activator.CreateInstance(Type.GetTypeFromProgID("Excel.Application"));
+            dynamic excelApp = new Microsoft.Office.Interop.Excel.Application();
             dynamic wbs = excelApp.Workbooks.Open(filePath);
             dynamic ws1 = wbs.Sheets[1];
 

@@ -17,16 +17,14 @@ namespace EigenbelegToolAlpha.Services.bg_workers
         private DBManager _dBManager;
         private BackMarketPurchasePriceFetchingService _purchasePriceDBService;
         private SalesPrices _salesPriceFetching;
-        private PurchasePrices _purchasePriceFetching;
         private List<Einkaufspreis> _einkaufspreise;
         private List<Verkaufspreis> _verkaufspreise;
 
         public BackMarketPriceFetching()
         {
-            // _dBManager is still null at this point, so the service receives a null DBManager.
+            _dBManager = new DBManager();
             _purchasePriceDBService = new BackMarketPurchasePriceFetchingService(_dBManager);
             _salesPriceFetching = new SalesPrices();
-            _purchasePriceFetching = new PurchasePrices();
         }
 
         public void Execute()

@@ -1,9 +1,6 @@
 using EigenbelegToolAlpha.Calculation;
 using EigenbelegToolAlpha.ConstsAndEnums;
-using EigenbelegToolAlpha.DBManagement;
 using EigenbelegToolAlpha.Objects.Calculation;
-using EigenbelegToolAlpha.Services.Logistics;
-using EigenbelegToolAlpha.Services.Logistics.Comms;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
@@ -21,7 +18,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers
         {
             List<Einkaufspreis> einkaufspreise = new List<Einkaufspreis>();
             // Create an instance of Excel
-            dynamic excelApp = Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+            dynamic excelApp = new Microsoft.Office.Interop.Excel.Application();
 
             // Open the Excel file
             dynamic workbook = excelApp.Workbooks.Open(path);

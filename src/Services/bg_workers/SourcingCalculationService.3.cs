@@ -6,8 +6,6 @@ using System;
 using System.Windows.Forms;
 
 using EigenbelegToolAlpha.Objects.Calculation;
-using EigenbelegToolAlpha.Services.shared;
-using EigenbelegToolAlpha.UI_Components.Components;
 
 using Excel = Microsoft.Office.Interop.Excel; // Excel-Referenz
 

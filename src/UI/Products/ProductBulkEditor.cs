@@ -9,7 +9,6 @@ using EigenbelegToolAlpha.Models.Products;
 using EigenbelegToolAlpha.Services.ModelServices;
 using EigenbelegToolAlpha.Services.MultiChannel.ListingCreator;
 using EigenbelegToolAlpha.Services.MultiChannel.ListingCreator.Accessoires;
-using static EigenbelegToolAlpha.UI.UIHelper;
 
 namespace EigenbelegToolAlpha.UI.Products
 {

@@ -165,11 +165,11 @@ namespace EigenbelegToolAlpha.Services.MultiChannel.ListingCreator
 
         private string GetCategoryId()
         {
-            if (_product.Category == ProductDetails.ProductSubCategory.ProtectiveCase)
+            if (_product.Category == ConstsAndEnums.ProductDetails.ProductSubCategory.ProtectiveCase)
             {
                 return EbayCategoryIds.Schutzhüllen;
             }
-            else if (_product.Category == ProductDetails.ProductSubCategory.ProtectiveGlass)
+            else if (_product.Category == ConstsAndEnums.ProductDetails.ProductSubCategory.ProtectiveGlass)
             {
                 return EbayCategoryIds.Schutzgläser;
             }
@@ -183,15 +183,15 @@ namespace EigenbelegToolAlpha.Services.MultiChannel.ListingCreator
 
         private string GetShopCategory()
         {
-            if (_product.Category == ProductDetails.ProductSubCategory.ProtectiveCase)
+            if (_product.Category == ConstsAndEnums.ProductDetails.ProductSubCategory.ProtectiveCase)
             {
                 return "/Zubehör/Schutzhüllen";
             }
-            else if (_product.Category == ProductDetails.ProductSubCategory.ProtectiveGlass)
+            else if (_product.Category == ConstsAndEnums.ProductDetails.ProductSubCategory.ProtectiveGlass)
             {
                 return "/Zubehör/Schutzgläser";
             }
-            else if (_product.Category == ProductDetails.ProductSubCategory.CablesAndPowerSupply)
+            else if (_product.Category == ConstsAndEnums.ProductDetails.ProductSubCategory.CablesAndPowerSupply)
             {
                 return "/Zubehör/Ladekabel & Netzteile";
             }

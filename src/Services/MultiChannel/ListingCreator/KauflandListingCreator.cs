@@ -2,7 +2,6 @@ using EigenbelegToolAlpha.APIHandler.Kaufland.Models;
 using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.Models;
 using EigenbelegToolAlpha.Objects;
-using EigenbelegToolAlpha.Objects.Kaufland;
 using EigenbelegToolAlpha.Services.ModelServices;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
 using System;

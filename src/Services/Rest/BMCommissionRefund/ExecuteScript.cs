@@ -67,7 +67,7 @@ namespace EigenbelegToolAlpha.Services.Rest.BMCommissionRefund
                 }
             }
 
-            System.Windows.Clipboard.SetText(String.Join(",\r\n", orderIds));
+            Clipboard.SetText(String.Join(",\r\n", orderIds));
 
         }
 

@@ -61,13 +61,13 @@ namespace EigenbelegToolAlpha.Services.Rest.BackMarket
                         // Address of us
                         Shipper= new Shipper()
                         {
-                            Name1 = global::UserFileManagement.MasterData.CompanyName,
-                            AddressStreet = global::UserFileManagement.MasterDataAddress.Street,
-                            PostalCode = global::UserFileManagement.MasterDataAddress.ZipCode,
-                            City = global::UserFileManagement.MasterDataAddress.City,
+                            Name1 = UserFileManagement.MasterData.CompanyName,
+                            AddressStreet = UserFileManagement.MasterDataAddress.Street,
+                            PostalCode = UserFileManagement.MasterDataAddress.ZipCode,
+                            City = UserFileManagement.MasterDataAddress.City,
                             Country = "DEU",
-                            Email = global::UserFileManagement.MasterData.Email,
-                            Phone = global::UserFileManagement.MasterData.Phone
+                            Email = UserFileManagement.MasterData.Email,
+                            Phone = UserFileManagement.MasterData.Phone
                         },
 
                         Consignee = new Consignee()
@@ -105,7 +105,7 @@ namespace EigenbelegToolAlpha.Services.Rest.BackMarket
                 Base64EncodedString = resultOrder1.Items[0].Label.B64,
 
                 DateUploaded = DateTime.Now,
-                UploadedBy = global::UserFileManagement.CurrentUser,
+                UploadedBy = UserFileManagement.CurrentUser,
                 Category = ShippingDocumentCategory.returnFixedForCustomer,
                 AlreadyHandledShippingCreation = false,
                 DocumentType = "Etikett",

@@ -6,7 +6,7 @@ using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.Models.Order;
 using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Services.ModelServices;
-using UserFileManagement;
+using static EigenbelegToolAlpha.UserFileManagement;
 using System;
 using System.Collections.Generic;
 using System.Net;

@@ -5,7 +5,6 @@ using EigenbelegToolAlpha.Services.Mail;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
 using EigenbelegToolAlpha.Models.Calculation;
 using EigenbelegToolAlpha.ConstsAndEnums;
-using UserFileManagement;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -335,13 +335,13 @@ namespace EigenbelegToolAlpha.UI.Customers.CustomerSupport
             foreach (var a in links ?? Enumerable.Empty<HtmlNode>())
             {
                 var href = a.GetAttributeValue("href", string.Empty);
-                var text = HtmlAgilityPack.HtmlEntity.DeEntitize(a.InnerText ?? string.Empty).Trim();
+                var linkText = HtmlAgilityPack.HtmlEntity.DeEntitize(a.InnerText ?? string.Empty).Trim();
 
                 // <a href="u">Hier</a> becomes "Hier (u)". A link without visible text becomes
                 // just "u".
-                var replacement = string.IsNullOrWhiteSpace(text)
+                var replacement = string.IsNullOrWhiteSpace(linkText)
                     ? href
-                    : $"{text} ({href})";
+                    : $"{linkText} ({href})";
 
                 var tn = doc.CreateTextNode(replacement);
                 a.ParentNode.ReplaceChild(tn, a);

@@ -161,7 +161,7 @@ namespace EigenbelegToolAlpha.UI.Workflows.CounterOffer
             // per repair.
             if (buyBackCompetitors == null)
             {
-                _backMarketAPIHandler.UpdateBuyBackListing(listingId: buyBackListing.ListingId, price: "1.00");
+                _backMarketAPIHandler.UpdateBuyBackListing(buyBackListing.ListingId, "1.00");
                 System.Threading.Thread.Sleep(5000);
                 buyBackCompetitors = _backMarketAPIHandler.GetBuyBackCompetitor(buyBackListing.ListingId);
                 if (buyBackCompetitors == null)
@@ -171,7 +171,7 @@ namespace EigenbelegToolAlpha.UI.Workflows.CounterOffer
                 }
                 // Runs whether or not the retries returned data, so the listing always ends up at
                 // 0.00 after this branch.
-                _backMarketAPIHandler.UpdateBuyBackListing(listingId: buyBackListing.ListingId, price: "0.00");
+                _backMarketAPIHandler.UpdateBuyBackListing(buyBackListing.ListingId, "0.00");
             }
 
             if (buyBackCompetitors == null) { return 0m; }

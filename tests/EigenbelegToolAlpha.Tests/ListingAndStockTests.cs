@@ -1,0 +1,161 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using EigenbelegToolAlpha.APIHandler.Ebay;
+using EigenbelegToolAlpha.ConstsAndEnums;
+using EigenbelegToolAlpha.Models;
+using EigenbelegToolAlpha.Objects;
+using EigenbelegToolAlpha.Services;
+using EigenbelegToolAlpha.Services.ModelServices;
+using EigenbelegToolAlpha.Services.MultiChannel;
+using EigenbelegToolAlpha.Services.MultiChannel.ListingCreator;
+using EigenbelegToolAlpha.Services.OnlyForObjects;
+using EigenbelegToolAlpha.UI.Products;
+using Xunit;
+
+namespace EigenbelegToolAlpha.Tests
+{
+    [Collection("Database")]
+    public class ListingAndStockTests
+    {
+        private readonly DBManager _db = new DBManager();
+
+        private Inventory AddInventory(string sku, int quantity, decimal price, string channel, string marketplaceId)
+        {
+            var inventoryService = new InventoryService(_db);
+            inventoryService.AddInventory(new Inventory { SKU = sku, Quantity = quantity, Price = price });
+            Inventory inventory = inventoryService.GetInventoryBySKU(sku);
+            new IxritorListingService(_db).AddIxritorListing(new IxritorListing { SalesChannel = channel, MarketplaceIdentifier = marketplaceId, InventoryId = inventory.Id });
+            return inventory;
+        }
+
+        private Product AddProduct(string title, string ean, string category, int inventoryId)
+        {
+            var productService = new ProductService(_db);
+            productService.AddProduct(new Product { Title = title, EAN = ean, Brand = "Apple", Category = category, ModelCompatibility = "iPhone 13, iPhone 14", InventoryId = inventoryId, ProductDescription = "", ProductDescriptionShort = "" });
+            return productService.GetProductByEAN(ean);
+        }
+
+        [Fact]
+        public void StockUpdaterRaisesStockLogsMovementAndPushesQuantityToEbay()
+        {
+            Inventory inventory = AddInventory("lst-case-1", 2, 9.95m, SalesChannel.ebay, "110000000900");
+            _db.ExecuteQuery("INSERT INTO `InventoryNeedToBeListed` (`SKU`, `IsListed`) VALUES ('lst-case-1', 0)");
+
+            new MarketplaceStockUpdater().ExecuteNewStock();
+
+            Assert.Equal(3, new InventoryService(_db).GetInventoryById(inventory.Id).Quantity);
+            Assert.Equal(1, _db.CountQuery($"SELECT COUNT(*) FROM `InventoryMovement` WHERE `InventoryId` = {inventory.Id} AND `Change` = 1 AND `Trigger` = 'Listing'"));
+            Assert.Equal(1, _db.CountQuery("SELECT COUNT(*) FROM `InventoryNeedToBeListed` WHERE `SKU` = 'lst-case-1' AND `IsListed` = 1"));
+            Assert.Equal(3, new EbayApiHandler().GetOfferBySKU("lst-case-1").Data.availableQuantity);
+        }
+
+        [Fact]
+        public void StockErrorsReportChannelStockThatDiffersFromWarehouse()
+        {
+            AddInventory("lst-unit-1", 4, 10m, SalesChannel.kaufland, "300000900");
+
+            StockError error = new InventoryErrorController().GetStockErrors().Single(e => e.SKU == "lst-unit-1");
+
+            Assert.Equal(SalesChannel.kaufland, error.Channel);
+            Assert.Equal(4, error.DBStock);
+            Assert.Equal(3, error.ChannelStock);
+        }
+
+        [Fact]
+        public void WholeStockSumsDatabaseAndBackMarket()
+        {
+            List<Stock> stock = new WholeStockComparer().GetCompleteStock();
+
+            Assert.Equal(new[] { "Database", "BackMarket" }, stock.Select(s => s.Channel));
+            Assert.Equal((int)_db.SelectSum("SELECT COALESCE(SUM(`Quantity`), 0) FROM `Inventory`"), stock[0].Quantity);
+        }
+
+        [Fact]
+        public void ProductScreenTakesProductOverFromEbayAndBulkEditorReplacesAttributes()
+        {
+            var screen = new ProductManagement();
+            screen.Show();
+            FormDriver.Field<TextBox>(screen, "textBox_EbaySearch").Text = "iPhone 13 Silikon Hülle";
+            FormDriver.Click(FormDriver.Field<Button>(screen, "btn_EbayImport"));
+            Product product = new ProductService(_db).GetProductList().Single(p => p.EAN == "0194252780671");
+            Assert.Equal(new[] { "Marke", "Farbe" }, new ProductAttributeService(_db).GetProductAttributesByProductId(product.Id).Select(a => a.Identifier));
+
+            var editor = new ProductBulkEditor(new List<Product> { product });
+            editor.Show();
+            FormDriver.Field<DataGridView>(editor, "dgvProductAttributes").Rows.Add("Material", "Silikon");
+            FormDriver.Click(FormDriver.Field<Button>(editor, "btn_Execute"));
+
+            var attribute = new ProductAttributeService(_db).GetProductAttributesByProductId(product.Id).Single();
+            Assert.Equal("Material=Silikon", attribute.Identifier + "=" + attribute.Value);
+            screen.Close();
+        }
+
+        [Fact]
+        public void RelistingPublishesAccessoryOnEbayUnderItsEan()
+        {
+            Inventory inventory = AddInventory("lst-acc-1", 0, 12.95m, SalesChannel.ebay, "N/A");
+            Product product = AddProduct("Schutzhülle iPhone 13", "lst-acc-1", ConstsAndEnums.ProductDetails.ProductSubCategory.ProtectiveCase, inventory.Id);
+
+            var editor = new ProductBulkEditor(new List<Product> { product });
+            editor.Show();
+            List<string> messages = FormDriver.Click(FormDriver.Field<Button>(editor, "btn_ebayRelisting"));
+            editor.Close();
+
+            Assert.Empty(messages);
+            EbayOffer offer = new EbayApiHandler().GetOfferBySKU("lst-acc-1").Data;
+            Assert.Equal(EbayCategoryIds.Schutzhüllen, offer.categoryId);
+            Assert.Equal("12.95", offer.pricingSummary.price.value);
+            Assert.False(string.IsNullOrEmpty(offer.Listing.listingId));
+        }
+
+        [Fact]
+        public void PhoneListingIsPublishedWithStockPriceAndModelShopCategory()
+        {
+            _db.ExecuteQuery("INSERT INTO `ProductDetails` (`Model`, `Connectivity`, `RAM`, `Features`, `ScreenSize`, `SIMSlot`, `ModelNumber`, `StorageCardFormat`, `FrequencyBand`, `CameraResolution`, `Style`, `ChipsetModel`) "
+                + "VALUES ('iPhone 11', '4G, WLAN', '4 GB', 'Face ID', '6,1 Zoll', 'Dual-SIM', 'A2221', 'Ohne', 'LTE', '12 MP', 'Barren', 'A13')");
+            _db.ExecuteQuery("INSERT INTO `Product_EAN_MPN` (`Modell`, `Farbe`, `Speicher`, `MPN`, `EAN`) VALUES ('iPhone 11', 'Schwarz', 64, 'MWLT2ZD/A', '0190199220294')");
+            _db.ExecuteQuery("INSERT INTO `ProductImageHosting` (`Model`, `Color`, `Link`) VALUES ('iPhone 11', 'Schwarz', 'https://i.ibb.co/iphone11.png')");
+            var device = new Device { Brand = "Apple", Model = "iPhone 11", Color = "Schwarz", Storage = 64, Condition = "Sehr Gut", Taxation = "Differenzbesteuerung" };
+            string sku = new SKUGeneration().GenerateSKU(device).Replace("/", "-");
+            new InventoryService(_db).AddInventory(new Inventory { SKU = sku, Quantity = 2, Price = 299.5m });
+
+            var result = new EbayListingPrep().Execute(device, sku, " 100% Batterie");
+
+            Assert.True(result.Success, result.ErrorMessage);
+            EbayOffer offer = new EbayApiHandler().GetOfferBySKU(sku).Data;
+            Assert.Equal(result.Data, offer.Listing.listingId);
+            Assert.Equal("299.50", offer.pricingSummary.price.value);
+            Assert.Equal(2, offer.availableQuantity);
+            Assert.Equal("/Smartphones/Apple iPhones/iPhone 11", offer.storeCategoryNames.Single());
+        }
+
+        [Fact]
+        public void KauflandAccessoryListingIsPricedByTitleAndLinked()
+        {
+            Inventory inventory = AddInventory("lst-k-1", 0, 0m, SalesChannel.kaufland, "N/A");
+            Product product = AddProduct("Premium Hülle iPhone 13", "lst-k-1", "Hülle", inventory.Id);
+            UserFileManagement.MasterData = new MasterDataService(_db).GetMasterDataById(1);
+
+            ListingInfo listing = new KauflandListingCreator().CreateAccessoryListing(product);
+
+            Assert.Equal(1595m, new KauflandAPIHandler().GetUnit(listing.ListingId).ListingPrice);
+            Assert.Null(new KauflandListingCreator().CreateAccessoryListing(new Product { Title = "Panzer schutzglas", EAN = "lst-k-2" }));
+        }
+
+        [Fact]
+        public void SkuJoinsModelStorageColorConditionAndTaxation()
+        {
+            var generator = new SKUGeneration();
+
+            Assert.Equal("dev/iPhone12/128/Schwarz/SehrGut/D", generator.GenerateSKU(new Device { Model = "iPhone 12", Storage = 128, Color = "Schwarz", Condition = "Sehr Gut", Taxation = "Differenzbesteuerung" }));
+            Assert.Null(generator.GenerateSKU(new Device { Model = "iPhone 12", Storage = 0, Condition = "Gut" }));
+        }
+
+        [Fact]
+        public void OfferLookupFailsForUnknownSku()
+        {
+            Assert.False(new EbayApiHandler().GetOfferBySKU("lst-unknown").Success);
+        }
+    }
+}
