@@ -6,7 +6,7 @@ bash db/setup.sh >/dev/null
 bash stubs/start-standins.sh >/dev/null
 dotnet build src/EigenbelegToolAlpha.csproj -nologo -v:q -clp:NoSummary >/dev/null
 mkdir -p "$HOME/Desktop"
-export LANG=de_DE.UTF-8 MONO_IOMAP=all
+export LANG=de_DE.UTF-8 MONO_IOMAP=all FONTCONFIG_FILE="$PWD/fonts.conf"
 # the code reads some files relative to its working directory: the exe's folder
 cd src/bin/Debug/net48
 EXE=EigenbelegToolAlpha.exe
