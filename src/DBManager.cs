@@ -16,17 +16,12 @@ namespace EigenbelegToolAlpha
 
         }
 
-        private static string EscapeSqlString(string value)
-        {
-            return MySqlHelper.EscapeString(value ?? "");
-        }
-
         private static void LogError(Exception exc)
         {
             Console.Error.WriteLine("DBManager: " + exc.Message);
         }
 
-        public DataTable GetDataTable(string query)
+        public DataTable GetDataTable(string query, params MySqlParameter[] parameters)
         {
             DataTable dataTable = new DataTable();
 
@@ -37,6 +32,7 @@ namespace EigenbelegToolAlpha
                     conn.Open();
                     using (MySqlCommand cmd = new MySqlCommand(query, conn))
                     {
+                        cmd.Parameters.AddRange(parameters);
                         using (MySqlDataAdapter da = new MySqlDataAdapter(cmd))
                         {
                             da.Fill(dataTable);
@@ -54,10 +50,10 @@ namespace EigenbelegToolAlpha
 
         public DataTable GetDataTableOneFilter(string table, string conditionColumn, string conditionValue)
         {
-            return GetDataTable("SELECT * FROM `" + table + "` WHERE `" + conditionColumn + "` = '" + EscapeSqlString(conditionValue) + "'");
+            return GetDataTable("SELECT * FROM `" + table + "` WHERE `" + conditionColumn + "` = @value", new MySqlParameter("@value", conditionValue ?? ""));
         }
 
-        private object ExecuteScalar(string query)
+        private object ExecuteScalar(string query, params MySqlParameter[] parameters)
         {
             try
             {
@@ -66,6 +62,7 @@ namespace EigenbelegToolAlpha
                     conn.Open();
                     using (MySqlCommand cmd = new MySqlCommand(query, conn))
                     {
+                        cmd.Parameters.AddRange(parameters);
                         object result = cmd.ExecuteScalar();
                         return result == DBNull.Value ? null : result;
                     }
@@ -80,43 +77,40 @@ namespace EigenbelegToolAlpha
 
         public int ExecuteQueryWithResult(string table, string searchingColumn, string getValueOfWhere, string equalValue)
         {
-            object result = ExecuteScalar("SELECT `" + searchingColumn + "` FROM `" + table + "` WHERE `" + getValueOfWhere + "` = '" + EscapeSqlString(equalValue) + "'");
+            object result = ExecuteScalar("SELECT `" + searchingColumn + "` FROM `" + table + "` WHERE `" + getValueOfWhere + "` = @value", new MySqlParameter("@value", equalValue ?? ""));
             return result == null ? 0 : Convert.ToInt32(result);
         }
 
         public string ExecuteQueryWithResultString(string table, string searchingColumn, string getValueOfWhere, string equalValue)
         {
-            object result = ExecuteScalar("SELECT `" + searchingColumn + "` FROM `" + table + "` WHERE `" + getValueOfWhere + "` = '" + EscapeSqlString(equalValue) + "'");
+            object result = ExecuteScalar("SELECT `" + searchingColumn + "` FROM `" + table + "` WHERE `" + getValueOfWhere + "` = @value", new MySqlParameter("@value", equalValue ?? ""));
             return result == null ? "0" : result.ToString();
         }
 
-        public int CountQuery(string query)
+        public int CountQuery(string query, params MySqlParameter[] parameters)
         {
-            object result = ExecuteScalar(query);
+            object result = ExecuteScalar(query, parameters);
             return result == null ? 0 : Convert.ToInt32(result);
         }
 
-        public double SelectSum(string query)
+        public double SelectSum(string query, params MySqlParameter[] parameters)
         {
-            object result = ExecuteScalar(query);
+            object result = ExecuteScalar(query, parameters);
             return result == null ? 0 : Convert.ToDouble(result);
         }
 
         public int SelectSumLikeCoolShit(string table, string searchingColumn, string searchingValue, string condition1, string value1, string condition2, string value2)
         {
-            string query = "SELECT SUM(CASE WHEN `" + searchingColumn + "` = '" + EscapeSqlString(searchingValue) + "' THEN 1 ELSE 0 END) AS total_sum " +
+            string query = "SELECT SUM(CASE WHEN `" + searchingColumn + "` = @searchingValue THEN 1 ELSE 0 END) AS total_sum " +
                                 "FROM `" + table + "` " +
-                                "WHERE `" + condition1 + "` = '" + EscapeSqlString(value1) + "' AND `" + condition2 + "` LIKE '" + EscapeSqlString(value2) + "'";
-            object result = ExecuteScalar(query);
+                                "WHERE `" + condition1 + "` = @value1 AND `" + condition2 + "` LIKE @value2";
+            object result = ExecuteScalar(query, new MySqlParameter("@searchingValue", searchingValue ?? ""), new MySqlParameter("@value1", value1 ?? ""), new MySqlParameter("@value2", value2 ?? ""));
             return result == null ? 0 : Convert.ToInt32(result);
         }
 
         public void CreateEntry(string table, string[] attributes, string[] values)
         {
-            string columns = string.Join(", ", attributes.Select(a => "`" + a + "`"));
-            string valueList = string.Join(",", values.Select(v => "'" + EscapeSqlString(v) + "'"));
-
-            ExecuteQuery("INSERT INTO `" + table + "` (" + columns + ") VALUES (" + valueList + ")");
+            CreateEntrySafe(table, attributes, values.Select(v => v ?? "").ToArray());
         }
 
         public void CreateEntrySafe(string table, string[] attributes, string[] values)
@@ -124,21 +118,19 @@ namespace EigenbelegToolAlpha
             string columns = string.Join(", ", attributes.Select(a => "`" + a + "`"));
             string parameters = string.Join(", ", values.Select((v, i) => "@p" + i));
 
-            ExecuteQuery("INSERT INTO `" + table + "` (" + columns + ") VALUES (" + parameters + ")", values);
+            ExecuteQuery("INSERT INTO `" + table + "` (" + columns + ") VALUES (" + parameters + ")", ToParameters(values));
         }
 
         public void UpdateSpecificEntry(string table, string[] attributes, string[] values, int id)
         {
-            string assignments = string.Join(", ", attributes.Select((a, i) => "`" + a + "` = '" + EscapeSqlString(values[i]) + "'"));
-
-            ExecuteQuery("UPDATE `" + table + "` SET " + assignments + " WHERE `Id` = " + id);
+            UpdateSpecificEntrySafe(table, attributes, values.Select(v => v ?? "").ToArray(), id);
         }
 
         public void UpdateSpecificEntrySafe(string table, string[] attributes, string[] values, int id)
         {
             string assignments = string.Join(", ", attributes.Select((a, i) => "`" + a + "` = @p" + i));
 
-            ExecuteQuery("UPDATE `" + table + "` SET " + assignments + " WHERE `Id` = " + id, values);
+            ExecuteQuery("UPDATE `" + table + "` SET " + assignments + " WHERE `Id` = @id", ToParameters(values).Append(new MySqlParameter("@id", id)).ToArray());
         }
 
         public void deleteEntry(int lastSelectedEntry, string table)
@@ -149,7 +141,7 @@ namespace EigenbelegToolAlpha
                 return;
             }
 
-            ExecuteQuery("DELETE FROM `" + table + "` WHERE `Id` = " + lastSelectedEntry);
+            ExecuteQuery("DELETE FROM `" + table + "` WHERE `Id` = @id", new MySqlParameter("@id", lastSelectedEntry));
         }
 
         public int GetLastInsertedId(string tableName)
@@ -158,12 +150,12 @@ namespace EigenbelegToolAlpha
             return result == null ? 0 : Convert.ToInt32(result);
         }
 
-        public void ExecuteQuery(string query)
+        private static MySqlParameter[] ToParameters(string[] values)
         {
-            ExecuteQuery(query, new string[0]);
+            return values.Select((v, i) => new MySqlParameter("@p" + i, (object)v ?? DBNull.Value)).ToArray();
         }
 
-        private void ExecuteQuery(string query, string[] parameterValues)
+        public void ExecuteQuery(string query, params MySqlParameter[] parameters)
         {
             try
             {
@@ -172,10 +164,7 @@ namespace EigenbelegToolAlpha
                     conn.Open();
                     using (MySqlCommand cmd = new MySqlCommand(query, conn))
                     {
-                        for (int i = 0; i < parameterValues.Length; i++)
-                        {
-                            cmd.Parameters.AddWithValue("@p" + i, (object)parameterValues[i] ?? DBNull.Value);
-                        }
+                        cmd.Parameters.AddRange(parameters);
                         cmd.ExecuteNonQuery();
                     }
                 }
@@ -195,34 +184,10 @@ namespace EigenbelegToolAlpha
             ExecuteQuery(createTableQuery);
 
             string columns = string.Join(", ", data.Columns.Cast<DataColumn>().Select(c => $"`{c.ColumnName}`"));
+            string values = string.Join(", ", data.Columns.Cast<DataColumn>().Select(c => "@p" + c.Ordinal));
             foreach (DataRow row in data.Rows)
             {
-                string values = string.Join(", ", data.Columns.Cast<DataColumn>().Select(c => EscapeValue(row[c])));
-                ExecuteQuery($"INSERT INTO `{table}` ({columns}) VALUES ({values})");
-            }
-        }
-
-        private string EscapeValue(object value)
-        {
-            if (value == DBNull.Value || value == null)
-            {
-                return "NULL";
-            }
-            else if (value is DateTime)
-            {
-                return "'" + ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss") + "'";
-            }
-            else if (value is IFormattable)
-            {
-                return "'" + ((IFormattable)value).ToString(null, System.Globalization.CultureInfo.InvariantCulture) + "'";
-            }
-            else if (value is bool)
-            {
-                return (bool)value ? "1" : "0";
-            }
-            else
-            {
-                return "'" + EscapeSqlString(value.ToString()) + "'";
+                ExecuteQuery($"INSERT INTO `{table}` ({columns}) VALUES ({values})", data.Columns.Cast<DataColumn>().Select(c => new MySqlParameter("@p" + c.Ordinal, row[c])).ToArray());
             }
         }
 
