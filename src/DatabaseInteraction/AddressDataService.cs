@@ -1,4 +1,5 @@
 using EigenbelegToolAlpha.Objects;
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -44,7 +45,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
 
         public Address GetAddressById(int id)
         {
-            DataTable data = _dbManager.GetDataTable($"SELECT * FROM `Address` WHERE `Id` = {id}");
+            DataTable data = _dbManager.GetDataTable("SELECT * FROM `Address` WHERE `Id` = @id", new MySqlParameter("@id", id));
             if (data.Rows.Count > 0)
             {
                 DataRow row = data.Rows[0];

@@ -1,5 +1,6 @@
 using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.Objects;
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -48,7 +49,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
 
         public BuyBackOrderOwnSystem GetBuyBackOrderByTransactionId(int transactionId)
         {
-            return Map(_dbManager.GetDataTable($"SELECT * FROM `BuyBackOrderOwnSystem` WHERE `TransactionId` = {transactionId}")).FirstOrDefault();
+            return Map(_dbManager.GetDataTable("SELECT * FROM `BuyBackOrderOwnSystem` WHERE `TransactionId` = @transactionId", new MySqlParameter("@transactionId", transactionId))).FirstOrDefault();
         }
 
         private string[] GetValues(BuyBackOrderOwnSystem buyBackOrder)

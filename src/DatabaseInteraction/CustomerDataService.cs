@@ -1,4 +1,5 @@
 using EigenbelegToolAlpha.Objects;
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -40,7 +41,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
 
         public Customer GetCustomerById(int id)
         {
-            DataTable data = _dbManager.GetDataTable($"SELECT * FROM `Customer` WHERE `Id` = {id}");
+            DataTable data = _dbManager.GetDataTable("SELECT * FROM `Customer` WHERE `Id` = @id", new MySqlParameter("@id", id));
             if (data.Rows.Count > 0)
             {
                 DataRow row = data.Rows[0];

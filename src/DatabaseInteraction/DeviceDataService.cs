@@ -1,4 +1,5 @@
 using EigenbelegToolAlpha.Objects;
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -45,17 +46,17 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
 
         public Device GetDeviceById(int id)
         {
-            return GetFirstDevice($"SELECT * FROM `Device` WHERE `Id` = {id}");
+            return GetFirstDevice("SELECT * FROM `Device` WHERE `Id` = @id", new MySqlParameter("@id", id));
         }
 
         public Device GetDeviceByRepairId(int repairId)
         {
-            return GetFirstDevice($"SELECT * FROM `Device` WHERE `RepairId` = {repairId}");
+            return GetFirstDevice("SELECT * FROM `Device` WHERE `RepairId` = @repairId", new MySqlParameter("@repairId", repairId));
         }
 
         public Device GetDeviceByTransactionId(int transactionId)
         {
-            return GetFirstDevice($"SELECT * FROM `Device` WHERE `TransactionId` = {transactionId}");
+            return GetFirstDevice("SELECT * FROM `Device` WHERE `TransactionId` = @transactionId", new MySqlParameter("@transactionId", transactionId));
         }
 
         /// <summary>
@@ -63,7 +64,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
         /// </summary>
         public DataTable GetSparePartsForDevice(int deviceId)
         {
-            return _dbManager.GetDataTable($"SELECT * FROM `SparePart` WHERE `DeviceId` = {deviceId}");
+            return _dbManager.GetDataTable("SELECT * FROM `SparePart` WHERE `DeviceId` = @deviceId", new MySqlParameter("@deviceId", deviceId));
         }
 
         public List<SparePart> GetSparePartsForDeviceAsList(int deviceId)
@@ -85,9 +86,9 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
         /// <summary>
         /// Null when nothing matches; with several rows the first one is taken.
         /// </summary>
-        private Device GetFirstDevice(string query)
+        private Device GetFirstDevice(string query, MySqlParameter parameter)
         {
-            DataTable data = _dbManager.GetDataTable(query);
+            DataTable data = _dbManager.GetDataTable(query, parameter);
             if (data.Rows.Count == 0)
             {
                 return null;

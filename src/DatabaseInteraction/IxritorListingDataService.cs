@@ -1,4 +1,5 @@
 using EigenbelegToolAlpha.Objects;
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -36,7 +37,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
 
         public IxritorListing GetIxritorListingById(int id)
         {
-            return GetListings($"SELECT * FROM `IxritorListing` WHERE `Id` = {id}").FirstOrDefault();
+            return GetListings("SELECT * FROM `IxritorListing` WHERE `Id` = @id", new MySqlParameter("@id", id)).FirstOrDefault();
         }
 
         /// <summary>
@@ -55,7 +56,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
 
         public List<IxritorListing> GetAllIxritorListingsByInventoryId(int inventoryId)
         {
-            return GetListings($"SELECT * FROM `IxritorListing` WHERE `InventoryId` = {inventoryId}");
+            return GetListings("SELECT * FROM `IxritorListing` WHERE `InventoryId` = @inventoryId", new MySqlParameter("@inventoryId", inventoryId));
         }
 
         private string[] GetValues(IxritorListing listing)
@@ -63,9 +64,9 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
             return new[] { listing.SalesChannel, listing.MarketplaceIdentifier, listing.InventoryId.ToString() };
         }
 
-        private List<IxritorListing> GetListings(string query)
+        private List<IxritorListing> GetListings(string query, params MySqlParameter[] parameters)
         {
-            return _dbManager.GetDataTable(query).Rows.Cast<DataRow>().Select(row => new IxritorListing
+            return _dbManager.GetDataTable(query, parameters).Rows.Cast<DataRow>().Select(row => new IxritorListing
             {
                 Id = Convert.ToInt32(row["Id"]),
                 SalesChannel = row["SalesChannel"].ToString(),

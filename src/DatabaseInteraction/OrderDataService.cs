@@ -1,4 +1,5 @@
 using EigenbelegToolAlpha.Objects;
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -53,7 +54,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
 
         public Order GetOrderById(int id)
         {
-            DataTable data = _dbManager.GetDataTable($"SELECT * FROM `Order` WHERE `Id` = {id}");
+            DataTable data = _dbManager.GetDataTable("SELECT * FROM `Order` WHERE `Id` = @id", new MySqlParameter("@id", id));
             return data.Rows.Count > 0 ? ToOrder(data.Rows[0]) : null;
         }
 
@@ -79,7 +80,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
         /// </summary>
         public List<Order> GetShippedOrdersToday()
         {
-            return ToOrders(_dbManager.GetDataTable($"SELECT * FROM `Order` WHERE DATE(`DateShipped`) = '{DateTime.Today:yyyy-MM-dd}'"));
+            return ToOrders(_dbManager.GetDataTable("SELECT * FROM `Order` WHERE DATE(`DateShipped`) = @today", new MySqlParameter("@today", DateTime.Today)));
         }
 
         private List<Order> ToOrders(DataTable data)

@@ -1,4 +1,5 @@
 using EigenbelegToolAlpha.Objects;
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -37,7 +38,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
 
         public List<Orderline> GetAllOrderlinesByOrderId(int orderId)
         {
-            return ToOrderlines(_dbManager.GetDataTable($"SELECT * FROM `Orderline` WHERE `OrderId` = {orderId}"));
+            return ToOrderlines(_dbManager.GetDataTable("SELECT * FROM `Orderline` WHERE `OrderId` = @orderId", new MySqlParameter("@orderId", orderId)));
         }
 
         /// <summary>
@@ -46,8 +47,8 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
         public List<Orderline> GetOrderlinesByDateRange(DateTime from, DateTime to)
         {
             string query = "SELECT ol.* FROM `Orderline` ol INNER JOIN `Order` o ON ol.`OrderId` = o.`Id` " +
-                           $"WHERE o.`DateShipped` >= '{from:yyyy-MM-dd HH:mm:ss}' AND o.`DateShipped` <= '{to:yyyy-MM-dd HH:mm:ss}'";
-            return ToOrderlines(_dbManager.GetDataTable(query));
+                           "WHERE o.`DateShipped` >= @from AND o.`DateShipped` <= @to";
+            return ToOrderlines(_dbManager.GetDataTable(query, new MySqlParameter("@from", from), new MySqlParameter("@to", to)));
         }
 
         private List<Orderline> ToOrderlines(DataTable data)

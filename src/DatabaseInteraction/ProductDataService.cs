@@ -1,4 +1,5 @@
 using EigenbelegToolAlpha.Models;
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -41,7 +42,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
 
         public Product GetProductById(int productId)
         {
-            return Map(_dbManager.GetDataTable($"SELECT * FROM `Product` WHERE `Id` = {productId}")).FirstOrDefault();
+            return Map(_dbManager.GetDataTable("SELECT * FROM `Product` WHERE `Id` = @id", new MySqlParameter("@id", productId))).FirstOrDefault();
         }
 
         public Product GetProductByEAN(string ean)

@@ -1,4 +1,5 @@
 using EigenbelegToolAlpha.APIHandler.Qonto;
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -42,7 +43,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
 
         public QontoTransaction GetQontoTransactionById(int id)
         {
-            return Map(_dbManager.GetDataTable($"SELECT * FROM `QontoTransaction` WHERE `Id` = {id}")).FirstOrDefault();
+            return Map(_dbManager.GetDataTable("SELECT * FROM `QontoTransaction` WHERE `Id` = @id", new MySqlParameter("@id", id))).FirstOrDefault();
         }
 
         public List<QontoTransaction> GetAllQontoTransactions()

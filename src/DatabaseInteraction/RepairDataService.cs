@@ -1,4 +1,5 @@
 using EigenbelegToolAlpha.Objects;
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -55,7 +56,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
 
         public Repair GetRepairById(int repairId)
         {
-            DataTable data = _dbManager.GetDataTable($"SELECT * FROM `Repair` WHERE `Id` = {repairId}");
+            DataTable data = _dbManager.GetDataTable("SELECT * FROM `Repair` WHERE `Id` = @id", new MySqlParameter("@id", repairId));
             if (data.Rows.Count == 0)
             {
                 return null;
@@ -76,7 +77,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
                 CustomerId = row["CustomerId"] != DBNull.Value ? Convert.ToInt32(row["CustomerId"]) : 0,
                 Defects = new List<string>()
             };
-            foreach (DataRow defectRow in _dbManager.GetDataTable($"SELECT * FROM `RepairDefect` WHERE `RepairId` = {repairId}").Rows)
+            foreach (DataRow defectRow in _dbManager.GetDataTable("SELECT * FROM `RepairDefect` WHERE `RepairId` = @repairId", new MySqlParameter("@repairId", repairId)).Rows)
             {
                 repair.Defects.Add(defectRow["Defect"].ToString());
             }

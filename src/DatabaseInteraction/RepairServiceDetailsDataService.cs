@@ -1,4 +1,5 @@
 using EigenbelegToolAlpha.Objects;
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -37,7 +38,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
 
         public RepairServiceDetails GetRepairServiceDetailsById(int id)
         {
-            return Map(_dbManager.GetDataTable($"SELECT * FROM `RepairServiceDetails` WHERE `Id` = {id}")).FirstOrDefault();
+            return Map(_dbManager.GetDataTable("SELECT * FROM `RepairServiceDetails` WHERE `Id` = @id", new MySqlParameter("@id", id))).FirstOrDefault();
         }
 
         public List<RepairServiceDetails> GetAllRepairServiceDetails()

@@ -24,17 +24,20 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
         public List<Return> GetAllReturnsAsList(string state, string mainReturnReason)
         {
             string query = "SELECT * FROM `Return` WHERE 1 = 1";
+            List<MySqlParameter> parameters = new List<MySqlParameter>();
             if (!string.IsNullOrEmpty(state))
             {
-                query += " AND `State` = '" + MySqlHelper.EscapeString(state) + "'";
+                query += " AND `State` = @state";
+                parameters.Add(new MySqlParameter("@state", state));
             }
             if (!string.IsNullOrEmpty(mainReturnReason))
             {
-                query += " AND `MainReturnReason` = '" + MySqlHelper.EscapeString(mainReturnReason) + "'";
+                query += " AND `MainReturnReason` = @mainReturnReason";
+                parameters.Add(new MySqlParameter("@mainReturnReason", mainReturnReason));
             }
 
             List<Return> returns = new List<Return>();
-            foreach (DataRow row in _dbManager.GetDataTable(query).Rows)
+            foreach (DataRow row in _dbManager.GetDataTable(query, parameters.ToArray()).Rows)
             {
                 returns.Add(new Return
                 {

@@ -1,4 +1,5 @@
 using EigenbelegToolAlpha.Objects;
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -40,12 +41,12 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
 
         public DataTable GetAllReturnDocumentsByReturnId(int returnId)
         {
-            return _dbManager.GetDataTable($"SELECT * FROM `ReturnDocument` WHERE `ReturnId` = {returnId}");
+            return _dbManager.GetDataTable("SELECT * FROM `ReturnDocument` WHERE `ReturnId` = @returnId", new MySqlParameter("@returnId", returnId));
         }
 
         public ReturnDocument GetReturnDocumentById(int id)
         {
-            DataTable data = _dbManager.GetDataTable($"SELECT * FROM `ReturnDocument` WHERE `Id` = {id}");
+            DataTable data = _dbManager.GetDataTable("SELECT * FROM `ReturnDocument` WHERE `Id` = @id", new MySqlParameter("@id", id));
             if (data.Rows.Count > 0)
             {
                 DataRow row = data.Rows[0];

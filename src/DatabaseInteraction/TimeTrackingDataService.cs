@@ -94,8 +94,8 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
         /// </summary>
         public TimeTracking GetLatestRefurbishmentByRepairId(int repairId)
         {
-            string query = $"SELECT * FROM `TimeTracking` WHERE `Task` = 'Refurbishment' AND `RepairId` = {repairId} ORDER BY `DateCreated` DESC LIMIT 1";
-            DataTable data = _dbManager.GetDataTable(query);
+            string query = "SELECT * FROM `TimeTracking` WHERE `Task` = 'Refurbishment' AND `RepairId` = @repairId ORDER BY `DateCreated` DESC LIMIT 1";
+            DataTable data = _dbManager.GetDataTable(query, new MySqlParameter("@repairId", repairId));
             if (data.Rows.Count > 0)
             {
                 DataRow row = data.Rows[0];

@@ -1,4 +1,5 @@
 using EigenbelegToolAlpha.Objects;
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -46,7 +47,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
 
         public Transaction GetTransactionById(int id)
         {
-            DataTable data = _dbManager.GetDataTable($"SELECT * FROM `Transaction` WHERE `Id` = {id}");
+            DataTable data = _dbManager.GetDataTable("SELECT * FROM `Transaction` WHERE `Id` = @id", new MySqlParameter("@id", id));
             return data.Rows.Count > 0 ? ToTransaction(data.Rows[0]) : null;
         }
 

@@ -1,5 +1,6 @@
 using EigenbelegToolAlpha.Services.Analytics.Reporting;
 using EigenbelegToolAlpha.Services.bg_workers;
+using MySql.Data.MySqlClient;
 using System;
 using System.Linq;
 
@@ -37,7 +38,7 @@ namespace EigenbelegToolAlpha.Services.Reporting
             ReportingProcessor.RecommerceProfit = performances.Sum(p => p.Profit);
             // Service orders store only their price (ServiceCost), so their profit is their revenue.
             ReportingProcessor.IxritorServicesRevenue = dbManager.SelectSum("SELECT SUM(`ServiceCost`) FROM `ServiceOrder` " +
-                $"WHERE `DateFinalized` >= '{context.StartDate:yyyy-MM-dd}' AND `DateFinalized` <= '{context.EndDate:yyyy-MM-dd}'");
+                "WHERE `DateFinalized` >= @start AND `DateFinalized` <= @end", new MySqlParameter("@start", context.StartDate.Date), new MySqlParameter("@end", context.EndDate.Date));
             ReportingProcessor.IxritorServicesProfit = ReportingProcessor.IxritorServicesRevenue;
             ReportingProcessor.MonthlyCosts = new BankCostCategorizer().GetMonthlyCostEntries(context).Sum(c => c.Amount);
 
