@@ -22,8 +22,11 @@ namespace EigenbelegToolAlpha.Tests
             return Click(button.PerformClick);
         }
 
-        /// <summary>Runs a click that is not a button's (e.g. a grid cell) the same way.</summary>
-        public static List<string> Click(Action click)
+        /// <summary>
+        /// Runs a click that is not a button's (e.g. a grid cell) the same way; a dialog that fill
+        /// takes (fills and confirms it, returns true) is left to it.
+        /// </summary>
+        public static List<string> Click(Action click, Func<Form, bool> fill = null)
         {
             var messages = new List<string>();
             var known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
@@ -32,6 +35,8 @@ namespace EigenbelegToolAlpha.Tests
             {
                                 foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => !known.Contains(f) && f.Modal).ToList())
                 {
+                    if (fill != null && known.Add(dialog) && fill(dialog))
+                        continue;
                     // Mono's message box keeps its text in the field msgbox_text.
                     var text = dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                     messages.Add(text != null ? (string)text.GetValue(dialog) : dialog.Text);

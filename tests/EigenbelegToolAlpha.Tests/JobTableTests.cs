@@ -1,0 +1,180 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using ClosedXML.Excel;
+using EigenbelegToolAlpha.APIHandler.Ebay;
+using EigenbelegToolAlpha.ConstsAndEnums;
+using EigenbelegToolAlpha.Models;
+using EigenbelegToolAlpha.Objects;
+using EigenbelegToolAlpha.Services.ModelServices;
+using EigenbelegToolAlpha.Services.MultiChannel;
+using EigenbelegToolAlpha.Services.OnlyForObjects;
+using Xunit;
+
+namespace EigenbelegToolAlpha.Tests
+{
+    /// <summary>
+    /// The jobs of the `--job` table that no other test starts, each run through Program.RunJob as
+    /// `--job Name args` runs it, after what Program.Main loads first.
+    /// </summary>
+    [Collection("Database")]
+    public class JobTableTests
+    {
+        private readonly DBManager db = new DBManager();
+        private static readonly string Desktop = Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop)).FullName;
+
+        public JobTableTests()
+        {
+            Program.LoadUserFileManagement();
+        }
+
+        [Fact]
+        public void UnknownJobReturnsOne()
+        {
+            Assert.Equal(1, Program.RunJob("KeinJob", new string[0]));
+        }
+
+        // ---------- J29 returns ----------
+
+        [Fact]
+        public void BuyBackAbgelehntStoresCancelNoteForNextPrintRun()
+        {
+            db.ExecuteQuery("INSERT INTO `Customer` (`Name`) VALUES ('Jonas Becker')");
+            int customer = db.GetLastInsertedId("Customer");
+            db.ExecuteQuery("INSERT INTO `Device` (`RepairId`, `Model`, `Brand`, `Storage`) VALUES (4712, 'iPhone 13', 'Apple', 128)");
+            int device = db.GetLastInsertedId("Device");
+
+            Assert.Equal(0, Program.RunJob("BuyBackAbgelehnt", new[] { customer.ToString(), device.ToString() }));
+
+            var note = db.GetDataTable($"SELECT * FROM `ShippingDocument` WHERE `FileName` = 'BC-{device}.pdf' AND `Category` = 'BuyBack Abgelehnt' AND `AlreadyHandledShippingCreation` = 0");
+            Assert.StartsWith("%PDF", Encoding.ASCII.GetString(Convert.FromBase64String(note.Rows.Cast<System.Data.DataRow>().Single()["Base64EncodedString"].ToString())));
+        }
+
+        [Fact]
+        public void BMFormularNichtErhaltenWritesCertificateToDesktop()
+        {
+            string file = Path.Combine(Desktop, DateTime.Now.ToShortDateString() + "-Certificat_De_Non_Reception.pdf");
+            File.Delete(file);
+
+            Assert.Equal(0, Program.RunJob("BMFormularNichtErhalten", new[] { "BB-2026-000301", "DHL", "David Fischer", "Elbchaussee 10", "22763", "Hamburg", "00340434161094042001", "iPhone 12 64GB", "true", "false", "false", "true" }));
+
+            Assert.StartsWith("%PDF", File.ReadAllText(file));
+        }
+
+        // ---------- J28 PayLater ----------
+
+        [Fact]
+        public void PayLaterFinalInvoiceBillsIxritorBuyBacksLessTheAdvance()
+        {
+            db.ExecuteQuery("DELETE FROM `PayLaterInvoice`");
+            db.ExecuteQuery("INSERT INTO `PayLaterIxritorClaimed` (`OrderId`) VALUES ('BB-2026-000301')");
+            new PayLaterInvoiceService(db).AddPayLaterInvoice(new PayLaterInvoice { InvoiceAmount = 200m, PeriodStartDate = new DateTime(2026, 12, 1), Type = "Abschlagsrechnung", LexofficeInvoiceId = "abschlag-1" });
+            string file = Path.Combine(Desktop, "Schlussrechnung 2026-12-01.pdf");
+            File.Delete(file);
+
+            int result = -1;
+            var messages = FormDriver.Click(() => result = Program.RunJob("PayLaterFinalInvoice", new string[0]), dialog =>
+            {
+                if (!(dialog is UI.HelperForms.DateRangeSelectorForm))
+                    return false;
+                FormDriver.Field<DateTimePicker>(dialog, "dtpStart").Value = new DateTime(2026, 12, 1);
+                FormDriver.Field<DateTimePicker>(dialog, "dtpEnd").Value = new DateTime(2026, 12, 31);
+                FormDriver.Field<Button>(dialog, "btnOk").PerformClick();
+                return true;
+            });
+
+            Assert.Equal((0, 0), (result, messages.Count));
+            string invoice = File.ReadAllText(file);
+            Assert.Contains("1 x iPhone 12 64GB 250", invoice);
+            Assert.Contains("1 x Geleisteter Abschlag -200", invoice);
+        }
+
+        // ---------- J31 listing tools ----------
+
+        [Fact]
+        public void PushSKUsToDBStoresEveryVariantWithPlaceholderListings()
+        {
+            Assert.Equal(0, Program.RunJob("PushSKUsToDB", new[] { "iPhone XS" }));
+
+            Assert.Equal(27, db.CountQuery("SELECT COUNT(*) FROM `Inventory` WHERE `SKU` LIKE 'dev-iPhoneXS-%' AND `Quantity` = 0"));
+            int inventory = new InventoryService(db).GetInventoryBySKU("dev-iPhoneXS-256-Gold-SehrGut-D").Id;
+            Assert.Equal(new[] { SalesChannel.ebay + " N/A", SalesChannel.backMarket + " N/A" },
+                new IxritorListingService(db).GetAllIxritorListingsByInventoryId(inventory).Select(l => l.SalesChannel + " " + l.MarketplaceIdentifier));
+        }
+
+        [Fact]
+        public void CreateEanMpnByModelStoresIdsOfTheEbayCatalogProduct()
+        {
+            Assert.Equal(0, Program.RunJob("CreateEAN_MPN_ByModel", new[] { "iPhone SE (2020)" }));
+
+            Assert.Equal(27, db.CountQuery("SELECT COUNT(*) FROM `Product_EAN_MPN` WHERE `Modell` = 'iPhone SE (2020)'"));
+            Assert.Equal(3, db.CountQuery("SELECT COUNT(*) FROM `Product_EAN_MPN` WHERE `Modell` = 'iPhone SE (2020)' AND `EAN` <> 'N/A'"));
+            Assert.Equal(3, db.CountQuery("SELECT COUNT(*) FROM `Product_EAN_MPN` WHERE `Modell` = 'iPhone SE (2020)' AND `Farbe` = 'Schwarz' AND `Speicher` = 64 AND `EAN` = '0190199534568' AND `MPN` = 'MX9R2ZD/A'"));
+        }
+
+        [Fact]
+        public void CreateEbayListingsPublishesEveryVariantAndLinksItsListing()
+        {
+            db.ExecuteQuery("INSERT INTO `ProductDetails` (`Model`, `Connectivity`, `RAM`, `Features`, `ScreenSize`, `SIMSlot`, `ModelNumber`, `StorageCardFormat`, `FrequencyBand`, `CameraResolution`, `Style`, `ChipsetModel`) "
+                + "VALUES ('iPhone X', '4G, WLAN', '3 GB', 'Face ID', '5,8 Zoll', 'Nano-SIM', 'A1901', 'Ohne', 'LTE', '12 MP', 'Barren', 'A11')");
+            foreach (string color in new[] { "Schwarz", "Silber" })
+            {
+                db.ExecuteQuery($"INSERT INTO `ProductImageHosting` (`Model`, `Color`, `Link`) VALUES ('iPhone X', '{color}', 'https://i.ibb.co/iphonex.png')");
+                foreach (int storage in new[] { 64, 256 })
+                    db.ExecuteQuery($"INSERT INTO `Product_EAN_MPN` (`Modell`, `Farbe`, `Speicher`, `MPN`, `EAN`) VALUES ('iPhone X', '{color}', {storage}, 'MQAC2ZD/A', '0190198{storage}')");
+            }
+            Program.RunJob("PushSKUsToDB", new[] { "iPhone X" });
+
+            Assert.Equal(0, Program.RunJob("CreateEbayListings", new[] { "iPhone X" }));
+
+            var ebay = new EbayApiHandler();
+            var listings = new IxritorListingService(db);
+            Assert.All(Helper.GenerateAllPossibleSKUs("iPhone X"), sku =>
+                Assert.Equal(ebay.GetOfferBySKU(sku).Data.Listing.listingId, listings.GetIxritorListingBySKU(sku, SalesChannel.ebay).MarketplaceIdentifier));
+        }
+
+        [Fact]
+        public void EbayBestsellerAdaptionsFillsDescriptionWithListedProductOfSameCategory()
+        {
+            db.ExecuteQuery("DELETE FROM `Product`");
+            var inventories = new InventoryService(db);
+            inventories.AddInventory(new Inventory { SKU = "tbl-acc-2", Quantity = 1, Price = 14.95m });
+            var products = new ProductService(db);
+            foreach (var (title, ean, inventory) in new[] { ("Silikon Hülle iPhone 13 Schwarz", "lst-case-1", 0), ("Leder Hülle iPhone 13 Braun", "tbl-acc-2", inventories.GetInventoryBySKU("tbl-acc-2").Id) })
+                products.AddProduct(new Product { Title = title, EAN = ean, Brand = "Apple", Category = "Hülle", ModelCompatibility = "iPhone 13", InventoryId = inventory, ProductDescription = "", ProductDescriptionShort = "" });
+
+            Assert.Equal(0, Program.RunJob("EbayBestsellerAdaptions", new string[0]));
+
+            string description = new EbayApiHandler().GetOfferBySKU("lst-case-1").Data.listingDescription;
+            Assert.Contains("Leder Hülle iPhone 13 Braun", description);
+            Assert.Contains("https://www.ebay.de/itm/110000000902", description);
+            Assert.DoesNotContain("DYNAMISCHE_BESTSELLER", description);
+        }
+
+        // ---------- J26 buy-back listing files ----------
+
+        [Fact]
+        public void BuyBackOnlineSnapshotKeepsOnlineListingsWithPrice()
+        {
+            string own = Path.Combine(Path.GetTempPath(), "jobtable-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            string[] Row(string listing, string price, string status) => new[] { "p-" + listing, "u", listing, "de-de", price, "sku-" + listing, "FUNCTIONAL_GOOD", "B", "phone", "Apple", "iPhone 12", "64", "None", "False", status, "None", "iPhone 12 64GB" };
+            var rows = new[] { new[] { "product_id", "product_uuid", "listing_id", "market", "price", "sku", "grade_code", "grade", "category", "brand", "model", "storage", "buybox_price", "is_buybox", "status", "price_to_win", "title" },
+                Row("L1", "120", "Online"), Row("L2", "90", "Offline"), Row("L3", "0", "Online") };
+            using (var book = new XLWorkbook())
+            {
+                var sheet = book.AddWorksheet("Tabelle1");
+                for (int r = 0; r < rows.Length; r++)
+                    for (int c = 0; c < rows[r].Length; c++)
+                        sheet.Cell(r + 1, c + 1).SetValue(rows[r][c]);
+                book.SaveAs(own);
+            }
+
+            Assert.Equal(0, Program.RunJob("BuyBackOnlineSnapshot", new[] { own }));
+
+            Assert.Equal(new[] { "product_id,listing_id,sku,grade_code,market,price", "p-L1,L1,sku-L1,FUNCTIONAL_GOOD,de-de,120" },
+                File.ReadAllLines(Path.Combine(Desktop, "BuyBackPriceView_Import.csv")));
+        }
+    }
+}
