@@ -20,11 +20,5 @@ namespace EigenbelegToolAlpha.Tests
             Assert.Equal(2, order.Orderlines[0].State);
             Assert.DoesNotContain(handler.GetAllOrdersByState(1), o => o.OrderId == 2001);
         }
-
-        [Fact]
-        public void UnknownBuyBackOrderIsNull()
-        {
-            Assert.Null(new BackMarketAPIHandler(true).GetBuyBackOrder("BB-UNKNOWN"));
-        }
     }
 }

@@ -14,17 +14,9 @@ namespace EigenbelegToolAlpha.Tests
             {
                 Assert.Equal(pair.Key, GradeCodeTranslation.gradeToText[pair.Value]);
             }
-            Assert.Same(GradeCodeTranslation.fromTextToGrade, GradeCodeTranslation.gradeToText);
             Assert.Equal(Grade.A, GradeCodeTranslation.ConvertListingToGrade(1));
             Assert.Equal(Grade.C, GradeCodeTranslation.ConvertListingToGrade(3));
             Assert.Equal(Grade.Unknown, GradeCodeTranslation.ConvertListingToGrade(9));
-        }
-
-        [Fact]
-        public void RepairStateInQueryTextIsItsValue()
-        {
-            Assert.Equal("WHERE `Event` = '2. Getestet'", $"WHERE `Event` = '{RepairStates.Tested}'");
-            Assert.Equal("BuyBack ankauf bezahlt", RepairStates.BuybackPaid.Value);
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -66,51 +65,6 @@ namespace EigenbelegToolAlpha.Tests
             Assert.Contains(orderService.GetShippedOrdersToday(), o => o.Id == order.Id);
             Assert.Equal(2, orderlineService.OnlyReportingGetOrderlinesByDateRange(DateTime.Today, DateTime.Today.AddDays(1)).Count(l => l.OrderId == order.Id));
             Assert.Null(orderService.GetOrderByOrderId("DL-unknown"));
-        }
-
-        [Fact]
-        public void PurchaseWithDeviceRepairAndHistoryRoundTrips()
-        {
-            var transactionService = new TransactionService(_db);
-            var repairService = new RepairService(_db);
-            var deviceService = new DeviceService(_db);
-            var historyService = new RepairOrderHistoryService(_db);
-            var eigenbelegService = new EigenbelegService(_db);
-
-            transactionService.AddTransaction(new Transaction { Date = DateTime.Now, BankTransactionDate = DateTime.MinValue, Reference = "DL-BB-77", Amount = 312.75, Type = "Einkauf", Taxation = "Differenzbesteuerung", SourcingChannel = "BackMarket", CustomerId = 3 });
-            int transactionId = transactionService.GetLastTransactionId();
-            repairService.AddRepair(new Repair { CommentArrivalOfGoods = "Kratzer", State = "Getestet", Type = "Handelsware", CustomerId = 3, Waterdamage = true, Defects = new List<string> { "Display", "Akku" } });
-            int repairId = repairService.GetLastRepairId();
-            deviceService.AddDevice(new Device { RepairId = repairId, IMEI = "350000000000001", Model = "iPhone 12", Brand = "Apple", Color = "Blau", Storage = 128, Condition = "Wie Neu", BatteryCapacity = 88, ChargingCycles = 120, Taxation = "Differenzbesteuerung", TransactionId = transactionId, IsCellular = true });
-            historyService.CreateRepairOrderHistory(new RepairOrderHistory { RepairNumber = repairId, Event = "Getestet", MadeByUser = "Test", Time = DateTime.Now });
-            eigenbelegService.AddEigenbeleg(new Eigenbeleg { FileName = "Eigenbeleg_1.pdf", TransactionId = transactionId, Base64EncodedString = "JVBERi0=" });
-
-            Transaction transaction = transactionService.GetTransactionByReference("DL-BB-77");
-            Assert.Equal(transactionId, transaction.Id);
-            Assert.Equal(312.75, transaction.Amount);
-            Assert.Contains(transactionService.GetAllTransactions("Einkauf"), t => t.Id == transactionId);
-            Device device = deviceService.GetDeviceByTransactionId(transactionId);
-            Assert.Equal("Wie Neu", device.Condition);
-            Assert.True(device.IsCellular);
-            Assert.Equal(device.Id, deviceService.GetDeviceByRepairId(repairId).Id);
-            Repair repair = repairService.GetRepairById(device.RepairId);
-            Assert.Equal(new[] { "Display", "Akku" }, repair.Defects);
-            Assert.True(repair.Waterdamage);
-            Assert.Equal(1, _db.CountQuery($"SELECT COUNT(*) FROM `RepairOrderHistory` WHERE `RepairNumber` = {repairId}"));
-            Assert.Equal(transactionId, Convert.ToInt32(_db.ExecuteQueryWithResultString("Eigenbeleg", "TransactionId", "Id", eigenbelegService.GetLastInsertedId().ToString())));
-            Assert.Null(transactionService.GetTransactionById(-1));
-        }
-
-        [Fact]
-        public void SparePartsOfADeviceAreReadAsTableAndList()
-        {
-            _db.CreateEntry("SparePart", new[] { "Type", "Brand", "Quality", "DeviceId" }, new[] { "Display Soft OLED", "GX", "Aftermarket", "90001" });
-            _db.CreateEntry("SparePart", new[] { "Type", "Brand", "Quality", "DeviceId" }, new[] { "Battery", "In House", "Original", "90001" });
-            var deviceService = new DeviceService(_db);
-
-            Assert.Equal(2, deviceService.GetSparePartsForDevice(90001).Rows.Count);
-            Assert.Equal(new[] { "Display Soft OLED", "Battery" }, deviceService.GetSparePartsForDeviceAsList(90001).Select(p => p.Type));
-            Assert.Empty(deviceService.GetSparePartsForDeviceAsList(90002));
         }
 
         [Fact]

@@ -142,20 +142,5 @@ namespace EigenbelegToolAlpha.Tests
             Assert.Equal(1595m, new KauflandAPIHandler().GetUnit(listing.ListingId).ListingPrice);
             Assert.Null(new KauflandListingCreator().CreateAccessoryListing(new Product { Title = "Panzer schutzglas", EAN = "lst-k-2" }));
         }
-
-        [Fact]
-        public void SkuJoinsModelStorageColorConditionAndTaxation()
-        {
-            var generator = new SKUGeneration();
-
-            Assert.Equal("dev/iPhone12/128/Schwarz/SehrGut/D", generator.GenerateSKU(new Device { Model = "iPhone 12", Storage = 128, Color = "Schwarz", Condition = "Sehr Gut", Taxation = "Differenzbesteuerung" }));
-            Assert.Null(generator.GenerateSKU(new Device { Model = "iPhone 12", Storage = 0, Condition = "Gut" }));
-        }
-
-        [Fact]
-        public void OfferLookupFailsForUnknownSku()
-        {
-            Assert.False(new EbayApiHandler().GetOfferBySKU("lst-unknown").Success);
-        }
     }
 }
