@@ -11,10 +11,10 @@ using EigenbelegToolAlpha.APIHandler.Qonto;
 using EigenbelegToolAlpha.Models;
 using EigenbelegToolAlpha.Objects.LexOffice;
 using EigenbelegToolAlpha.Services.Rest;
+using EigenbelegToolAlpha.UI.HelperForms;
 using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Objects.LexOffice.Responses;
 using EigenbelegToolAlpha.Services.ModelServices;
-using EigenbelegToolAlpha.UI.HelperForms;
 using Microsoft.VisualBasic;
 
 namespace EigenbelegToolAlpha.Services.Rest
@@ -442,6 +442,32 @@ namespace EigenbelegToolAlpha.Services.Rest
             public string Article { get; set; }
             public bool IsPayLater { get; set; }
             public string Buyer { get; set; }
+        }
+    }
+
+    internal class TaxGroup
+    {
+        public List<Objects.LexOffice.LineItem> Items { get; private set; }
+        public bool HasIMEIRelevantItems { get; private set; }
+
+        /// <summary>
+        /// The flag passed in is not stored; a new group starts empty and without IMEI-relevant
+        /// items.
+        /// </summary>
+        public TaxGroup(bool isDifferential)
+        {
+            Items = new List<Objects.LexOffice.LineItem>();
+            HasIMEIRelevantItems = false;
+        }
+
+        public void AddItem(Objects.LexOffice.LineItem item, bool isIMEIRelevant)
+        {
+            Items.Add(item);
+            if (isIMEIRelevant)
+            {
+                // Once set, the flag stays true for the life of the group, whatever items follow.
+                HasIMEIRelevantItems = true;
+            }
         }
     }
 }

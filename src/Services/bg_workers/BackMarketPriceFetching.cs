@@ -17,6 +17,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers
         private DBManager _dBManager;
         private BackMarketPurchasePriceFetchingService _purchasePriceDBService;
         private SalesPrices _salesPriceFetching;
+        private PurchasePrices _purchasePriceFetching;
         private List<Einkaufspreis> _einkaufspreise;
         private List<Verkaufspreis> _verkaufspreise;
 
@@ -25,6 +26,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers
             _dBManager = new DBManager();
             _purchasePriceDBService = new BackMarketPurchasePriceFetchingService(_dBManager);
             _salesPriceFetching = new SalesPrices();
+            _purchasePriceFetching = new PurchasePrices();
         }
 
         public void Execute()

@@ -15,4 +15,14 @@ namespace EigenbelegToolAlpha.Services.bg_workers.CreationShippingDocuments
 
 
     }
+    /// <summary>
+    /// One shipment of an order, linking tracking number, carrier and label data to OrderId.
+    /// </summary>
+    public class OrderShipment
+    {
+        public string TrackingNumber { get; set; }
+        public ShippingCompany Shipper { get; set; }   // enum
+        public string LabelData { get; set; }
+        public string OrderId { get; set; }
+    }
 }

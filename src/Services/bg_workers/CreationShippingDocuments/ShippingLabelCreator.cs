@@ -41,7 +41,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers.CreationShippingDocuments
         private ShippingProductDetails? _shippingProductDetails;
         private Objects.Order _order;
         private Address? _address;
-        private OrderShipment? _orderShipment;
+        private Models.Order.OrderShipment? _orderShipment;
         private int _weightInkg;
 
         public ShippingLabelCreator()
@@ -69,7 +69,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers.CreationShippingDocuments
         /// <param name="weightInKg">The weight of the package in kilograms. Must be a positive integer. The default is 1.</param>
         /// <returns>An OrderShipment object containing details about the created shipping label, including tracking number and
         /// label data. Returns null if label creation fails.</returns>
-        public OrderShipment? CreateShippingLabel(Objects.Order order, ShippingProductDetails? shippingProduct = null, int weightInKg = 1)
+        public Models.Order.OrderShipment? CreateShippingLabel(Objects.Order order, ShippingProductDetails? shippingProduct = null, int weightInKg = 1)
         {
             // The customer's address is loaded before product selection because the automatic
             // selector needs its Country.
@@ -108,7 +108,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers.CreationShippingDocuments
         /// during label creation are logged and the method returns null.</remarks>
         /// <returns>An OrderShipment object containing details about the created shipment, or null if the label could not be
         /// created.</returns>
-        public OrderShipment? CreateDHLLabel()
+        public Models.Order.OrderShipment? CreateDHLLabel()
         {
             // The address is loaded again and overwrites the field. _order and
             // _shippingProductDetails must already be set, so a direct call needs
@@ -183,7 +183,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers.CreationShippingDocuments
                 // throws and is logged by the catch below.
                 ShipmentOrderResponse shipmentOrderResponse = _dHLAPIHandler.CreateShipment(shipmentOrder);
 
-                var orderShipment = new OrderShipment
+                var orderShipment = new Models.Order.OrderShipment
                 {
                     TrackingNo = shipmentOrderResponse.Items[0].ShipmentNo,
                     Shipper = ShippingCompanies.DHL,
@@ -258,7 +258,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers.CreationShippingDocuments
             return false;
         }
 
-        private OrderShipment? CreateDPLabel()
+        private Models.Order.OrderShipment? CreateDPLabel()
         {
             var customer = _customerService.GetCustomerById(_order.CustomerId);
             _address = _addressService.GetAddressById(customer.AddressId);
@@ -317,7 +317,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers.CreationShippingDocuments
                 {
                     // Only the first voucher is used. TrackId falls back to VoucherId when it is
                     // null.
-                    return new OrderShipment
+                    return new Models.Order.OrderShipment
                     {
                         TrackingNo = shoppingCartPdfResponse.ShoppingCart.VoucherList[0].TrackId ?? shoppingCartPdfResponse.ShoppingCart.VoucherList[0].VoucherId,
                         Shipper = ShippingCompanies.DEUTSCHE_POST,
