@@ -1,14 +1,12 @@
 using EigenbelegToolAlpha.Calculation;
 using EigenbelegToolAlpha.ConstsAndEnums;
-using EigenbelegToolAlpha.Database;
-using EigenbelegToolAlpha.Logic.Calculation;
 using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Objects.Calculation;
-using EigenbelegToolAlpha.Services.Data;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using static EigenbelegToolAlpha.Calculation.ProcurementCalculator;
 using static EigenbelegToolAlpha.ConstsAndEnums.BuyBackGradeDefinition;
 
 namespace EigenbelegToolAlpha

@@ -5,6 +5,7 @@ using PdfSharp.Pdf.IO;
 using PdfSharp.Pdf.Security;
 using RestSharp;
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Net.Http;
 using System.Web;
@@ -16,6 +17,9 @@ namespace EigenbelegToolAlpha
 {
     public partial class ServiceCalculateProcurement
     {
+        private List<Objects.Calculation.Ankaufbewertung> _ankaufBewertungen = new List<Objects.Calculation.Ankaufbewertung>();
+        private string _outputPath;
+
         private void WriteToExcel()
         {
             // Excel-Anwendung starten

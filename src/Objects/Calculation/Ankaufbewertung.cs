@@ -1,4 +1,6 @@
 using EigenbelegToolAlpha.ConstsAndEnums;
+using System;
+using System.Collections.Generic;
 
 namespace EigenbelegToolAlpha.Objects.Calculation
 {
@@ -7,6 +9,7 @@ namespace EigenbelegToolAlpha.Objects.Calculation
     /// </summary>
     public class Ankaufbewertung
     {
+        public DateTime DateCreated { get; set; }
         public string Model { get; set; }
         public int Storage { get; set; }
         public BuyBackGradeDefinition.Grade GradeLevel { get; set; }
@@ -16,7 +19,9 @@ namespace EigenbelegToolAlpha.Objects.Calculation
         public double Costs { get; set; }
         public double Profit { get; set; }
         public double Marge { get; set; }
+        public double MinimumSalesVolume { get; set; }
         public bool IsPurchase { get; set; }
+        public List<AnkaufbewertungActionItem> Actions { get; set; }
         public string ListingId { get; set; }
     }
 }

@@ -1,22 +1,19 @@
 using Excel = Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;
-using EigenbelegToolAlpha.Calculation.ManualProcurementCalculation.ManualCalculationDictInjector;
 using SF = Syncfusion.WinForms.DataGrid;
-using EigenbelegToolAlpha.Calculation.ManualProcurementCalculation;
 using EigenbelegToolAlpha.Objects;
-using EigenbelegToolAlpha.Calculation.RepricerManager;
 using EigenbelegToolAlpha.ConstsAndEnums;
 
 namespace EigenbelegToolAlpha.Services.bg_workers
 {
-    public class NewManualProcurementCalculation
+    public partial class NewManualProcurementCalculation
     {
         /// <summary>
         /// Reads the first worksheet of the workbook at path; row 1 is the header, each later row
         /// of the used range becomes one Verkaufspreis.
         /// </summary>
-        private static List<Objects.Calculation.Verkaufspreis> ReadVerkaufspreise(string path)
+        internal static List<Objects.Calculation.Verkaufspreis> ReadVerkaufspreise(string path)
         {
             List<Objects.Calculation.Verkaufspreis> verkaufspreise = new List<Objects.Calculation.Verkaufspreis>();
             
@@ -34,7 +31,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers
                 verkaufspreis.Storage = Convert.ToInt32(range.Cells[i, 2].Value);
                 // The grade text in column 3 must be a key of saleConvertExcel, otherwise the
                 // lookup throws.
-                verkaufspreis.Zustand = Calculation.GradeCodeTranslation.saleConvertExcel[range.Cells[i, 3].Value.ToString()];
+                verkaufspreis.Zustand = EigenbelegToolAlpha.Calculation.GradeCodeTranslation.saleConvertExcel[range.Cells[i, 3].Value.ToString()];
                 verkaufspreis.Preis = Convert.ToDouble(range.Cells[i, 4].Value);
                 // Entries read from the spreadsheet carry no SKU, so "-" is stored.
                 verkaufspreis.SKU = "-";

@@ -8,6 +8,9 @@ namespace EigenbelegToolAlpha.Services.bg_workers
 {
     public partial class NewManualProcurementCalculation
     {
+        private List<Ankaufbewertung> _ankaufBewertungen = new List<Ankaufbewertung>();
+        private string _outputPath;
+
       private static List<Einkaufspreis> ReadEinkaufspreise(string path)
         {
             List<Einkaufspreis> einkaufspreise = new List<Einkaufspreis>();

@@ -11,7 +11,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using static EigenbelegToolAlpha.Calculation.ProcurementCalculator;
 using static EigenbelegToolAlpha.ConstsAndEnums.BuyBackGradeDefinition;
+using static EigenbelegToolAlpha.Services.bg_workers.NewManualProcurementCalculation;
 
 namespace EigenbelegToolAlpha.Services.bg_workers
 {
@@ -19,6 +21,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers
     {
         private DBManager _dBManager;
         private BackMarketAPIHandler _backMarketAPIHandler;
+        private AnkaufbewertungService _ankaufbewertungService;
         List<Einkaufspreis> _einkaufspreise;
         List<Verkaufspreis> _verkaufspreise;
         List<Ankaufbewertung> _ankaufBewertungen;
@@ -31,6 +34,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers
             _ankaufBewertungen = new List<Ankaufbewertung>();
             _dBManager = new DBManager();
             _backMarketAPIHandler = new BackMarketAPIHandler(false);
+            _ankaufbewertungService = new AnkaufbewertungService(_dBManager);
         }
 
         public void Execute()
