@@ -28,6 +28,10 @@ namespace EigenbelegToolAlpha.Models.Work
         /// </summary>
         public DateTime DateCreated { get; set; }
         /// <summary>
+        /// DateCreated under the name of the table column "Date".
+        /// </summary>
+        public DateTime Date { get => DateCreated; set => DateCreated = value; }
+        /// <summary>
         /// Gets or sets the ID of the employee associated with the work claim.
         /// </summary>
         public int EmployeeId { get; set; }
@@ -35,5 +39,9 @@ namespace EigenbelegToolAlpha.Models.Work
         /// Gets or sets the ID of the repair associated with the work claim.
         /// </summary>
         public int RepairId { get; set; }
+        /// <summary>
+        /// Gets or sets whether the employee has read the work claim.
+        /// </summary>
+        public bool IsRead { get; set; }
     }
 }

@@ -12,6 +12,6 @@ namespace EigenbelegToolAlpha.APIHandler.Ebay.Responses
         /// </summary>
         [XmlArray("Messages")]
         [XmlArrayItem("Message")]
-        public EbayMyMessage[] Messages { get; set; }
+        public EbayMessage[] Messages { get; set; }
     }
 }
