@@ -26,6 +26,7 @@ namespace EigenbelegToolAlpha
             { "KauflandListings", jobArgs => new Services.MultiChannel.ListingCreator.KauflandListingCreator().CreateListingsForSpecificModel(jobArgs[0]) },
             { "KauflandAccessoryListings", jobArgs => new Services.MultiChannel.ListingCreator.KauflandListingCreator().CreateAllAccessories() },
             { "EbayBestsellerAdaptions", jobArgs => new Services.MultiChannel.ListingCreator.Accessoires.EbayBestsellerAdaptions().AdaptAllAccessoires() },
+            { "EbayProductScraper", jobArgs => { var scraper = new Services.MultiChannel.EbayProductScraper(); scraper.ScrapeAndAssignProductData(string.Join(" ", jobArgs)); Console.WriteLine(scraper.Product == null ? "Kein Produkt bei eBay gefunden." : string.Join(";", new[] { scraper.Product.Title, scraper.Product.EAN }.Concat(scraper.ProductAttributes.Select(a => a.Identifier + "=" + a.Value)))); } },
             { "OrderSynchronizationJob", jobArgs => new Services.bg_workers.OrderSynchronizationJob().ExecuteSync() },
             { "OrderCancellationSyncJob", jobArgs => new global::OrderCancellationSyncJob().Execute() },
             { "ImportQontoTransactions", jobArgs => new Services.Rest.ImportQontoTransactions().ExecuteImport() },

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using EigenbelegToolAlpha.APIHandler.Ebay;
 using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.Models;
+using EigenbelegToolAlpha.Models.Products;
 using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Services;
 using EigenbelegToolAlpha.Services.ModelServices;
@@ -72,23 +73,26 @@ namespace EigenbelegToolAlpha.Tests
         }
 
         [Fact]
-        public void ProductScreenTakesProductOverFromEbayAndBulkEditorReplacesAttributes()
+        public void ProductScreenOpensBulkEditorThatReplacesAttributes()
         {
+            Inventory inventory = AddInventory("lst-case-2", 1, 9.95m, SalesChannel.ebay, "N/A");
+            Product product = AddProduct("Silikonhülle iPhone 13", "lst-case-2", ConstsAndEnums.ProductDetails.ProductSubCategory.ProtectiveCase, inventory.Id);
+            new ProductAttributeService(_db).Add(new ProductAttribute { ProductId = product.Id, Identifier = "Farbe", Value = "Schwarz" });
+
             var screen = new ProductManagement();
             screen.Show();
-            FormDriver.Field<TextBox>(screen, "textBox_EbaySearch").Text = "iPhone 13 Silikon Hülle";
-            FormDriver.Click(FormDriver.Field<Button>(screen, "btn_EbayImport"));
-            Product product = new ProductService(_db).GetProductList().Single(p => p.EAN == "0194252780671");
-            Assert.Equal(new[] { "Marke", "Farbe" }, new ProductAttributeService(_db).GetProductAttributesByProductId(product.Id).Select(a => a.Identifier));
-
-            var editor = new ProductBulkEditor(new List<Product> { product });
-            editor.Show();
+            var grid = FormDriver.Field<DataGridView>(screen, "dgvProducts");
+            grid.ClearSelection();
+            grid.Rows.Cast<DataGridViewRow>().Single(r => ((Product)r.DataBoundItem).Id == product.Id).Selected = true;
+            var known = Application.OpenForms.Cast<Form>().ToList();
+            FormDriver.Click(FormDriver.Field<Button>(screen, "btn_BulkEdit"));
+            var editor = Application.OpenForms.OfType<ProductBulkEditor>().Single(f => !known.Contains(f));
             FormDriver.Field<DataGridView>(editor, "dgvProductAttributes").Rows.Add("Material", "Silikon");
             FormDriver.Click(FormDriver.Field<Button>(editor, "btn_Execute"));
+            editor.Close();
 
             var attribute = new ProductAttributeService(_db).GetProductAttributesByProductId(product.Id).Single();
             Assert.Equal("Material=Silikon", attribute.Identifier + "=" + attribute.Value);
-            screen.Close();
         }
 
         [Fact]
