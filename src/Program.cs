@@ -67,6 +67,7 @@ namespace EigenbelegToolAlpha
         [STAThread]
         static int Main(string[] args)
         {
+            Services.PdfFiles.PdfFontResolver.Register();
             LoadUserFileManagement();
 
             if (args.Length >= 2 && args[0] == "--job")

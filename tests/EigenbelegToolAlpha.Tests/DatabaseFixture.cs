@@ -33,6 +33,7 @@ namespace EigenbelegToolAlpha.Tests
             }
             DBManager.connString = ConfigurationManager.ConnectionStrings["EigenbelegDb"].ConnectionString;
             DBManager._connString = DBManager.connString;
+            Services.PdfFiles.PdfFontResolver.Register();
         }
     }
 

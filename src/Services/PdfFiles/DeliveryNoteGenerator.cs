@@ -59,7 +59,6 @@ namespace EigenbelegToolAlpha.Services.PdfFiles
 
         public void CreateDeliveryNote(string paymentType, string outputFilePath)
         {
-            PdfFontResolver.Register();
             PdfDocument invoice = new PdfDocument();
             PdfPage page = invoice.AddPage();
             XGraphics gfx = XGraphics.FromPdfPage(page);

@@ -1,5 +1,4 @@
 using EigenbelegToolAlpha.Objects;
-using EigenbelegToolAlpha.Services.PdfFiles;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using System;
@@ -15,11 +14,6 @@ namespace EigenbelegToolAlpha.Services
     public class EigenbelegPdfDocument
     {
         private readonly DBManager _dbManager = new DBManager();
-
-        public EigenbelegPdfDocument()
-        {
-            PdfFontResolver.Register();
-        }
 
         public string CreateDocumentAndGetString(Transaction transaction)
         {

@@ -40,7 +40,6 @@ namespace EigenbelegToolAlpha.Services.Rest
             XGraphics gfx = XGraphics.FromPdfPage(page);
 
             // Create fonts
-            EigenbelegToolAlpha.Services.PdfFiles.PdfFontResolver.Register();
             XFont titleFont = new XFont("Verdana", 12, XFontStyleEx.Regular);
             XFont headerFont = new XFont("Verdana", 12, XFontStyleEx.Bold);
 

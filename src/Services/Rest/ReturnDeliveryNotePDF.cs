@@ -119,7 +119,6 @@ namespace EigenbelegToolAlpha.Services.Rest
 
             PdfPage page = pdfDocument.AddPage();
             XGraphics gfx = XGraphics.FromPdfPage(page);
-            EigenbelegToolAlpha.Services.PdfFiles.PdfFontResolver.Register();
             XFont font = new XFont("Verdana", 12, XFontStyleEx.Regular);
             XFont fontBold = new XFont("Verdana", 12, XFontStyleEx.Bold);
 

@@ -34,7 +34,6 @@ namespace EigenbelegToolAlpha.Services.ExecuteQueued.CancellationDeliveryNote
             PdfPage page = pdf.AddPage();
             XGraphics gfx = XGraphics.FromPdfPage(page);
 
-            EigenbelegToolAlpha.Services.PdfFiles.PdfFontResolver.Register();
             XFont font = new XFont("Verdana", 12, XFontStyleEx.Regular);
             XFont boldFont = new XFont("Verdana", 12, XFontStyleEx.Bold);
 

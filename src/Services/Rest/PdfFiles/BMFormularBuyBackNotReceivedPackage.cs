@@ -36,7 +36,6 @@ namespace EigenbelegToolAlpha.Services.Rest.PdfFiles
             // Coordinates are in points from the top-left corner; the rows below step by 20, and
             // the data fields fill 150 to 310.
             XGraphics gfx = XGraphics.FromPdfPage(page);
-            EigenbelegToolAlpha.Services.PdfFiles.PdfFontResolver.Register();
             XFont titleFont = new XFont("Arial", 14, XFontStyleEx.Bold);
             XFont normalFont = new XFont("Arial", 10, XFontStyleEx.Regular);
 
