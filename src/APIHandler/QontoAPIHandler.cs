@@ -80,7 +80,7 @@ namespace EigenbelegToolAlpha.APIHandler
             int? page = 1;
             while (page != null)
             {
-                // Query selbst gebaut: RestSharps Query-Parameter laden System.Web, danach liefert ConfigurationManager im Testlauf (xunit unter Mono) keine AppSettings mehr
+                // Query von Hand gebaut statt mit RestSharps Query-Parametern: die laden System.Web, und unter Mono liefert ConfigurationManager danach keine AppSettings mehr
                 var request = new RestRequest(baseUrl + "/transactions?iban=" + Uri.EscapeDataString(iban)
                     + "&settled_at_from=" + Uri.EscapeDataString(since.ToString("yyyy-MM-dd'T'HH:mm:ss.fff'Z'", CultureInfo.InvariantCulture))
                     + "&current_page=" + page, Method.Get);

@@ -9,8 +9,7 @@ namespace EigenbelegToolAlpha.APIs
 {
     /// <summary>
     /// iFreeiCloud IMEI checks (https://api.ifreeicloud.co.uk): a POST of key, service and imei answered with
-    /// {success, response, object:{…}}. The vendor's service ids are not in the first commit; the two below
-    /// name the checks the callers need.
+    /// {success, response, object:{…}}. The two service ids below name the checks the callers use.
     /// </summary>
     public class iFreeiCloudAPIHandler
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace EigenbelegToolAlpha.Tests
 {
-    /// <summary>Builds the test databases from db/schema.sql once per test run.</summary>
+    /// <summary>Builds the test databases from db/schema.sql once, before the first test of the collection.</summary>
     public class DatabaseFixture
     {
         public DatabaseFixture()

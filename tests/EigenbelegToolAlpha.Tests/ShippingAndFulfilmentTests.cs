@@ -148,7 +148,7 @@ namespace EigenbelegToolAlpha.Tests
 
         private static string StandIn(string key) => System.Configuration.ConfigurationManager.AppSettings[key];
 
-        /// <summary>The mails this test sent (the mail folder keeps those of earlier runs).</summary>
+        /// <summary>The mails this test sent (the mail folder also keeps older mails).</summary>
         private string[] Mails() => Directory.GetFiles(StandInFixture.MailFolder, "*.eml").Except(_mailsBefore).Select(File.ReadAllText).ToArray();
 
         /// <summary>The text of the mail's base64 attachment (the stand-in's PDFs hold their lines as plain text).</summary>

@@ -14,8 +14,8 @@ namespace EigenbelegToolAlpha.Tests
 {
     /// <summary>
     /// Starts the HTTP stand-in (stubs/ApiStandIn, with StandInData.json) and the SMTP stand-in (stubs/SmtpStandIn)
-    /// once per test run: the API stand-in on the port of the appSettings (CredentialsUrl, *BaseUrl), the SMTP
-    /// stand-in on a free port that the stand-in's credentials name.
+    /// once, before the first test of the collection: the API stand-in on the port of the appSettings
+    /// (CredentialsUrl, *BaseUrl), the SMTP stand-in on a free port that the stand-in's credentials name.
     /// The stand-ins are built through the ProjectReferences of the test project.
     /// </summary>
     public class StandInFixture

@@ -33,8 +33,8 @@ namespace EigenbelegToolAlpha.APIHandler.Ebay
 
         /// <summary>
         /// The orders not yet shipped in full (fulfilment status NOT_STARTED or IN_PROGRESS), all pages.
-        /// Null when eBay refuses a call (e.g. an expired token). The callers pass markAsSyncedToCF false;
-        /// the code shows nothing else for it, so it changes nothing.
+        /// Null when eBay refuses a call (e.g. an expired token). markAsSyncedToCF changes nothing (the callers
+        /// pass false).
         /// </summary>
         public List<EbayOrder> GetEbayOrders(bool markAsSyncedToCF, bool removeCanceledOrders)
         {

@@ -5,8 +5,7 @@ using System.Windows.Forms;
 namespace EigenbelegToolAlpha.UI.Reparaturen
 {
     /// <summary>
-    /// The repair order of one device (opened from the buy-back support actions). The first commit calls only
-    /// the constructor and Show, so it shows the repair's fields.
+    /// The repair order of one device (opened from the buy-back support actions): shows the repair's fields.
     /// </summary>
     public class RepairEdit : Form
     {
