@@ -29,8 +29,7 @@ namespace EigenbelegToolAlpha.Services.SalesPriceFetching
 
         private void WriteToExcel(string path, List<ImportListingObject> importObjects)
         {
-            // Starts a separate spreadsheet application instance through late-bound COM, so the
-            // installed application's version does not matter.
+            // Starts a separate spreadsheet application instance that the file is written with.
             dynamic excelApp = new Microsoft.Office.Interop.Excel.Application();
 
             var wbs = excelApp.Workbooks;
