@@ -30,15 +30,16 @@ namespace EigenbelegToolAlpha.UI.Workflows.ArrivalOfGoods
         public static string repairState;
         public static string color;
 
-        /// <summary>Defects to choose from: the names the counter-offer catalog knows.</summary>
-        private static readonly string[] possibleDefects =
-        {
-            "Display Glas Bruch", "Display Touch", "Display Pixelfehler", "Backcover Glas", "Gehäuse verbogen / gebrochen",
-            "stürzt ab", "Startet nicht", "Lädt nicht", "Akku entlädt sich schnell", "Bootloop", "Außenkamera", "Innenkamera",
-            "Homebutton", "Touch ID", "Face ID", "Frontmikrofon", "Unteres Mikrofon", "Videomikrofon", "Hörmuschel",
-            "Lautsprecher", "Mobilfunk", "Wifi", "Bluetooth", "Sensorik", "Knöpfe", "Kameraglas", "DFU Modus Stuck",
-            "Aktivieren nicht möglich"
-        };
+        /// <summary>
+        /// Defects to choose from: the labels of CounterOfferReasons.mapping for a broken part or a function
+        /// (no scratches, no model deviation). The cracked display goes by the name the counter-offer catalog
+        /// and the grade rules use, "Display Glas Bruch".
+        /// </summary>
+        private static readonly string[] possibleDefects = new[] { "Display Glas Bruch" }
+            .Concat(CounterOfferReasons.mapping
+                .Where(m => !CounterOfferReasons.opticalIdentifiersABC.Contains(m.Value) && m.Value != "smartphone_cracked_screen" && m.Value != "smartphone_wrong_model")
+                .Select(m => m.Key))
+            .ToArray();
 
         private TextBox textBox_ShippingNumber, textBox_Imei, textBox_Color, textBox_Battery, textBox_Comment;
         private NumericUpDown numericUpDown_ChargingCycles;
