@@ -55,6 +55,21 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
         }
 
         /// <summary>
+        /// Sets the DateSynced of the entry with this OrderId.
+        /// </summary>
+        public void UpdateSyncedOrder(OrderSyncedInventory order)
+        {
+            using (MySqlConnection conn = new MySqlConnection(DBManager.connString))
+            using (MySqlCommand cmd = new MySqlCommand("UPDATE `OrderSyncedInventory` SET `DateSynced` = @DateSynced WHERE `OrderId` = @OrderId", conn))
+            {
+                cmd.Parameters.AddWithValue("@DateSynced", order.DateSynced);
+                cmd.Parameters.AddWithValue("@OrderId", order.OrderId);
+                conn.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>
         /// A null orderId is searched as an empty string. Only the first matching row is returned,
         /// or null when none match.
         /// </summary>

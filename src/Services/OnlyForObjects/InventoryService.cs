@@ -1,6 +1,5 @@
 using EigenbelegToolAlpha.DatabaseInteraction;
 using EigenbelegToolAlpha.Objects;
-using Line = EigenbelegToolAlpha.Objects.Line;
 using System.Collections.Generic;
 
 namespace EigenbelegToolAlpha.Services.OnlyForObjects

@@ -1,6 +1,4 @@
 using EigenbelegToolAlpha.DatabaseInteraction;
-using EigenbelegToolAlpha.ErrorHandling;
-using EigenbelegToolAlpha.Forms;
 using EigenbelegToolAlpha.Objects;
 using System.Collections.Generic;
 
