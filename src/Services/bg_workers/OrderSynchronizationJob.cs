@@ -214,7 +214,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers
                     HouseNumber = 0,
                     ZipCode = order.Buyer.BuyerRegistrationAddress.ContactAddress.PostalCode,
                     City = order.Buyer.BuyerRegistrationAddress.ContactAddress.City,
-                    Country = "DEU"
+                    Country = "DE"
                 };
                 _addressService.CreateAddress(shippingAddress);
                 int shipAddressID = _addressService.GetLastAddressId();
@@ -227,7 +227,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers
                     HouseNumber = 0,
                     ZipCode = shippingContactAddress.PostalCode,
                     City = shippingContactAddress.City,
-                    Country = "DEU"
+                    Country = "DE"
                 };
                 _addressService.CreateAddress(billingAddress);
                 int billingAddressID = _addressService.GetLastAddressId();
