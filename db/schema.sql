@@ -259,12 +259,13 @@ CREATE TABLE IF NOT EXISTS `RepairDefect` (
     `Defect` VARCHAR(255)
 );
 
+-- Time is German text (dd.MM.yyyy HH:mm:ss): KPIHandling finds a month with LIKE '%.MM.yyyy%'.
 CREATE TABLE IF NOT EXISTS `RepairOrderHistory` (
     `Id` INT AUTO_INCREMENT PRIMARY KEY,
     `RepairNumber` INT,
     `Event` VARCHAR(255),
     `MadeByUser` VARCHAR(255),
-    `Time` DATETIME
+    `Time` VARCHAR(255)
 );
 
 -- FirstOrderLineId is a string on Objects.Device and is compared with Orderline.Id in SQL.

@@ -34,9 +34,9 @@ namespace EigenbelegToolAlpha
             {
                 eventTarget = "OrderCreated";
                 DBManager master = new DBManager();
-                // monthFK is "yyyy-MM"; the pattern "yyyy-MM-%" matches the DATETIME values of that
-                // month.
-                count = master.SelectSumLikeCoolShit("RepairOrderHistory", "Event", eventTarget, "MadeByUser", user, "Time", monthFK + "-%");
+                // The pattern "%." + monthFK + "%" matches Time values that contain a dot directly
+                // followed by monthFK.
+                count = master.SelectSumLikeCoolShit("RepairOrderHistory", "Event", eventTarget, "MadeByUser", user, "Time", "%." + monthFK + "%");
 
 
                 string[] innerArray = { count.ToString() };
@@ -54,7 +54,7 @@ namespace EigenbelegToolAlpha
             {
                 eventTarget = "OrderFinished";
                 DBManager master = new DBManager();
-                count = master.SelectSumLikeCoolShit("RepairOrderHistory", "Event", eventTarget, "MadeByUser", user, "Time", monthFK + "-%");
+                count = master.SelectSumLikeCoolShit("RepairOrderHistory", "Event", eventTarget, "MadeByUser", user, "Time", "%." + monthFK + "%");
 
 
                 string[] innerArray = { count.ToString() };
@@ -72,7 +72,7 @@ namespace EigenbelegToolAlpha
             string[] columns = { "MonthFK", "Monat" };
             columns = columns.Concat(MainUserConsts.possibleUsers).ToArray();
 
-            string[] kpiFinishArray = { monthFK, System.DateTime.ParseExact(monthFK, "yyyy-MM", null).ToString("MMMM", new System.Globalization.CultureInfo("de-DE")) };
+            string[] kpiFinishArray = { monthFK, System.DateTime.ParseExact(monthFK, "MM.yyyy", null).ToString("MMMM", new System.Globalization.CultureInfo("de-DE")) };
             kpiFinishArray = kpiFinishArray.Concat(insertValues).ToArray();
 
 

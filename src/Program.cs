@@ -36,7 +36,7 @@ namespace EigenbelegToolAlpha
             { "MonthlyReporting", jobArgs => new Services.Reporting.MonthlyReportingJob().Execute(jobArgs) },
             { "SalesReportService", jobArgs => new Services.bg_workers.Finance.SalesReportService(new DBManager()).GenerateReport(jobArgs.Length > 1 ? DateTime.Parse(jobArgs[0]) : DateTime.Today.AddDays(-1), jobArgs.Length > 1 ? DateTime.Parse(jobArgs[1]).AddDays(1).AddSeconds(-1) : DateTime.Today.AddSeconds(-1)) },
             { "HRStatistics", jobArgs => new Services.bg_workers.HRStatistics().Execute() },
-            { "KPIHandling", jobArgs => new KPIHandling(jobArgs.Length > 0 ? jobArgs[0] : DateTime.Today.AddMonths(-1).ToString("yyyy-MM")).MainShit() },
+            { "KPIHandling", jobArgs => new KPIHandling(jobArgs.Length > 0 ? jobArgs[0] : DateTime.Today.AddMonths(-1).ToString("MM.yyyy")).MainShit() },
             { "ResetBgWorkerStatus", jobArgs => Services.bg_workers.ResetBgWorkerStatus.ExecuteActionMethod() },
             { "BackMarketPriceFetching", jobArgs => new Services.bg_workers.BackMarketPriceFetching().Execute() },
             { "SalesPricesExcel", jobArgs => new ExcelHelper().ConvertToExcel(new SalesPrices().ExportSalesPrices().Select(v => new ExcelOutput { Model = v.Model, Storage = v.Storage.ToString(), Condition = v.Zustand.ToString(), Price = v.Preis.ToString(), SKU = v.SKU }).ToList()) },

@@ -120,16 +120,16 @@ namespace EigenbelegToolAlpha.Tests
         }
 
         [Fact]
-        public void KpiCountsTheMonthsEventsPerUserFromTheDatetimeColumn()
+        public void KpiCountsTheMonthsEventsPerUser()
         {
             var history = new RepairOrderHistoryService(db);
             history.CreateRepairOrderHistory(new RepairOrderHistory { RepairNumber = 980001, Event = "OrderCreated", MadeByUser = "Sam", Time = new DateTime(2031, 11, 3) });
             history.CreateRepairOrderHistory(new RepairOrderHistory { RepairNumber = 980002, Event = "OrderCreated", MadeByUser = "Sam", Time = new DateTime(2031, 11, 30, 18, 0, 0) });
             history.CreateRepairOrderHistory(new RepairOrderHistory { RepairNumber = 980003, Event = "OrderCreated", MadeByUser = "Sam", Time = new DateTime(2031, 12, 1) });
 
-            new KPIHandling("2031-11").MainShit();
+            new KPIHandling("11.2031").MainShit();
 
-            var row = db.GetDataTable("SELECT * FROM `KPIOrderCreated` WHERE `MonthFK` = '2031-11'").Rows[0];
+            var row = db.GetDataTable("SELECT * FROM `KPIOrderCreated` WHERE `MonthFK` = '11.2031'").Rows[0];
             Assert.Equal(("November", 2), (row["Monat"].ToString(), Convert.ToInt32(row["Sam"])));
         }
 
