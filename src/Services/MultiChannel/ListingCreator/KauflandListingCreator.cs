@@ -210,7 +210,7 @@ namespace EigenbelegToolAlpha.Services.MultiChannel.ListingCreator
         private ListingInfo CreateKauflandListing(Device device)
         {
             // SKU generieren
-            string key = this._skuGenerator.GenerateSKU(device);
+            string key = this._skuGenerator.GenerateSKU(device).Replace("/", "-");
 
 
 
