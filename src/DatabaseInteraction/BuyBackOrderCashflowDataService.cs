@@ -66,7 +66,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
                 State = row["State"].ToString(),
                 PriceWithFees = Convert.ToDecimal(row["PriceWithFees"]),
                 LastModification = Convert.ToDateTime(row["LastModification"]),
-                ShippingDate = Convert.ToDateTime(row["ShippingDate"])
+                ShippingDate = row["ShippingDate"] != DBNull.Value ? Convert.ToDateTime(row["ShippingDate"]) : DateTime.MinValue
             }).ToList();
         }
     }

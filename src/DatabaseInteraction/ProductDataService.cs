@@ -91,7 +91,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
                 Link = row["Link"].ToString(),
                 PurchasePrice = Convert.ToDecimal(row["PurchasePrice"]),
                 ShippingProduct = row["ShippingProduct"].ToString(),
-                InventoryId = Convert.ToInt32(row["InventoryId"])
+                InventoryId = row["InventoryId"] != DBNull.Value ? Convert.ToInt32(row["InventoryId"]) : 0
             }).ToList();
         }
     }
