@@ -4,6 +4,8 @@ using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 
 namespace EigenbelegToolAlpha.Services
 {
@@ -25,12 +27,15 @@ namespace EigenbelegToolAlpha.Services
         public int SkippedOrderPriceZero;
         public int SkippedAlreadyExists;
         public List<string> ErrorList = new List<string>();
+        /// <summary>Set by SalesReportService: order lines whose SalesReportEntry is stored already are skipped.</summary>
+        public bool SkipReported;
 
         private readonly DeviceService _deviceService;
         private readonly OrderService _orderService;
         private readonly TransactionService _transactionService;
         private readonly BuyBackOrderService _buyBackOrderService;
         private readonly CostStructure _costStructure = new CostStructure();
+        private readonly DBManager _dbManager = new DBManager();
 
         public ReportingProcessor()
         {
@@ -76,6 +81,11 @@ namespace EigenbelegToolAlpha.Services
                 }
                 if (from.HasValue && order.DateShipped < from.Value)
                 {
+                    continue;
+                }
+                if (SkipReported && _dbManager.GetDataTableOneFilter("SalesReportEntry", "ExternalOrderNumber", order.OrderId).Rows.Cast<DataRow>().Any(r => Convert.ToInt32(r["RepairId"]) == device.RepairId))
+                {
+                    SkippedAlreadyExists++;
                     continue;
                 }
                 if (order.Price == 0 || ol.Price == 0)

@@ -68,12 +68,14 @@ namespace EigenbelegToolAlpha.Tests
             int mails = Directory.GetFiles(StandInFixture.MailFolder, "*.eml").Length;
 
             var entries = new SalesReportService(db).GenerateReport(new DateTime(2031, 3, 1), new DateTime(2031, 3, 31, 23, 59, 59));
+            new SalesReportService(db).GenerateReport(new DateTime(2031, 3, 1), new DateTime(2031, 3, 31, 23, 59, 59));
 
             Assert.Equal(("iPhone 12", "A", 450m), (entries.Single().Product, entries.Single().SourcingGrade, entries.Single().SalesPrice));
             Assert.Equal(1, db.CountQuery("SELECT COUNT(*) FROM `SalesReportEntry` WHERE `SaleDate` BETWEEN '2031-03-01' AND '2031-03-31'"));
             Assert.Equal(40m, entries.Single().PurchasePriceVariable);
+            Assert.Equal(Math.Round(entries.Single().Profit / 450m * 100, 1), Math.Round(entries.Single().ProfitMargin, 1));
             Assert.Equal(15, entries.Single().SalesCycle);
-            Assert.Equal(mails + 2, Directory.GetFiles(StandInFixture.MailFolder, "*.eml").Length);
+            Assert.Equal(mails + 4, Directory.GetFiles(StandInFixture.MailFolder, "*.eml").Length);
         }
 
         [Fact]

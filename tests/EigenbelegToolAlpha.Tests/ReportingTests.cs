@@ -40,6 +40,7 @@ namespace EigenbelegToolAlpha.Tests
             Insert("RepairOrderHistory", "RepairNumber, Event, MadeByUser, Time", $"1, '{RepairStates.Tested.Value}', 'Sam', '2019-02-03 09:00:00'");
 
             new MonthlyReportingJob().Execute(new[] { "2019", "2" });
+            new MonthlyReportingJob().Execute(new[] { "2019", "2" });
 
             const string month = "`Year` = 2019 AND `Month` = 2";
             Assert.Equal(400, Value($"SELECT `Revenue` FROM `RevenueStream` WHERE {month} AND `SalesChannel` = 'BackMarket'"));
@@ -49,6 +50,7 @@ namespace EigenbelegToolAlpha.Tests
             Assert.InRange(profit, 1, 200);
             Assert.Equal(profit, Value($"SELECT `Profit` FROM `RelationProfitRevenue` WHERE {month}"), 6);
             Assert.Equal(1, Value($"SELECT `Count` FROM `StoragedDevices` WHERE {month} AND `User` = 'Sam'"));
+            Assert.Equal(1, Value($"SELECT COUNT(*) FROM `RevenueStream` WHERE {month} AND `SalesChannel` = 'BackMarket'"));
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using EigenbelegToolAlpha.Services.Analytics.Reporting;
 using EigenbelegToolAlpha.Services.bg_workers;
 using System;
+using System.Data;
 using System.Linq;
 
 namespace EigenbelegToolAlpha.Services.Reporting
@@ -23,13 +24,19 @@ namespace EigenbelegToolAlpha.Services.Reporting
 
         /// <summary>
         /// The window runs from the first of the month to the first of the next month, because the
-        /// assembler compares DATETIME columns with day strings (`&lt;= 'yyyy-MM-dd'`).
+        /// assembler compares DATETIME columns with day strings (`&lt;= 'yyyy-MM-dd'`). A month whose
+        /// report is stored already (its Margin row) is skipped.
         /// </summary>
         public void Execute(int year, int month)
         {
             DateTime start = new DateTime(year, month, 1);
             var context = new ReportingContext(year, month, start, start.AddMonths(1));
             var dbManager = new DBManager();
+            if (dbManager.GetDataTableOneFilter("Margin", "Year", year.ToString()).Rows.Cast<DataRow>().Any(r => Convert.ToInt32(r["Month"]) == month))
+            {
+                Console.WriteLine($"Monatsauswertung {month:00}/{year} ist bereits gespeichert.");
+                return;
+            }
 
             var orderlines = new OrderlineService(dbManager).OnlyReportingGetOrderlinesByDateRange(context.StartDate, context.EndDate);
             var performances = new ReportingProcessor().GetOrderlinePerformances(orderlines);

@@ -76,7 +76,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers.Finance
 
         public SalesReportService(DBManager dbManager)
         {
-            _reportingProcessor = new ReportingProcessor();
+            _reportingProcessor = new ReportingProcessor { SkipReported = true };
             _orderlineService = new OrderlineService(dbManager);
             _salesReportEntryService = new SalesReportEntryService(dbManager);
             _transactionService = new TransactionService(dbManager);
@@ -224,10 +224,10 @@ namespace EigenbelegToolAlpha.Services.bg_workers.Finance
 
                     VariableCosts = Math.Round((decimal)variableCosts, 2),
                     ContributionMarginI = Math.Round((decimal)contributionMarginI, 2),               // Gewinn + Steuer
-                    ContributionMarginRate = Math.Round((decimal)p.Marge, 2),                        // DB-Quote = Marge aus Performance
+                    ContributionMarginRate = Math.Round((decimal)p.Marge * 100, 2),                  // DB-Quote = Marge aus Performance
                     SalesTax = Math.Round((decimal)steuerCost, 2),
                     Profit = Math.Round((decimal)p.Profit, 2),
-                    ProfitMargin = Math.Round((decimal)p.Marge, 2),
+                    ProfitMargin = Math.Round((decimal)p.Marge * 100, 2),
 
                     SalesCycle = p.SalesCycle,
                     ProcessingCycle = p.ProcessingCycle,
