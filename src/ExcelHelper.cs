@@ -60,7 +60,7 @@ public class ExcelHelper
                 worksheet.Cell(posy, 1).Value = item.Model;
                 worksheet.Cell(posy, 2).Value = item.Storage;
                 worksheet.Cell(posy, 3).Value = item.Condition;
-                // Price is stored as a string cell, so the sheet cannot sum it as a number.
+                // A price written with a decimal point is stored as a number cell.
                 worksheet.Cell(posy, 4).Value = item.Price;
                 worksheet.Cell(posy, 5).Value = item.SKU;
                 posy++;

@@ -39,7 +39,7 @@ namespace EigenbelegToolAlpha
             { "KPIHandling", jobArgs => new KPIHandling(jobArgs.Length > 0 ? jobArgs[0] : DateTime.Today.AddMonths(-1).ToString("MM.yyyy")).MainShit() },
             { "ResetBgWorkerStatus", jobArgs => Services.bg_workers.ResetBgWorkerStatus.ExecuteActionMethod() },
             { "BackMarketPriceFetching", jobArgs => new Services.bg_workers.BackMarketPriceFetching().Execute() },
-            { "SalesPricesExcel", jobArgs => new ExcelHelper().ConvertToExcel(new SalesPrices().ExportSalesPrices().Select(v => new ExcelOutput { Model = v.Model, Storage = v.Storage.ToString(), Condition = v.Zustand.ToString(), Price = v.Preis.ToString(), SKU = v.SKU }).ToList()) },
+            { "SalesPricesExcel", jobArgs => new ExcelHelper().ConvertToExcel(new SalesPrices().ExportSalesPrices().Select(v => new ExcelOutput { Model = v.Model, Storage = v.Storage.ToString(), Condition = v.Zustand.ToString(), Price = v.Preis.ToString(System.Globalization.CultureInfo.InvariantCulture), SKU = v.SKU }).ToList()) },
             { "SalesPriceWarehouse", jobArgs => new Services.Analytics.SalesPriceWarehouse().UpdateAllData() },
             { "SalesDataProfitability", jobArgs => new Services.Analytics.SalesDataProfitability(jobArgs.Length > 1 ? DateTime.Parse(jobArgs[0]) : DateTime.Today.AddMonths(-1), jobArgs.Length > 1 ? DateTime.Parse(jobArgs[1]) : DateTime.Today).Execute() },
             { "SourcingCalculation", jobArgs => new Services.bg_workers.SourcingCalculationService().Execute() },
