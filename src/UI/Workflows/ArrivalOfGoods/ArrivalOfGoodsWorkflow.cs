@@ -270,7 +270,7 @@ namespace EigenbelegToolAlpha.UI.Workflows.ArrivalOfGoods
             if (_decision == null)
                 return;
             MessageBox.Show(ProposeCounterOffer(_decision)
-                ? "Das Gegenangebot über " + _decision.DownrankPrice.ToString("0.00") + " € wurde gesendet."
+                ? "Das Gegenangebot über " + ((int)_decision.DownrankPrice).ToString("0.00") + " € wurde gesendet."
                 : "Das Gegenangebot konnte nicht gesendet werden.");
             button_SendCounterOffer.Enabled = false;
         }
