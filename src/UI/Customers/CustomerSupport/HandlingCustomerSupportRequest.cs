@@ -123,7 +123,7 @@ namespace EigenbelegToolAlpha.UI.Customers.CustomerSupport
             var prioritizedFiles = customerSupportNoteList
                 .Select(n => new
                 {
-                    Date = n.CreatedAt.ToString("dd.MM.yyyy"), // Ensure Date is treated as a string
+                    Datum = n.CreatedAt,
                     n.Author,
                     n.Text
                 })
