@@ -142,7 +142,7 @@ namespace EigenbelegToolAlpha.UI.Customers.CustomerSupport.CustomerSupportNotes
 
             // Wenn neue Notiz: _note muss initialisiert sein -> hier initialisieren
             if (_note == null)
-                _note = new CustomerSupportNote();
+                _note = new CustomerSupportNote { Author = UserFileManagement.CurrentUser };
 
             string text = (textBox_note.Text ?? string.Empty).Trim();
 
