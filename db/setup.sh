@@ -15,5 +15,5 @@ GRANT ALL ON *.* TO 'eigenbeleg'@'localhost';
 GRANT ALL ON *.* TO 'eigenbeleg'@'127.0.0.1';
 FLUSH PRIVILEGES;
 SQL
-mysql -uroot eigenbeleg < schema.sql
-mysql -uroot app_database < schema.sql
+mysql -uroot --default-character-set=utf8mb4 eigenbeleg < schema.sql
+mysql -uroot --default-character-set=utf8mb4 app_database < schema.sql
