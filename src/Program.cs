@@ -84,12 +84,12 @@ namespace EigenbelegToolAlpha
                 }
             }
 
-            // Screens replace each other (the new one opens, then the old one closes), so the
-            // program ends when the last form is closed, not with the first one.
+            // A screen opens in place of the one it was opened from, which is hidden until it is
+            // closed (NavBar.Open), so the program ends when no form is left visible.
             ApplicationContext context = new ApplicationContext();
             Application.Idle += (sender, e) =>
             {
-                if (Application.OpenForms.Count == 0)
+                if (!Application.OpenForms.Cast<Form>().Any(form => form.Visible))
                 {
                     context.ExitThread();
                 }

@@ -7,7 +7,7 @@ namespace EigenbelegToolAlpha.UI
 {
     /// <summary>
     /// The navigation bar on the left edge of a form (the forms start their content at x=242). Each
-    /// button opens a screen that no other screen opens and closes the current form.
+    /// button opens a screen that no other screen opens in place of the current form.
     /// </summary>
     public class NavBar
     {
@@ -60,9 +60,18 @@ namespace EigenbelegToolAlpha.UI
 
         private void OpenScreen(Func<Form> open)
         {
-            Form form = open();
+            Open(_parentForm, open());
+        }
+
+        /// <summary>
+        /// Shows form in place of parentForm, which is hidden and comes back when form is closed,
+        /// by the user or by the form itself.
+        /// </summary>
+        public static void Open(Form parentForm, Form form)
+        {
+            parentForm.Hide();
+            form.FormClosed += (sender, e) => parentForm.Show();
             form.Show();
-            _parentForm.Close();
         }
     }
 }

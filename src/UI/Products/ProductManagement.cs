@@ -45,8 +45,7 @@ namespace EigenbelegToolAlpha.UI.Products
                 MessageBox.Show("Bitte mindestens ein Produkt auswählen.");
                 return;
             }
-            new ProductBulkEditor(products).Show();
-            Close();
+            NavBar.Open(this, new ProductBulkEditor(products));
         }
 
         private void btn_EbayImport_Click(object sender, EventArgs e)
