@@ -65,12 +65,15 @@ namespace EigenbelegToolAlpha.UI
 
         /// <summary>
         /// Shows form in place of parentForm, which is hidden and comes back when form is closed,
-        /// by the user or by the form itself.
+        /// by the user or by the form itself. A dialog (ShowDialog) is closed instead: it is gone then.
         /// </summary>
         public static void Open(Form parentForm, Form form)
         {
-            parentForm.Hide();
-            form.FormClosed += (sender, e) => parentForm.Show();
+            if (parentForm.Modal)
+                parentForm.Close();
+            else
+                parentForm.Hide();
+            form.FormClosed += (sender, e) => { if (!parentForm.IsDisposed) parentForm.Show(); };
             form.Show();
         }
     }
