@@ -37,10 +37,10 @@ namespace EigenbelegToolAlpha
             { "MonthlyReporting", jobArgs => new Services.Reporting.MonthlyReportingJob().Execute(jobArgs) },
             { "SalesReportService", jobArgs => new Services.bg_workers.Finance.SalesReportService(new DBManager()).GenerateReport(jobArgs.Length > 1 ? DateTime.Parse(jobArgs[0]) : DateTime.Today.AddDays(-1), jobArgs.Length > 1 ? DateTime.Parse(jobArgs[1]).AddDays(1).AddSeconds(-1) : DateTime.Today.AddSeconds(-1)) },
             { "HRStatistics", jobArgs => new Services.bg_workers.HRStatistics().Execute() },
-            { "KPIHandling", jobArgs => new KPIHandling(jobArgs.Length > 0 ? jobArgs[0] : DateTime.Today.AddMonths(-1).ToString("yyyy-MM")).MainShit() },
+            { "KPIHandling", jobArgs => new KPIHandling(jobArgs.Length > 0 ? jobArgs[0] : DateTime.Today.AddMonths(-1).ToString("MM.yyyy")).MainShit() },
             { "ResetBgWorkerStatus", jobArgs => Services.bg_workers.ResetBgWorkerStatus.ExecuteActionMethod() },
             { "BackMarketPriceFetching", jobArgs => new Services.bg_workers.BackMarketPriceFetching().Execute() },
-            { "SalesPricesExcel", jobArgs => new ExcelHelper().ConvertToExcel(new SalesPrices().ExportSalesPrices().Select(v => new ExcelOutput { Model = v.Model, Storage = v.Storage.ToString(), Condition = v.Zustand.ToString(), Price = v.Preis.ToString(), SKU = v.SKU }).ToList()) },
+            { "SalesPricesExcel", jobArgs => new ExcelHelper().ConvertToExcel(new SalesPrices().ExportSalesPrices().Select(v => new ExcelOutput { Model = v.Model, Storage = v.Storage.ToString(), Condition = v.Zustand.ToString(), Price = v.Preis.ToString(System.Globalization.CultureInfo.InvariantCulture), SKU = v.SKU }).ToList()) },
             { "SalesPriceWarehouse", jobArgs => new Services.Analytics.SalesPriceWarehouse().UpdateAllData() },
             { "SalesDataProfitability", jobArgs => new Services.Analytics.SalesDataProfitability(jobArgs.Length > 1 ? DateTime.Parse(jobArgs[0]) : DateTime.Today.AddMonths(-1), jobArgs.Length > 1 ? DateTime.Parse(jobArgs[1]) : DateTime.Today).Execute() },
             { "SourcingCalculation", jobArgs => new Services.bg_workers.SourcingCalculationService().Execute() },
@@ -55,7 +55,7 @@ namespace EigenbelegToolAlpha
             { "ReturnDataAnalytics", jobArgs => new Services.Analytics.ReturnDataAnalytics(DateTime.Parse(jobArgs[0]), DateTime.Parse(jobArgs[1])).Execute() },
             { "PayLaterBudgetInvoice", jobArgs => new Services.Rest.PayLaterInvoicingHandler().ExecuteBudgetInvoiceProcedure() },
             { "PayLaterFinalInvoice", jobArgs => new Services.Rest.PayLaterInvoicingHandler().ExecuteFinalInvoiceProcedure() },
-            { "DeviceImport", jobArgs => { var importer = new Services.PayLaterMigration.DeviceImporter(); var device = importer.GetDeviceByRepairId(int.Parse(jobArgs[0])); DBManager db = new DBManager(); new TransactionService(db).AddTransaction(importer.GetTransactionById(device.TransactionId)); device.TransactionId = db.GetLastInsertedId("Transaction"); new DeviceService(db).AddDevice(device); } },
+            { "DeviceImport", jobArgs => { var importer = new Services.PayLaterMigration.DeviceImporter(); var device = importer.GetDeviceByRepairId(int.Parse(jobArgs[0])); DBManager db = new DBManager(); new TransactionService(db).AddTransaction(importer.GetTransactionById(device.TransactionId)); device.TransactionId = db.GetLastInsertedId("Transaction"); RepairService repairService = new RepairService(db); repairService.AddRepair(importer.GetRepairById(device.RepairId)); device.RepairId = repairService.GetLastRepairId(); new DeviceService(db).AddDevice(device); } },
             { "ShippingDocumentManager", jobArgs => new Services.Rest.ShippingDocumentManager().CreateDocuments() },
             { "OrderFulfillmentService", jobArgs => { var fulfillment = new Services.Rest.OrderFulfillmentService(); if (jobArgs.Length > 0) fulfillment.FulfillSingleOrder(jobArgs[0]); else fulfillment.UpdateOrdersToday(); } },
             { "SendReturnToCustomer", jobArgs => Console.WriteLine(Services.Rest.ReturnDocuments.SendRepairedReturn(int.Parse(jobArgs[0]), jobArgs[1], jobArgs[2])) },
@@ -86,12 +86,12 @@ namespace EigenbelegToolAlpha
                 }
             }
 
-            // Screens replace each other (the new one opens, then the old one closes), so the
-            // program ends when the last form is closed, not with the first one.
+            // A screen opens in place of the one it was opened from, which is hidden until it is
+            // closed (NavBar.Open), so the program ends when no form is left visible.
             ApplicationContext context = new ApplicationContext();
             Application.Idle += (sender, e) =>
             {
-                if (Application.OpenForms.Count == 0)
+                if (!Application.OpenForms.Cast<Form>().Any(form => form.Visible))
                 {
                     context.ExitThread();
                 }

@@ -68,12 +68,14 @@ namespace EigenbelegToolAlpha.Tests
             int mails = Directory.GetFiles(StandInFixture.MailFolder, "*.eml").Length;
 
             var entries = new SalesReportService(db).GenerateReport(new DateTime(2031, 3, 1), new DateTime(2031, 3, 31, 23, 59, 59));
+            new SalesReportService(db).GenerateReport(new DateTime(2031, 3, 1), new DateTime(2031, 3, 31, 23, 59, 59));
 
             Assert.Equal(("iPhone 12", "A", 450m), (entries.Single().Product, entries.Single().SourcingGrade, entries.Single().SalesPrice));
             Assert.Equal(1, db.CountQuery("SELECT COUNT(*) FROM `SalesReportEntry` WHERE `SaleDate` BETWEEN '2031-03-01' AND '2031-03-31'"));
             Assert.Equal(40m, entries.Single().PurchasePriceVariable);
+            Assert.Equal(Math.Round(entries.Single().Profit / 450m * 100, 1), Math.Round(entries.Single().ProfitMargin, 1));
             Assert.Equal(15, entries.Single().SalesCycle);
-            Assert.Equal(mails + 2, Directory.GetFiles(StandInFixture.MailFolder, "*.eml").Length);
+            Assert.Equal(mails + 4, Directory.GetFiles(StandInFixture.MailFolder, "*.eml").Length);
         }
 
         [Fact]
@@ -120,16 +122,16 @@ namespace EigenbelegToolAlpha.Tests
         }
 
         [Fact]
-        public void KpiCountsTheMonthsEventsPerUserFromTheDatetimeColumn()
+        public void KpiCountsTheMonthsEventsPerUser()
         {
             var history = new RepairOrderHistoryService(db);
             history.CreateRepairOrderHistory(new RepairOrderHistory { RepairNumber = 980001, Event = "OrderCreated", MadeByUser = "Sam", Time = new DateTime(2031, 11, 3) });
             history.CreateRepairOrderHistory(new RepairOrderHistory { RepairNumber = 980002, Event = "OrderCreated", MadeByUser = "Sam", Time = new DateTime(2031, 11, 30, 18, 0, 0) });
             history.CreateRepairOrderHistory(new RepairOrderHistory { RepairNumber = 980003, Event = "OrderCreated", MadeByUser = "Sam", Time = new DateTime(2031, 12, 1) });
 
-            new KPIHandling("2031-11").MainShit();
+            new KPIHandling("11.2031").MainShit();
 
-            var row = db.GetDataTable("SELECT * FROM `KPIOrderCreated` WHERE `MonthFK` = '2031-11'").Rows[0];
+            var row = db.GetDataTable("SELECT * FROM `KPIOrderCreated` WHERE `MonthFK` = '11.2031'").Rows[0];
             Assert.Equal(("November", 2), (row["Monat"].ToString(), Convert.ToInt32(row["Sam"])));
         }
 
