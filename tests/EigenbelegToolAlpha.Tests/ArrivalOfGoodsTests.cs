@@ -9,6 +9,7 @@ using EigenbelegToolAlpha.UI.Workflows.ArrivalOfGoods;
 using EigenbelegToolAlpha.UI.Workflows.ArrivalOfGoods.Logic;
 using EigenbelegToolAlpha.UI.Workflows.CounterOffer;
 using OfficeOpenXml;
+using MySql.Data.MySqlClient;
 using Xunit;
 using static EigenbelegToolAlpha.ConstsAndEnums.BuyBackGradeDefinition;
 
@@ -52,10 +53,10 @@ namespace EigenbelegToolAlpha.Tests
             var repair = new RepairService(db).GetRepairById(repairId);
             Assert.Equal(new List<string> { "Lautsprecher" }, repair.Defects);
             Assert.Equal(RepairStates.Tested.Value, repair.State);
-            Assert.Equal(1, db.CountQuery($"SELECT COUNT(*) FROM `Transaction` WHERE `Id` = {buyBack.TransactionId} AND `Reference` = 'BB-2026-000301' AND `Type` = 'Einkauf'"));
-            Assert.Equal(1, db.CountQuery($"SELECT COUNT(*) FROM `RepairOrderHistory` WHERE `RepairNumber` = {repairId} AND `Event` = '{RepairStates.Tested.Value}'"));
-            Assert.Equal(1, db.CountQuery($"SELECT COUNT(*) FROM `TimeTracking` WHERE `RepairId` = {repairId} AND `Task` = 'Warenannahme'"));
-            Assert.Equal(1, db.CountQuery($"SELECT COUNT(*) FROM `Images` WHERE `BuyBackOrderId` = {buyBack.Id}"));
+            Assert.Equal(1, db.CountQuery("SELECT COUNT(*) FROM `Transaction` WHERE `Id` = @id AND `Reference` = 'BB-2026-000301' AND `Type` = 'Einkauf'", new MySqlParameter("@id", buyBack.TransactionId)));
+            Assert.Equal(1, db.CountQuery("SELECT COUNT(*) FROM `RepairOrderHistory` WHERE `RepairNumber` = @repair AND `Event` = @event", new MySqlParameter("@repair", repairId), new MySqlParameter("@event", RepairStates.Tested.Value)));
+            Assert.Equal(1, db.CountQuery("SELECT COUNT(*) FROM `TimeTracking` WHERE `RepairId` = @repair AND `Task` = 'Warenannahme'", new MySqlParameter("@repair", repairId)));
+            Assert.Equal(1, db.CountQuery("SELECT COUNT(*) FROM `Images` WHERE `BuyBackOrderId` = @id", new MySqlParameter("@id", buyBack.Id)));
             Assert.Equal(0, db.ExecuteQueryWithResult("Config", "Nummer", "Typ", "WorkflowBlockedStatus"));
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace EigenbelegToolAlpha.Tests
@@ -25,7 +26,7 @@ namespace EigenbelegToolAlpha.Tests
             Assert.Equal("Erstattung", _db.ExecuteQueryWithResultString("CustomerSupportTemplate", "Case", "Id", id.ToString()));
 
             _db.deleteEntry(id, "CustomerSupportTemplate");
-            Assert.Equal(0, _db.CountQuery($"SELECT COUNT(*) FROM CustomerSupportTemplate WHERE Id = {id}"));
+            Assert.Equal(0, _db.CountQuery("SELECT COUNT(*) FROM CustomerSupportTemplate WHERE Id = @id", new MySqlParameter("@id", id)));
         }
 
         [Fact]

@@ -13,6 +13,7 @@ using EigenbelegToolAlpha.Services.IxritorAutotrade;
 using EigenbelegToolAlpha.Services.ModelServices;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
 using EigenbelegToolAlpha.Services.Rest;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace EigenbelegToolAlpha.Tests
@@ -61,8 +62,8 @@ namespace EigenbelegToolAlpha.Tests
 
             Assert.Equal(250.0, transactions.GetTransactionById(purchase).Amount);
             Assert.Equal(new DateTime(2026, 12, 10, 9, 0, 0), transactions.GetTransactionById(purchase).BankTransactionDate);
-            Assert.Equal(0, db.CountQuery($"SELECT COUNT(*) FROM `Transaction` WHERE `Id` = {unpaid} AND `IsPricePostProcessed` = 1"));
-            var pdf = db.GetDataTable($"SELECT * FROM `Eigenbeleg` WHERE `TransactionId` = {purchase}").Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal(0, db.CountQuery("SELECT COUNT(*) FROM `Transaction` WHERE `Id` = @id AND `IsPricePostProcessed` = 1", new MySqlParameter("@id", unpaid)));
+            var pdf = db.GetDataTable("SELECT * FROM `Eigenbeleg` WHERE `TransactionId` = @id", new MySqlParameter("@id", purchase)).Rows.Cast<System.Data.DataRow>().Single();
             // Named after the highest id plus one at its time (other purchases of the run may come first)
             Assert.InRange(int.Parse(pdf["FileName"].ToString().Replace("Eigenbeleg_", "").Replace(".pdf", "")), nextNumber, db.GetLastInsertedId("Eigenbeleg"));
             Assert.StartsWith("%PDF", Encoding.ASCII.GetString(Convert.FromBase64String(pdf["Base64EncodedString"].ToString())));

@@ -11,6 +11,7 @@ using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Services.ModelServices;
 using EigenbelegToolAlpha.Services.MultiChannel;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace EigenbelegToolAlpha.Tests
@@ -48,7 +49,7 @@ namespace EigenbelegToolAlpha.Tests
 
             Assert.Equal(0, Program.RunJob("BuyBackAbgelehnt", new[] { customer.ToString(), device.ToString() }));
 
-            var note = db.GetDataTable($"SELECT * FROM `ShippingDocument` WHERE `FileName` = 'BC-{device}.pdf' AND `Category` = 'BuyBack Abgelehnt' AND `AlreadyHandledShippingCreation` = 0");
+            var note = db.GetDataTable("SELECT * FROM `ShippingDocument` WHERE `FileName` = @file AND `Category` = 'BuyBack Abgelehnt' AND `AlreadyHandledShippingCreation` = 0", new MySqlParameter("@file", $"BC-{device}.pdf"));
             Assert.StartsWith("%PDF", Encoding.ASCII.GetString(Convert.FromBase64String(note.Rows.Cast<System.Data.DataRow>().Single()["Base64EncodedString"].ToString())));
         }
 
@@ -121,9 +122,9 @@ namespace EigenbelegToolAlpha.Tests
                 + "VALUES ('iPhone X', '4G, WLAN', '3 GB', 'Face ID', '5,8 Zoll', 'Nano-SIM', 'A1901', 'Ohne', 'LTE', '12 MP', 'Barren', 'A11')");
             foreach (string color in new[] { "Schwarz", "Silber" })
             {
-                db.ExecuteQuery($"INSERT INTO `ProductImageHosting` (`Model`, `Color`, `Link`) VALUES ('iPhone X', '{color}', 'https://i.ibb.co/iphonex.png')");
+                db.ExecuteQuery("INSERT INTO `ProductImageHosting` (`Model`, `Color`, `Link`) VALUES ('iPhone X', @color, 'https://i.ibb.co/iphonex.png')", new MySqlParameter("@color", color));
                 foreach (int storage in new[] { 64, 256 })
-                    db.ExecuteQuery($"INSERT INTO `Product_EAN_MPN` (`Modell`, `Farbe`, `Speicher`, `MPN`, `EAN`) VALUES ('iPhone X', '{color}', {storage}, 'MQAC2ZD/A', '0190198{storage}')");
+                    db.ExecuteQuery("INSERT INTO `Product_EAN_MPN` (`Modell`, `Farbe`, `Speicher`, `MPN`, `EAN`) VALUES ('iPhone X', @color, @storage, 'MQAC2ZD/A', @ean)", new MySqlParameter("@color", color), new MySqlParameter("@storage", storage), new MySqlParameter("@ean", "0190198" + storage));
             }
             Program.RunJob("PushSKUsToDB", new[] { "iPhone X" });
 
@@ -133,6 +134,43 @@ namespace EigenbelegToolAlpha.Tests
             var listings = new IxritorListingService(db);
             Assert.All(Helper.GenerateAllPossibleSKUs("iPhone X"), sku =>
                 Assert.Equal(ebay.GetOfferBySKU(sku).Data.Listing.listingId, listings.GetIxritorListingBySKU(sku, SalesChannel.ebay).MarketplaceIdentifier));
+        }
+
+        [Fact]
+        public void KauflandListingsOfferEveryVariantAndLinkTheKauflandListing()
+        {
+            Program.RunJob("PushSKUsToDB", new[] { "iPhone 8" });
+            Program.RunJob("CreateEAN_MPN_ByModel", new[] { "iPhone 8" });
+            string sku = Helper.GenerateAllPossibleSKUs("iPhone 8").First().Replace("/", "-");
+            var inventories = new InventoryService(db);
+            Inventory inventory = inventories.GetInventoryBySKU(sku);
+            db.ExecuteQuery("UPDATE `Inventory` SET `Price` = @price WHERE `Id` = @id", new MySqlParameter("@price", 189.5m), new MySqlParameter("@id", inventory.Id));
+            var listings = new IxritorListingService(db);
+            listings.AddIxritorListing(new IxritorListing { SalesChannel = SalesChannel.kaufland, MarketplaceIdentifier = "N/A", InventoryId = inventory.Id });
+
+            Assert.Equal(0, Program.RunJob("KauflandListings", new[] { "iPhone 8" }));
+
+            var unit = new KauflandAPIHandler().GetUnit(listings.GetIxritorListingBySKU(sku, SalesChannel.kaufland).MarketplaceIdentifier);
+            Assert.Equal((19950m, 18950m), (unit.ListingPrice, unit.MinimumPrice));
+        }
+
+        [Fact]
+        public void EbayProductScraperPrintsTitleEanAndAttributesOfTheCatalogProduct()
+        {
+            var output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                Assert.Equal(0, Program.RunJob("EbayProductScraper", new[] { "iPhone", "13", "Silikon", "Hülle" }));
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+
+            Assert.Contains("Apple Silikon Case mit MagSafe für iPhone 13 Schwarz;0194252780671;", output.ToString());
+            Assert.Contains("Farbe=Schwarz", output.ToString());
         }
 
         [Fact]

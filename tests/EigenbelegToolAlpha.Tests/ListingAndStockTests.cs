@@ -12,6 +12,7 @@ using EigenbelegToolAlpha.Services.MultiChannel;
 using EigenbelegToolAlpha.Services.MultiChannel.ListingCreator;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
 using EigenbelegToolAlpha.UI.Products;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace EigenbelegToolAlpha.Tests
@@ -46,7 +47,7 @@ namespace EigenbelegToolAlpha.Tests
             new MarketplaceStockUpdater().ExecuteNewStock();
 
             Assert.Equal(3, new InventoryService(_db).GetInventoryById(inventory.Id).Quantity);
-            Assert.Equal(1, _db.CountQuery($"SELECT COUNT(*) FROM `InventoryMovement` WHERE `InventoryId` = {inventory.Id} AND `Change` = 1 AND `Trigger` = 'Listing'"));
+            Assert.Equal(1, _db.CountQuery("SELECT COUNT(*) FROM `InventoryMovement` WHERE `InventoryId` = @id AND `Change` = 1 AND `Trigger` = 'Listing'", new MySqlParameter("@id", inventory.Id)));
             Assert.Equal(1, _db.CountQuery("SELECT COUNT(*) FROM `InventoryNeedToBeListed` WHERE `SKU` = 'lst-case-1' AND `IsListed` = 1"));
             Assert.Equal(3, new EbayApiHandler().GetOfferBySKU("lst-case-1").Data.availableQuantity);
         }

@@ -5,6 +5,7 @@ using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Services;
 using EigenbelegToolAlpha.Services.bg_workers;
+using MySql.Data.MySqlClient;
 using Xunit;
 using OrderState = EigenbelegToolAlpha.ConstsAndEnums.Order.OrderState;
 
@@ -32,7 +33,7 @@ namespace EigenbelegToolAlpha.Tests
             foreach (string orderId in new[] { "2003", "12-22222-00001", "KL200001" })
             {
                 Assert.Equal(1, db.CountQuery("SELECT COUNT(*) FROM `Order` o JOIN `Orderline` l ON l.OrderId = o.Id JOIN `Customer` c ON c.Id = o.CustomerId "
-                    + $"JOIN `Address` a ON a.Id = c.AddressId JOIN `Address` i ON i.Id = c.InvoiceAddressId WHERE o.OrderId = '{orderId}' AND o.State = '{OrderState.NewOrder}' AND a.Country = 'DE' AND i.Country = 'DE'"));
+                    + "JOIN `Address` a ON a.Id = c.AddressId JOIN `Address` i ON i.Id = c.InvoiceAddressId WHERE o.OrderId = @order AND o.State = @state AND a.Country = 'DE' AND i.Country = 'DE'", new MySqlParameter("@order", orderId), new MySqlParameter("@state", OrderState.NewOrder)));
             }
             Assert.Equal(349.0, new OrderService(db).GetOrderByOrderId("KL200001").Price);
         }

@@ -10,6 +10,7 @@ using EigenbelegToolAlpha.Services.Analytics.Reporting;
 using EigenbelegToolAlpha.Services.bg_workers;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
 using EigenbelegToolAlpha.Services.Reporting;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace EigenbelegToolAlpha.Tests
@@ -20,24 +21,24 @@ namespace EigenbelegToolAlpha.Tests
     {
         private readonly DBManager _db = new DBManager();
 
-        private int Insert(string table, string columns, string values)
+        private int Insert(string table, string columns, params object[] values)
         {
-            _db.ExecuteQuery($"INSERT INTO `{table}` ({columns}) VALUES ({values})");
+            _db.ExecuteQuery($"INSERT INTO `{table}` ({columns}) VALUES ({string.Join(", ", values.Select((v, i) => "@p" + i))})", values.Select((v, i) => new MySqlParameter("@p" + i, v)).ToArray());
             return _db.GetLastInsertedId(table);
         }
 
-        private double Value(string query) => _db.SelectSum(query);
+        private double Value(string query, params MySqlParameter[] parameters) => _db.SelectSum(query, parameters);
 
         [Fact]
         public void MonthlyReportingJobStoresRevenueAndProfitOfAMonthWithASaleAndAPurchase()
         {
-            int transaction = Insert("Transaction", "Date, BankTransactionDate, Amount, SourcingChannel", "'2019-01-20', '2019-01-22', 200, 'BackMarket'");
-            int device = Insert("Device", "Model, TransactionId, Taxation", $"'iPhone 12', {transaction}, 'Regelbesteuerung'");
+            int transaction = Insert("Transaction", "Date, BankTransactionDate, Amount, SourcingChannel", "2019-01-20", "2019-01-22", 200, "BackMarket");
+            int device = Insert("Device", "Model, TransactionId, Taxation", "iPhone 12", transaction, "Regelbesteuerung");
             // Shipped in the evening of the month's last day: still in the month.
-            int order = Insert("Order", "OrderId, SalesChannel, DateShipped, Price", "'RP-2019-02', 'BackMarket', '2019-02-28 18:00:00', 400");
-            int orderline = Insert("Orderline", "Price, Quantity, OrderId, DeviceId", $"400, 1, {order}, {device}");
-            _db.ExecuteQuery($"UPDATE `Device` SET `FirstOrderLineId` = '{orderline}' WHERE `Id` = {device}");
-            Insert("RepairOrderHistory", "RepairNumber, Event, MadeByUser, Time", $"1, '{RepairStates.Tested.Value}', 'Sam', '2019-02-03 09:00:00'");
+            int order = Insert("Order", "OrderId, SalesChannel, DateShipped, Price", "RP-2019-02", "BackMarket", "2019-02-28 18:00:00", 400);
+            int orderline = Insert("Orderline", "Price, Quantity, OrderId, DeviceId", 400, 1, order, device);
+            _db.ExecuteQuery("UPDATE `Device` SET `FirstOrderLineId` = @line WHERE `Id` = @id", new MySqlParameter("@line", orderline.ToString()), new MySqlParameter("@id", device));
+            Insert("RepairOrderHistory", "RepairNumber, Event, MadeByUser, Time", 1, RepairStates.Tested.Value, "Sam", "2019-02-03 09:00:00");
 
             new MonthlyReportingJob().Execute(new[] { "2019", "2" });
             new MonthlyReportingJob().Execute(new[] { "2019", "2" });
@@ -46,7 +47,7 @@ namespace EigenbelegToolAlpha.Tests
             Assert.Equal(400, Value($"SELECT `Revenue` FROM `RevenueStream` WHERE {month} AND `SalesChannel` = 'BackMarket'"));
             Assert.Equal(1, Value($"SELECT `PurchasedDevices` FROM `Sourcing` WHERE {month} AND `SourcingChannel` = 'BackMarket'"));
             Assert.Equal(400, Value($"SELECT `Revenue` FROM `RelationProfitRevenue` WHERE {month}"));
-            double profit = Value($"SELECT `Profit` FROM `ProfitStream` WHERE {month} AND `ProfitSource` = '{BusinessSections.b2cTrading}'");
+            double profit = Value($"SELECT `Profit` FROM `ProfitStream` WHERE {month} AND `ProfitSource` = @source", new MySqlParameter("@source", BusinessSections.b2cTrading));
             Assert.InRange(profit, 1, 200);
             Assert.Equal(profit, Value($"SELECT `Profit` FROM `RelationProfitRevenue` WHERE {month}"), 6);
             Assert.Equal(1, Value($"SELECT `Count` FROM `StoragedDevices` WHERE {month} AND `User` = 'Sam'"));

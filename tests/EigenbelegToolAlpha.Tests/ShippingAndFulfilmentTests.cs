@@ -13,6 +13,7 @@ using EigenbelegToolAlpha.Services.ModelServices;
 using EigenbelegToolAlpha.Services.Printing.Labels;
 using EigenbelegToolAlpha.Services.Rest;
 using Newtonsoft.Json.Linq;
+using MySql.Data.MySqlClient;
 using Xunit;
 using OrderState = EigenbelegToolAlpha.ConstsAndEnums.Order.OrderState;
 
@@ -46,7 +47,7 @@ namespace EigenbelegToolAlpha.Tests
             string tracking = new OrderService(_db).GetOrderByOrderId(order.OrderId).TrackingNumber;
             Assert.StartsWith("00340434", tracking);
             Assert.Equal(tracking, new OrderShipmentService(_db).GetOrderShipmentByOrderId(order.Id).TrackingNo);
-            Assert.Equal(1, _db.CountQuery($"SELECT COUNT(*) FROM `ShippingDocument` WHERE `FileName` = '{order.Id}.pdf' AND `DocumentType` = 'Etikett'"));
+            Assert.Equal(1, _db.CountQuery("SELECT COUNT(*) FROM `ShippingDocument` WHERE `FileName` = @file AND `DocumentType` = 'Etikett'", new MySqlParameter("@file", order.Id + ".pdf")));
             string printed = Directory.GetFiles(Path.Combine(_printed, "Brother A4"), "*deliverynotes.pdf").Single();
             Assert.StartsWith("%PDF", File.ReadAllText(printed));
             Assert.Contains(Mails(), mail => mail.Contains("bg worker: Versanddokumente Erstellung"));
@@ -108,20 +109,20 @@ namespace EigenbelegToolAlpha.Tests
             Order order = AddOrder("12-44444-00005", SalesChannel.ebay, "Hauptstraße 5", "DE", OrderState.Completed);
             _db.ExecuteQuery("INSERT INTO `Device` (`IMEI`, `Model`, `Brand`, `Storage`) VALUES ('350000000000005', 'iPhone 13', 'Apple', 128)");
             int deviceId = _db.GetLastInsertedId("Device");
-            _db.ExecuteQuery($"INSERT INTO `Return` (`OrderId`, `DeviceId`, `State`, `DateCreated`) VALUES ({order.Id}, {deviceId}, 'Offen', NOW())");
+            _db.ExecuteQuery("INSERT INTO `Return` (`OrderId`, `DeviceId`, `State`, `DateCreated`) VALUES (@order, @device, 'Offen', NOW())", new MySqlParameter("@order", order.Id), new MySqlParameter("@device", deviceId));
             int returnId = _db.GetLastInsertedId("Return");
 
             string shipmentNo = ReturnDocuments.SendRepairedReturn(returnId, "Reparatur", "Display getauscht");
 
             Assert.StartsWith("00340434", shipmentNo);
-            Assert.Equal(2, _db.CountQuery($"SELECT COUNT(*) FROM `ShippingDocument` WHERE `FileName` IN ('R-{returnId}.pdf', 'R-{returnId}-Lieferschein.pdf') AND `AlreadyHandledShippingCreation` = 0 AND `Category` = 'Retoure Neuzusendung'"));
+            Assert.Equal(2, _db.CountQuery("SELECT COUNT(*) FROM `ShippingDocument` WHERE `FileName` IN (@label, @note) AND `AlreadyHandledShippingCreation` = 0 AND `Category` = 'Retoure Neuzusendung'", new MySqlParameter("@label", $"R-{returnId}.pdf"), new MySqlParameter("@note", $"R-{returnId}-Lieferschein.pdf")));
         }
 
         [Fact]
         public void ReturnLabelPrintsReturnIdAndOrderNumber()
         {
             Order order = AddOrder("12-44444-00006", SalesChannel.ebay, "Hauptstraße 5", "DE", OrderState.Completed);
-            _db.ExecuteQuery($"INSERT INTO `Return` (`OrderId`, `State`, `DateCreated`, `IsFMIOn`) VALUES ({order.Id}, 'Offen', NOW(), 1)");
+            _db.ExecuteQuery("INSERT INTO `Return` (`OrderId`, `State`, `DateCreated`, `IsFMIOn`) VALUES (@order, 'Offen', NOW(), 1)", new MySqlParameter("@order", order.Id));
             int returnId = _db.GetLastInsertedId("Return");
 
             LabelJob.Print(new[] { "Return", returnId.ToString() });
