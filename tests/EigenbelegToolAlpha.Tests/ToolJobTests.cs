@@ -291,19 +291,24 @@ namespace EigenbelegToolAlpha.Tests
         }
 
         [Fact]
-        public void DeviceImporterReadsDeviceAndTransactionFromSecondDatabase()
+        public void DeviceImportCopiesDeviceWithItsTransactionAndRepairFromSecondDatabase()
         {
             var second = new Services.PayLaterMigration.DBAccessJalvizo();
             second.CreateEntry("Transaction", new[] { "Date", "Reference", "TransactionText", "Amount", "Type", "Taxation", "SourcingChannel", "CustomerId" }, new[] { "2026-12-01", "BB-77", "Ankauf", "180", "Einkauf", "Differenzbesteuerung", "BackMarket", "1" });
             int transaction = second.GetLastInsertedId("Transaction");
-            second.CreateEntry("Device", new[] { "RepairId", "IMEI", "Model", "Brand", "Storage", "TransactionId" }, new[] { "880077", "356789012345670", "iPhone 13", "Apple", "128", transaction.ToString() });
-            var importer = new Services.PayLaterMigration.DeviceImporter();
+            second.CreateEntry("Repair", new[] { "CommentArrivalOfGoods", "State" }, new[] { "Akku 81 %", "Getestet" });
+            int repair = second.GetLastInsertedId("Repair");
+            second.CreateEntry("RepairDefect", new[] { "RepairId", "Defect" }, new[] { repair.ToString(), "Akku" });
+            second.CreateEntry("Device", new[] { "RepairId", "IMEI", "Model", "Brand", "Storage", "TransactionId" }, new[] { repair.ToString(), "356789012345670", "iPhone 13", "Apple", "128", transaction.ToString() });
 
-            var device = importer.GetDeviceByRepairId(880077);
+            Assert.Equal(0, Program.RunJob("DeviceImport", new[] { repair.ToString() }));
 
+            var device = new DeviceService(db).GetDeviceById(db.GetLastInsertedId("Device"));
             Assert.Equal(("iPhone 13", 128, "356789012345670"), (device.Model, device.Storage, device.IMEI));
-            Assert.Equal(("BB-77", 180.0), (importer.GetTransactionById(device.TransactionId).Reference, importer.GetTransactionById(device.TransactionId).Amount));
-            Assert.Null(importer.GetTransactionById(-1));
+            var copiedTransaction = new TransactionService(db).GetTransactionById(device.TransactionId);
+            Assert.Equal(("BB-77", 180.0), (copiedTransaction.Reference, copiedTransaction.Amount));
+            var copiedRepair = new RepairService(db).GetRepairById(device.RepairId);
+            Assert.Equal(("Akku 81 %", "Getestet", "Akku"), (copiedRepair.CommentArrivalOfGoods, copiedRepair.State, copiedRepair.Defects.Single()));
         }
 
         // ---------- helpers ----------
