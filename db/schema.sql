@@ -259,7 +259,8 @@ CREATE TABLE IF NOT EXISTS `RepairDefect` (
     `Defect` VARCHAR(255)
 );
 
--- Time is German text (dd.MM.yyyy HH:mm:ss): KPIHandling finds a month with LIKE '%.MM.yyyy%'.
+-- Time is text: the program writes yyyy-MM-dd HH:mm:ss, which the monthly report compares with date bounds;
+-- KPIHandling finds the OrderCreated/OrderFinished entries, held as dd.MM.yyyy HH:mm:ss, with LIKE '%.MM.yyyy%'.
 CREATE TABLE IF NOT EXISTS `RepairOrderHistory` (
     `Id` INT AUTO_INCREMENT PRIMARY KEY,
     `RepairNumber` INT,

@@ -22,7 +22,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
                 repairOrderHistory.RepairNumber.ToString(),
                 repairOrderHistory.Event,
                 repairOrderHistory.MadeByUser,
-                repairOrderHistory.Time.ToString("dd.MM.yyyy HH:mm:ss")
+                repairOrderHistory.Time.ToString("yyyy-MM-dd HH:mm:ss")
             };
             _dbManager.CreateEntrySafe("RepairOrderHistory", attributes.ToArray(), values.ToArray());
         }

@@ -10,6 +10,7 @@ using EigenbelegToolAlpha.Services.bg_workers.Finance;
 using EigenbelegToolAlpha.Services.IxritorAutotrade;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
 using EigenbelegToolAlpha.UI.ModelAnalysis;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace EigenbelegToolAlpha.Tests
@@ -124,10 +125,9 @@ namespace EigenbelegToolAlpha.Tests
         [Fact]
         public void KpiCountsTheMonthsEventsPerUser()
         {
-            var history = new RepairOrderHistoryService(db);
-            history.CreateRepairOrderHistory(new RepairOrderHistory { RepairNumber = 980001, Event = "OrderCreated", MadeByUser = "Sam", Time = new DateTime(2031, 11, 3) });
-            history.CreateRepairOrderHistory(new RepairOrderHistory { RepairNumber = 980002, Event = "OrderCreated", MadeByUser = "Sam", Time = new DateTime(2031, 11, 30, 18, 0, 0) });
-            history.CreateRepairOrderHistory(new RepairOrderHistory { RepairNumber = 980003, Event = "OrderCreated", MadeByUser = "Sam", Time = new DateTime(2031, 12, 1) });
+            // OrderCreated entries are held in the dd.MM.yyyy text form; nothing in the program writes them.
+            foreach (string time in new[] { "03.11.2031 00:00:00", "30.11.2031 18:00:00", "01.12.2031 00:00:00" })
+                db.ExecuteQuery("INSERT INTO `RepairOrderHistory` (`RepairNumber`, `Event`, `MadeByUser`, `Time`) VALUES (980001, 'OrderCreated', 'Sam', @time)", new MySqlParameter("@time", time));
 
             new KPIHandling("11.2031").MainShit();
 

@@ -5,7 +5,9 @@ using EigenbelegToolAlpha.APIHandler;
 using EigenbelegToolAlpha.APIHandler.Qonto;
 using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.ConstsAndEnums.Reporting;
+using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Objects.Reporting;
+using EigenbelegToolAlpha.Services;
 using EigenbelegToolAlpha.Services.Analytics.Reporting;
 using EigenbelegToolAlpha.Services.bg_workers;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
@@ -38,7 +40,9 @@ namespace EigenbelegToolAlpha.Tests
             int order = Insert("Order", "OrderId, SalesChannel, DateShipped, Price", "RP-2019-02", "BackMarket", "2019-02-28 18:00:00", 400);
             int orderline = Insert("Orderline", "Price, Quantity, OrderId, DeviceId", 400, 1, order, device);
             _db.ExecuteQuery("UPDATE `Device` SET `FirstOrderLineId` = @line WHERE `Id` = @id", new MySqlParameter("@line", orderline.ToString()), new MySqlParameter("@id", device));
-            Insert("RepairOrderHistory", "RepairNumber, Event, MadeByUser, Time", 1, RepairStates.Tested.Value, "Sam", "2019-02-03 09:00:00");
+            var history = new RepairOrderHistoryService(_db);
+            history.CreateRepairOrderHistory(new RepairOrderHistory { RepairNumber = 1, Event = RepairStates.Tested.Value, MadeByUser = "Sam", Time = new DateTime(2019, 2, 3, 9, 0, 0) });
+            history.CreateRepairOrderHistory(new RepairOrderHistory { RepairNumber = 1, Event = RepairStates.Finished.Value, MadeByUser = "Jordan", Time = new DateTime(2019, 2, 27, 17, 0, 0) });
 
             new MonthlyReportingJob().Execute(new[] { "2019", "2" });
             new MonthlyReportingJob().Execute(new[] { "2019", "2" });
@@ -51,6 +55,7 @@ namespace EigenbelegToolAlpha.Tests
             Assert.InRange(profit, 1, 200);
             Assert.Equal(profit, Value($"SELECT `Profit` FROM `RelationProfitRevenue` WHERE {month}"), 6);
             Assert.Equal(1, Value($"SELECT `Count` FROM `StoragedDevices` WHERE {month} AND `User` = 'Sam'"));
+            Assert.Equal(1, Value($"SELECT `Count` FROM `RepairFinishedDevice` WHERE {month} AND `User` = 'Jordan'"));
             Assert.Equal(1, Value($"SELECT COUNT(*) FROM `RevenueStream` WHERE {month} AND `SalesChannel` = 'BackMarket'"));
         }
 
