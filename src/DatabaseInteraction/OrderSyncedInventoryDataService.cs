@@ -59,14 +59,8 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
         /// </summary>
         public void UpdateSyncedOrder(OrderSyncedInventory order)
         {
-            using (MySqlConnection conn = new MySqlConnection(DBManager.connString))
-            using (MySqlCommand cmd = new MySqlCommand("UPDATE `OrderSyncedInventory` SET `DateSynced` = @DateSynced WHERE `OrderId` = @OrderId", conn))
-            {
-                cmd.Parameters.AddWithValue("@DateSynced", order.DateSynced);
-                cmd.Parameters.AddWithValue("@OrderId", order.OrderId);
-                conn.Open();
-                cmd.ExecuteNonQuery();
-            }
+            _dbManager.ExecuteQuery("UPDATE `OrderSyncedInventory` SET `DateSynced` = @DateSynced WHERE `OrderId` = @OrderId",
+                new MySqlParameter("@DateSynced", order.DateSynced), new MySqlParameter("@OrderId", order.OrderId));
         }
 
         /// <summary>
