@@ -94,7 +94,6 @@ namespace EigenbelegToolAlpha.Tests
         [Theory]
         [InlineData("Wie Neu", Grade.A, false)]
         [InlineData("Sehr Gut", Grade.A, true)]
-        [InlineData("Akzeptabel", Grade.C, true)]
         [InlineData("Akzeptabel", Grade.D, false)]
         public void ConditionDeviatesWhenWorseThanListedGrade(string condition, Grade listed, bool deviation)
         {

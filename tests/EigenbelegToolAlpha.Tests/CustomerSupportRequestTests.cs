@@ -73,7 +73,8 @@ namespace EigenbelegToolAlpha.Tests
             AddBuyBackDevice(request.OrderId, "356789012345678");
             var logic = new CustomerSupportLogic();
 
-            var messages = ClickWaitingForTheLoadingBox(() => logic.FindMyPhoneCheck(request));
+            // The "Loading..." box closes itself once the lookup had its 7 seconds.
+            var messages = FormDriver.Click(() => logic.FindMyPhoneCheck(request), dialog => dialog.Text == "Loading...");
 
             Assert.Contains(messages, m => m.Contains("- IMEI: 356789012345678") && m.Contains("- Find My iPhone: On") && m.Contains("- Blacklist Status: Off"));
         }
@@ -98,25 +99,6 @@ namespace EigenbelegToolAlpha.Tests
             var messages = FormDriver.Click(() => new CustomerSupportLogic().PayBuyBackOrder(new CustomerSupportRequest { Channel = "BuyBack", OrderId = "BB-UNBEKANNT" }));
 
             Assert.Equal(new[] { "Zu der BuyBack Order wurde kein Eintrag in unserem System gefunden.\r\nBezahlung zurückgewiesen." }, messages);
-        }
-
-        /// <summary>FormDriver.Click, but the "Loading..." box closes itself once the lookup had its 7 seconds.</summary>
-        private static System.Collections.Generic.List<string> ClickWaitingForTheLoadingBox(Action click)
-        {
-            var messages = new System.Collections.Generic.List<string>();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text != "Loading...").ToList())
-                {
-                    messages.Add((string)dialog.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(dialog) ?? dialog.Text);
-                    dialog.Close();
-                }
-            };
-            timer.Start();
-            click();
-            timer.Stop();
-            return messages;
         }
 
         private static int AddBuyBackDevice(string reference, string imei)

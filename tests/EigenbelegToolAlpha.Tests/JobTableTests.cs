@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using ClosedXML.Excel;
 using EigenbelegToolAlpha.APIHandler.Ebay;
 using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.Models;
@@ -127,6 +126,8 @@ namespace EigenbelegToolAlpha.Tests
                     db.ExecuteQuery("INSERT INTO `Product_EAN_MPN` (`Modell`, `Farbe`, `Speicher`, `MPN`, `EAN`) VALUES ('iPhone X', @color, @storage, 'MQAC2ZD/A', @ean)", new MySqlParameter("@color", color), new MySqlParameter("@storage", storage), new MySqlParameter("@ean", "0190198" + storage));
             }
             Program.RunJob("PushSKUsToDB", new[] { "iPhone X" });
+            string stocked = Helper.GenerateAllPossibleSKUs("iPhone X").First();
+            db.ExecuteQuery("UPDATE `Inventory` SET `Price` = @price, `Quantity` = 2 WHERE `SKU` = @sku", new MySqlParameter("@price", 299.5m), new MySqlParameter("@sku", stocked));
 
             Assert.Equal(0, Program.RunJob("CreateEbayListings", new[] { "iPhone X" }));
 
@@ -134,6 +135,8 @@ namespace EigenbelegToolAlpha.Tests
             var listings = new IxritorListingService(db);
             Assert.All(Helper.GenerateAllPossibleSKUs("iPhone X"), sku =>
                 Assert.Equal(ebay.GetOfferBySKU(sku).Data.Listing.listingId, listings.GetIxritorListingBySKU(sku, SalesChannel.ebay).MarketplaceIdentifier));
+            var offer = ebay.GetOfferBySKU(stocked).Data;
+            Assert.Equal(("299.50", 2, "/Smartphones/Apple iPhones/iPhone X"), (offer.pricingSummary.price.value, offer.availableQuantity, offer.storeCategoryNames.Single()));
         }
 
         [Fact]
@@ -189,30 +192,6 @@ namespace EigenbelegToolAlpha.Tests
             Assert.Contains("Leder Hülle iPhone 13 Braun", description);
             Assert.Contains("https://www.ebay.de/itm/110000000902", description);
             Assert.DoesNotContain("DYNAMISCHE_BESTSELLER", description);
-        }
-
-        // ---------- J26 buy-back listing files ----------
-
-        [Fact]
-        public void BuyBackOnlineSnapshotKeepsOnlineListingsWithPrice()
-        {
-            string own = Path.Combine(Path.GetTempPath(), "jobtable-" + Guid.NewGuid().ToString("N") + ".xlsx");
-            string[] Row(string listing, string price, string status) => new[] { "p-" + listing, "u", listing, "de-de", price, "sku-" + listing, "FUNCTIONAL_GOOD", "B", "phone", "Apple", "iPhone 12", "64", "None", "False", status, "None", "iPhone 12 64GB" };
-            var rows = new[] { new[] { "product_id", "product_uuid", "listing_id", "market", "price", "sku", "grade_code", "grade", "category", "brand", "model", "storage", "buybox_price", "is_buybox", "status", "price_to_win", "title" },
-                Row("L1", "120", "Online"), Row("L2", "90", "Offline"), Row("L3", "0", "Online") };
-            using (var book = new XLWorkbook())
-            {
-                var sheet = book.AddWorksheet("Tabelle1");
-                for (int r = 0; r < rows.Length; r++)
-                    for (int c = 0; c < rows[r].Length; c++)
-                        sheet.Cell(r + 1, c + 1).SetValue(rows[r][c]);
-                book.SaveAs(own);
-            }
-
-            Assert.Equal(0, Program.RunJob("BuyBackOnlineSnapshot", new[] { own }));
-
-            Assert.Equal(new[] { "product_id,listing_id,sku,grade_code,market,price", "p-L1,L1,sku-L1,FUNCTIONAL_GOOD,de-de,120" },
-                File.ReadAllLines(Path.Combine(Desktop, "BuyBackPriceView_Import.csv")));
         }
     }
 }

@@ -115,27 +115,6 @@ namespace EigenbelegToolAlpha.Tests
         }
 
         [Fact]
-        public void PhoneListingIsPublishedWithStockPriceAndModelShopCategory()
-        {
-            _db.ExecuteQuery("INSERT INTO `ProductDetails` (`Model`, `Connectivity`, `RAM`, `Features`, `ScreenSize`, `SIMSlot`, `ModelNumber`, `StorageCardFormat`, `FrequencyBand`, `CameraResolution`, `Style`, `ChipsetModel`) "
-                + "VALUES ('iPhone 11', '4G, WLAN', '4 GB', 'Face ID', '6,1 Zoll', 'Dual-SIM', 'A2221', 'Ohne', 'LTE', '12 MP', 'Barren', 'A13')");
-            _db.ExecuteQuery("INSERT INTO `Product_EAN_MPN` (`Modell`, `Farbe`, `Speicher`, `MPN`, `EAN`) VALUES ('iPhone 11', 'Schwarz', 64, 'MWLT2ZD/A', '0190199220294')");
-            _db.ExecuteQuery("INSERT INTO `ProductImageHosting` (`Model`, `Color`, `Link`) VALUES ('iPhone 11', 'Schwarz', 'https://i.ibb.co/iphone11.png')");
-            var device = new Device { Brand = "Apple", Model = "iPhone 11", Color = "Schwarz", Storage = 64, Condition = "Sehr Gut", Taxation = "Differenzbesteuerung" };
-            string sku = new SKUGeneration().GenerateSKU(device).Replace("/", "-");
-            new InventoryService(_db).AddInventory(new Inventory { SKU = sku, Quantity = 2, Price = 299.5m });
-
-            var result = new EbayListingPrep().Execute(device, sku, " 100% Batterie");
-
-            Assert.True(result.Success, result.ErrorMessage);
-            EbayOffer offer = new EbayApiHandler().GetOfferBySKU(sku).Data;
-            Assert.Equal(result.Data, offer.Listing.listingId);
-            Assert.Equal("299.50", offer.pricingSummary.price.value);
-            Assert.Equal(2, offer.availableQuantity);
-            Assert.Equal("/Smartphones/Apple iPhones/iPhone 11", offer.storeCategoryNames.Single());
-        }
-
-        [Fact]
         public void KauflandAccessoryListingIsPricedByTitleAndLinked()
         {
             Inventory inventory = AddInventory("lst-k-1", 0, 0m, SalesChannel.kaufland, "N/A");

@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Windows.Forms;
 using ClosedXML.Excel;
 using EigenbelegToolAlpha.Services;
@@ -155,6 +154,17 @@ namespace EigenbelegToolAlpha.Tests
 
             Assert.Equal(new[] { "ListingId,SKU,Title,CurrentPrice,PriceToWin,Delta,SuggestedPrice", "\"L1\",\"sku-L1\",\"iPhone 12 64GB\",130,120,10,119,0" },
                 File.ReadAllLines(Path.Combine(dir, "review.csv")));
+        }
+
+        [Fact]
+        public void BuyBackOnlineSnapshotKeepsOnlineListingsWithPrice()
+        {
+            string own = BuyBackListings("snapshot.xlsx", ("L1", "120", "None", false, "Online"), ("L2", "90", "None", false, "Offline"), ("L3", "0", "None", false, "Online"));
+
+            Assert.Equal(0, Program.RunJob("BuyBackOnlineSnapshot", new[] { own }));
+
+            Assert.Equal(new[] { "product_id,listing_id,sku,grade_code,market,price", "p-L1,L1,sku-L1,FUNCTIONAL_GOOD,de-de,120" },
+                File.ReadAllLines(Path.Combine(Desktop, "BuyBackPriceView_Import.csv")));
         }
 
         [Fact]
@@ -346,31 +356,17 @@ namespace EigenbelegToolAlpha.Tests
         private static List<string> RunWithDialogs(Action tool, Func<Form, bool> fill, params string[] paths)
         {
             var queue = new Queue<string>(paths);
-            var messages = new List<string>();
-            var known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            return FormDriver.Click(tool, dialog =>
             {
-                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => !known.Contains(f) && f.Visible && f.Modal).ToList())
-                {
-                    known.Add(dialog);
-                    if (fill(dialog))
-                        continue;
-                    var fileName = AllControls(dialog).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                    if (fileName != null)
-                    {
-                        fileName.Text = queue.Dequeue();
-                        AllControls(dialog).OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("Öffnen")).PerformClick();
-                        continue;
-                    }
-                    var text = dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    messages.Add(text != null ? (string)text.GetValue(dialog) : dialog.Text);
-                    dialog.Close();
-                }
-            };
-            timer.Start();
-            try { tool(); } finally { timer.Stop(); }
-            return messages;
+                if (fill(dialog))
+                    return true;
+                var fileName = AllControls(dialog).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                if (fileName == null)
+                    return false;
+                fileName.Text = queue.Dequeue();
+                AllControls(dialog).OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("Öffnen")).PerformClick();
+                return true;
+            });
         }
 
         private static IEnumerable<Control> AllControls(Control parent) =>
