@@ -33,7 +33,7 @@ namespace EigenbelegToolAlpha.Tests
             var timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
-                                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => !known.Contains(f) && f.Modal).ToList())
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => !known.Contains(f) && f.Modal).ToList())
                 {
                     if (fill != null && known.Add(dialog) && fill(dialog))
                         continue;
