@@ -47,7 +47,7 @@ namespace EigenbelegToolAlpha.APIHandler
             // server takes.
             var client = new RestClient(new RestClientOptions() { MaxTimeout = -1 });
             // The absolute URL here supplies the full address, so the client needs no base URL.
-            var request = new RestRequest((System.Configuration.ConfigurationManager.AppSettings["QontoBaseUrl"] ?? "https://thirdparty.qonto.com/v2") + "/organization", Method.Get);
+            var request = new RestRequest(baseUrl + "/organization", Method.Get);
             // Login and secret key are joined by a colon and sent as the header value, with no
             // scheme prefix.
             request.AddHeader("Authorization", login + ":" + secretKey);

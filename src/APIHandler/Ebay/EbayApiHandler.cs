@@ -24,10 +24,11 @@ namespace EigenbelegToolAlpha.APIHandler.Ebay
             _restClient = new RestClient(options);
         }
 
+        private static string Token() => new DBManager().ExecuteQueryWithResultString("Config", "Nummer", "Typ", "EbayApiToken");
+
         private void AddHeaders(RestRequest restRequest)
         {
-            string token = new DBManager().ExecuteQueryWithResultString("Config", "Nummer", "Typ", "EbayApiToken");
-            restRequest.AddHeader("Authorization", "Bearer " + token);
+            restRequest.AddHeader("Authorization", "Bearer " + Token());
             restRequest.AddHeader("Accept", "application/json");
         }
 
@@ -243,7 +244,7 @@ namespace EigenbelegToolAlpha.APIHandler.Ebay
             request.AddHeader("X-EBAY-API-CALL-NAME", callName);
             request.AddHeader("X-EBAY-API-SITEID", "77");
             request.AddHeader("X-EBAY-API-COMPATIBILITY-LEVEL", "1225");
-            request.AddHeader("X-EBAY-API-IAF-TOKEN", new DBManager().ExecuteQueryWithResultString("Config", "Nummer", "Typ", "EbayApiToken"));
+            request.AddHeader("X-EBAY-API-IAF-TOKEN", Token());
             string xml = $"<?xml version=\"1.0\" encoding=\"utf-8\"?><{callName}Request xmlns=\"urn:ebay:apis:eBLBaseComponents\">{innerXml}</{callName}Request>";
             request.AddParameter(new BodyParameter("", xml, "text/xml"));
 
