@@ -141,7 +141,7 @@ namespace ApiStandIn
             return Answer.Json(message, 201);
         }
 
-        /// <summary>Form "price", "comment", n x "reasons", n x "files": the order becomes COUNTER_OFFER with that price, reasons and file names.</summary>
+        /// <summary>Form "price", "comment", n x "reasons", n x "files": the order becomes COUNTER_OFFER with that price.</summary>
         private static Answer CounterOffer(JObject order, Call call)
         {
             if (order == null)
@@ -153,9 +153,6 @@ namespace ApiStandIn
                 ["status"] = "COUNTER_OFFER",
                 ["counterProposalDate"] = Store.Now,
                 ["counterOfferPrice"] = new JObject { ["value"] = decimal.Parse(Text("price"), System.Globalization.CultureInfo.InvariantCulture), ["currency"] = "EUR" },
-                ["counterOfferComment"] = Text("comment"),
-                ["counterOfferReasons"] = new JArray(form.Where(p => p.Name == "reasons").Select(p => Encoding.UTF8.GetString(p.Content))),
-                ["counterOfferFiles"] = new JArray(form.Where(p => p.Name == "files").Select(p => p.FileName)),
             });
             return Answer.Json(order);
         }

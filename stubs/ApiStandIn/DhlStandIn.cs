@@ -12,7 +12,6 @@ namespace ApiStandIn
     {
         public static Router Routes(JObject dhl) => new Router()
             .Add("POST parcel/de/shipping/v2/orders", call => CreateShipments(dhl, call))
-            .Add("GET parcel/de/labels/{no}", call => Label(dhl.Find("shipments", "shipmentNo", call["no"])))
             .Add("POST post/de/shipping/im/v1/user", call => Answer.Json(new JObject
             {
                 ["access_token"] = "standin-" + Guid.NewGuid().ToString("N"),
@@ -50,7 +49,6 @@ namespace ApiStandIn
                     ["sstatus"] = new JObject { ["title"] = "OK", ["status"] = 200 },
                     ["label"] = new JObject
                     {
-                        ["url"] = call.Url.GetLeftPart(UriPartial.Authority) + "/dhl/parcel/de/labels/" + no,
                         ["format"] = "PDF",
                         ["b64"] = Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(pdf)),
                     },

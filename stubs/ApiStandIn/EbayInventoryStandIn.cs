@@ -19,7 +19,6 @@ namespace ApiStandIn
                 ebay.Items("inventory_items").Add(item);
                 return Answer.Text(204, "");
             })
-            .Add("GET v1/inventory_item/{sku}", call => Found(ebay.Find("inventory_items", "sku", call["sku"])))
             .Add("GET v1/offer", call =>
             {
                 var offers = ebay.Items("offers").Where("sku", call.Query["sku"]).Where("marketplaceId", call.Query["marketplace_id"]).ToList();
@@ -69,29 +68,24 @@ namespace ApiStandIn
                 offer["status"] = "PUBLISHED";
                 return Answer.Json(new JObject { ["listingId"] = offer["listing"]["listingId"] });
             })
-            .Add("POST v1/bulk_update_price_quantity", call => new Answer
+            .Add("POST v1/bulk_update_price_quantity", call => Answer.Json(new JObject
             {
-                Status = 200,
-                ContentType = "application/json",
-                Body = new JObject
+                ["responses"] = new JArray(call.Json().Items("requests").Select(request =>
                 {
-                    ["responses"] = new JArray(call.Json().Items("requests").Select(request =>
+                    var item = ebay.Find("inventory_items", "sku", (string)request["sku"]);
+                    if (item == null)
+                        return new JObject { ["statusCode"] = 404, ["sku"] = request["sku"] };
+                    if (request["shipToLocationAvailability"] != null)
+                        item["availability"] = new JObject { ["shipToLocationAvailability"] = request["shipToLocationAvailability"] };
+                    foreach (var change in ((JObject)request).Items("offers"))
                     {
-                        var item = ebay.Find("inventory_items", "sku", (string)request["sku"]);
-                        if (item == null)
-                            return new JObject { ["statusCode"] = 404, ["sku"] = request["sku"] };
-                        if (request["shipToLocationAvailability"] != null)
-                            item["availability"] = new JObject { ["shipToLocationAvailability"] = request["shipToLocationAvailability"] };
-                        foreach (var change in ((JObject)request).Items("offers"))
-                        {
-                            var offer = ebay.Find("offers", "offerId", (string)change["offerId"]);
-                            if (offer != null && change["availableQuantity"] != null)
-                                offer["availableQuantity"] = change["availableQuantity"];
-                        }
-                        return new JObject { ["statusCode"] = 200, ["sku"] = request["sku"] };
-                    })),
-                }.ToString(Newtonsoft.Json.Formatting.None),
-            });
+                        var offer = ebay.Find("offers", "offerId", (string)change["offerId"]);
+                        if (offer != null && change["availableQuantity"] != null)
+                            offer["availableQuantity"] = change["availableQuantity"];
+                    }
+                    return new JObject { ["statusCode"] = 200, ["sku"] = request["sku"] };
+                })),
+            }));
 
         public static Router BrowseRoutes(JObject ebay) => new Router()
             .Add("GET v1/item_summary/search", call =>

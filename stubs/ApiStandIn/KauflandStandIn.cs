@@ -35,7 +35,7 @@ namespace ApiStandIn
             .Add("POST tickets/{id}/messages", call => KauflandTicketsStandIn.PostMessage(kaufland, call));
 
         /// <summary>{data:[...], pagination:{offset,limit,total}} as the list endpoints answer.</summary>
-        private static Answer Page(IEnumerable<JToken> items, Call call)
+        internal static Answer Page(IEnumerable<JToken> items, Call call)
         {
             var all = items.ToList();
             int limit = int.TryParse(call.Query["limit"], out int l) ? l : 30;

@@ -17,20 +17,13 @@ namespace ApiStandIn
         public static Answer List(JObject kaufland, Call call)
         {
             var statuses = call.Query.GetValues("status[]");
-            var all = kaufland.Items("tickets").Where(t => statuses == null || statuses.Contains((string)t["status"])).Select(t =>
+            return KauflandStandIn.Page(kaufland.Items("tickets").Where(t => statuses == null || statuses.Contains((string)t["status"])).Select(t =>
             {
                 var summary = (JObject)t.DeepClone();
                 summary.Remove("messages");
                 summary.Remove("files");
                 return summary;
-            }).ToList();
-            int limit = int.TryParse(call.Query["limit"], out int l) ? l : 30;
-            int offset = int.TryParse(call.Query["offset"], out int o) ? o : 0;
-            return Answer.Json(new JObject
-            {
-                ["data"] = new JArray(all.Skip(offset).Take(limit)),
-                ["pagination"] = new JObject { ["offset"] = offset, ["limit"] = limit, ["total"] = all.Count },
-            });
+            }), call);
         }
 
         public static Answer Detail(JObject kaufland, Call call)

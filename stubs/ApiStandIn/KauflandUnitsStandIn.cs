@@ -20,23 +20,10 @@ namespace ApiStandIn
                 kaufland.Items("units").Add(unit);
                 return Answer.Json(new JObject { ["data"] = unit }, 201);
             })
-            .Add("GET", call => Answer.Json(new JObject
-            {
-                ["data"] = new JArray(kaufland.Items("units").Where("storefront", call.Query["storefront"])),
-                ["pagination"] = new JObject { ["offset"] = 0, ["limit"] = kaufland.Items("units").Count, ["total"] = kaufland.Items("units").Count },
-            }))
             .Add("GET {id}", call =>
             {
                 var unit = kaufland.Find("units", "id_unit", call["id"]);
                 return unit == null ? Answer.NotFound() : Answer.Json(new JObject { ["data"] = unit });
-            })
-            .Add("PATCH {id}", call =>
-            {
-                var unit = kaufland.Find("units", "id_unit", call["id"]);
-                if (unit == null)
-                    return Answer.NotFound();
-                unit.Merge(call.Json());
-                return Answer.Json(new JObject { ["data"] = unit });
             });
     }
 }

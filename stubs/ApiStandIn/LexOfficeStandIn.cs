@@ -13,8 +13,6 @@ namespace ApiStandIn
             .Add("POST contacts", call => Create(lexoffice, "contacts", call))
             .Add("POST invoices", call => Create(lexoffice, "invoices", call))
             .Add("POST credit-notes", call => Create(lexoffice, "credit_notes", call))
-            .Add("GET invoices/{id}", call => Get(lexoffice, "invoices", call["id"]))
-            .Add("GET credit-notes/{id}", call => Get(lexoffice, "credit_notes", call["id"]))
             .Add("GET invoices/{id}/document", call => Render(lexoffice, "invoices", call["id"]))
             .Add("GET credit-notes/{id}/document", call => Render(lexoffice, "credit_notes", call["id"]))
             .Add("GET files/{id}", call =>
@@ -52,12 +50,6 @@ namespace ApiStandIn
                 ["updatedDate"] = now,
                 ["version"] = 1,
             });
-        }
-
-        private static Answer Get(JObject lexoffice, string collection, string id)
-        {
-            var item = lexoffice.Find(collection, "id", id);
-            return item == null ? Answer.NotFound() : Answer.Json(item);
         }
 
         private static Answer Render(JObject lexoffice, string collection, string id)

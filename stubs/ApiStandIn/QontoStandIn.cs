@@ -16,13 +16,13 @@ namespace ApiStandIn
             .Add("GET organization", call => Answer.Json(new JObject { ["organization"] = qonto["organization"] }))
             .Add("GET transactions", call => Transactions(qonto, call));
 
-        /// <summary>The transactions of the account named by iban (or bank_account_id) settled since settled_at_from,
+        /// <summary>The transactions of the account named by iban settled since settled_at_from,
         /// one page {transactions, meta} by current_page/per_page (default 100, as Qonto).</summary>
         private static Answer Transactions(JObject qonto, Call call)
         {
             // other_bank_accounts: accounts of other organizations (the Jalvizo account), reachable by iban only
-            JToken account = (qonto["organization"]?["bank_accounts"] ?? new JArray()).Concat(qonto.Items("other_bank_accounts")).FirstOrDefault(a =>
-                (string)a["iban"] == call.Query["iban"] || (string)a["id"] == call.Query["bank_account_id"]);
+            JToken account = (qonto["organization"]?["bank_accounts"] ?? new JArray()).Concat(qonto.Items("other_bank_accounts"))
+                .FirstOrDefault(a => (string)a["iban"] == call.Query["iban"]);
             if (account == null)
                 return Answer.Json(new JObject { ["errors"] = new JArray(new JObject { ["code"] = "not_found", ["detail"] = "bank account not found" }) }, 404);
 
