@@ -16,13 +16,12 @@ namespace Microsoft.Office.Interop.Excel
         public Workbooks Workbooks { get; } = new Workbooks();
         // SaveAs always overwrites, so the alert setting changes nothing.
         public bool DisplayAlerts { get; set; }
-        public bool Visible { get; set; }
         public void Quit() { }
     }
 
     public class Workbooks
     {
-        public Workbook Add(object template = null)
+        public Workbook Add()
         {
             var book = new XLWorkbook();
             book.AddWorksheet("Tabelle1");
@@ -92,8 +91,6 @@ namespace Microsoft.Office.Interop.Excel
         private readonly XLWorkbook _book;
         internal Sheets(XLWorkbook book) { _book = book; }
 
-        public int Count => _book.Worksheets.Count;
-
         // 1-based position or sheet name.
         public Worksheet this[object index] =>
             new Worksheet(index is string name ? _book.Worksheet(name) : _book.Worksheet(Convert.ToInt32(index)));
@@ -103,8 +100,6 @@ namespace Microsoft.Office.Interop.Excel
     {
         private readonly IXLWorksheet _ws;
         internal Worksheet(IXLWorksheet ws) { _ws = ws; }
-
-        public string Name { get => _ws.Name; set => _ws.Name = value; }
 
         public Range Cells => new Range(_ws, 1, 1, XLHelper.MaxRowNumber, XLHelper.MaxColumnNumber, null);
 
@@ -159,11 +154,10 @@ namespace Microsoft.Office.Interop.Excel
         private readonly IXLWorksheet _ws;
         private readonly int _row, _col, _rows, _cols;
         private readonly Func<IXLStyle> _style;
-        private readonly bool _rowsView;
 
-        internal Range(IXLWorksheet ws, int row, int col, int rows, int cols, Func<IXLStyle> style, bool rowsView = false)
+        internal Range(IXLWorksheet ws, int row, int col, int rows, int cols, Func<IXLStyle> style)
         {
-            _ws = ws; _row = row; _col = col; _rows = rows; _cols = cols; _rowsView = rowsView;
+            _ws = ws; _row = row; _col = col; _rows = rows; _cols = cols;
             _style = style ?? (() => ws.Range(row, col, row + rows - 1, col + cols - 1).Style);
         }
 
@@ -177,10 +171,9 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public Range Cells => new Range(_ws, _row, _col, _rows, _cols, _style);
-        public Range Rows => new Range(_ws, _row, _col, _rows, _cols, _style, true);
-        public int Count => _rowsView ? _rows : _rows * _cols;
-        public int Row => _row;
-        public int Column => _col;
+        public Range Rows => Cells;
+        // The callers count rows only (Range.Rows.Count).
+        public int Count => _rows;
 
         // An empty cell reads as null; numbers come back as double, as from Excel.
         public object Value

@@ -6,7 +6,7 @@ printer="" file=""
 while [ $# -gt 0 ]; do
   case "$1" in
     -print-to) printer="$2"; shift ;;
-    -silent|-print-to-default) ;;
+    -silent) ;;
     *) file="$1" ;;
   esac
   shift
