@@ -540,13 +540,6 @@ namespace EigenbelegToolAlpha.UI.Customers.CustomerSupport
             dataGridViewChat.Columns["Author"].Width = 50;
             dataGridViewChat.Columns["Datum"].Width = 100;
 
-            // Mono fills no column and fits no row to its text: done here by hand.
-            if (Type.GetType("Mono.Runtime") != null)
-            {
-                dataGridViewChat.Columns["Body"].Width = dataGridViewChat.ClientSize.Width - dataGridViewChat.RowHeadersWidth - 150;
-                foreach (DataGridViewRow row in dataGridViewChat.Rows)
-                    row.Height = TextRenderer.MeasureText(row.Cells["Body"].Value?.ToString() ?? "", dataGridViewChat.DefaultCellStyle.Font, new System.Drawing.Size(dataGridViewChat.Columns["Body"].Width, 0), TextFormatFlags.WordBreak).Height + 10;
-            }
 
             dataGridViewChat.ClearSelection();
         }
