@@ -7,6 +7,7 @@ using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Services.ModelServices;
 using EigenbelegToolAlpha.Services.MultiChannel.ListingCreator.Accessoires;
 using EigenbelegToolAlpha.Services.OnlyForObjects;
+using ProductDetails = EigenbelegToolAlpha.ConstsAndEnums.ProductDetails;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -165,11 +166,11 @@ namespace EigenbelegToolAlpha.Services.MultiChannel.ListingCreator
 
         private string GetCategoryId()
         {
-            if (_product.Category == ConstsAndEnums.ProductDetails.ProductSubCategory.ProtectiveCase)
+            if (_product.Category == ProductDetails.ProductSubCategory.ProtectiveCase)
             {
                 return EbayCategoryIds.Schutzhüllen;
             }
-            else if (_product.Category == ConstsAndEnums.ProductDetails.ProductSubCategory.ProtectiveGlass)
+            else if (_product.Category == ProductDetails.ProductSubCategory.ProtectiveGlass)
             {
                 return EbayCategoryIds.Schutzgläser;
             }
@@ -183,15 +184,15 @@ namespace EigenbelegToolAlpha.Services.MultiChannel.ListingCreator
 
         private string GetShopCategory()
         {
-            if (_product.Category == ConstsAndEnums.ProductDetails.ProductSubCategory.ProtectiveCase)
+            if (_product.Category == ProductDetails.ProductSubCategory.ProtectiveCase)
             {
                 return "/Zubehör/Schutzhüllen";
             }
-            else if (_product.Category == ConstsAndEnums.ProductDetails.ProductSubCategory.ProtectiveGlass)
+            else if (_product.Category == ProductDetails.ProductSubCategory.ProtectiveGlass)
             {
                 return "/Zubehör/Schutzgläser";
             }
-            else if (_product.Category == ConstsAndEnums.ProductDetails.ProductSubCategory.CablesAndPowerSupply)
+            else if (_product.Category == ProductDetails.ProductSubCategory.CablesAndPowerSupply)
             {
                 return "/Zubehör/Ladekabel & Netzteile";
             }

@@ -67,7 +67,7 @@ namespace EigenbelegToolAlpha.Services.Rest.BMCommissionRefund
                 }
             }
 
-            Clipboard.SetDataObject(String.Join(",\r\n", orderIds), true);
+            Clipboard.SetText(String.Join(",\r\n", orderIds));
 
         }
 
