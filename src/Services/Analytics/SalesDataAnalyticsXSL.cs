@@ -22,14 +22,8 @@ namespace EigenbelegToolAlpha.Services.Analytics
         public List<SalesDataSet> GetData()
         {
             var data = new List<SalesDataSet>();
-            DataTable table = new DataTable();
-            using (var connection = new MySqlConnection(DBManager.connString))
-            using (var command = new MySqlCommand("SELECT d.Model, p.Profit, p.Marge FROM `OrderlinePerformance` p JOIN `Device` d ON d.Id = p.DeviceId WHERE p.OrderDate >= @start AND p.OrderDate < @end", connection))
-            {
-                command.Parameters.AddWithValue("@start", _startDate.Date);
-                command.Parameters.AddWithValue("@end", _endDate.Date.AddDays(1));
-                new MySqlDataAdapter(command).Fill(table);
-            }
+            DataTable table = new DBManager().GetDataTable("SELECT d.Model, p.Profit, p.Marge FROM `OrderlinePerformance` p JOIN `Device` d ON d.Id = p.DeviceId WHERE p.OrderDate >= @start AND p.OrderDate < @end",
+                new MySqlParameter("@start", _startDate.Date), new MySqlParameter("@end", _endDate.Date.AddDays(1)));
             foreach (DataRow row in table.Rows)
             {
                 data.Add(new SalesDataSet { Model = row["Model"].ToString(), Profit = Convert.ToDouble(row["Profit"]), Margin = Convert.ToDouble(row["Marge"]) });
