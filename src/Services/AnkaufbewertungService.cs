@@ -5,11 +5,8 @@ namespace EigenbelegToolAlpha.Services
     /// </summary>
     public class AnkaufbewertungService
     {
-        private readonly DBManager _dBManager;
-
         public AnkaufbewertungService(DBManager dBManager)
         {
-            _dBManager = dBManager;
         }
     }
 }

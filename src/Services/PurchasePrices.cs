@@ -5,6 +5,5 @@ namespace EigenbelegToolAlpha.Services.SalesPriceFetching
     /// </summary>
     public class PurchasePrices
     {
-        public PurchasePrices() { }
     }
 }

@@ -39,11 +39,10 @@ namespace EigenbelegToolAlpha.Services
 
         public ReportingProcessor()
         {
-            DBManager dbManager = new DBManager();
-            _deviceService = new DeviceService(dbManager);
-            _orderService = new OrderService(dbManager);
-            _transactionService = new TransactionService(dbManager);
-            _buyBackOrderService = new BuyBackOrderService(dbManager);
+            _deviceService = new DeviceService(_dbManager);
+            _orderService = new OrderService(_dbManager);
+            _transactionService = new TransactionService(_dbManager);
+            _buyBackOrderService = new BuyBackOrderService(_dbManager);
         }
 
         /// <summary>
@@ -116,8 +115,7 @@ namespace EigenbelegToolAlpha.Services
                     new OrderlinePerformanceCosts { Identifier = "Steuern", Amount = device.Taxation == "Differenzbesteuerung" ? _costStructure.GetTaxesMarginalVat(salesPrice, purchasePrice) : 0 },
                     new OrderlinePerformanceCosts { Identifier = "Materialkosten", Amount = new MaterialCostsCalculation(grade, device.Model).GetMaterialCosts() }
                 };
-                double costsTotal = 0;
-                costs.ForEach(c => costsTotal += c.Amount);
+                double costsTotal = costs.Sum(c => c.Amount);
 
                 double profit = BusinessLogicCalculation.GetProfit(purchasePrice + purchaseFees, salesPrice, costsTotal);
 

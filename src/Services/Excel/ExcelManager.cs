@@ -28,7 +28,7 @@ namespace EigenbelegToolAlpha
                 {
                     if (header)
                     {
-                        for (int i = 0; i < reader.FieldCount; i++) table.Columns.Add(Convert.ToString(reader.GetValue(i)) ?? "Column" + i, typeof(object));
+                        for (int i = 0; i < reader.FieldCount; i++) table.Columns.Add(Convert.ToString(reader.GetValue(i)), typeof(object));
                         header = false;
                         continue;
                     }
