@@ -7,15 +7,15 @@ using System.Linq;
 namespace EigenbelegToolAlpha.Services.CashflowNew
 {
     /// <summary>
-    /// Simulierter Kontostand: der Stand der Qonto Konten minus die Ankäufe (BuyBackOrderCashflow), die
-    /// noch bezahlt werden müssen. Das Ankaufsbudget ist erreicht, wenn dieser Stand unter den Puffer der
-    /// laufenden Cashflow-Planung (CashflowCalculation) fällt.
+    /// Simulated account balance: the balance of the Qonto accounts minus the purchases
+    /// (BuyBackOrderCashflow) still to be paid. The purchase budget is reached when this balance falls
+    /// below the buffer of the current cashflow plan (CashflowCalculation).
     /// </summary>
     public class AccountBalanceSimulator
     {
         public static decimal SimulatedAccountBalance;
 
-        // Bezahlte und stornierte Ankäufe kosten kein Geld mehr
+        // Paid and cancelled purchases cost no more money.
         private static readonly string[] ClosedStates = { "PAID", "CANCELED" };
 
         private readonly DBManager _dbManager = new DBManager();
@@ -34,7 +34,7 @@ namespace EigenbelegToolAlpha.Services.CashflowNew
             SetAccountBalance();
             CashflowCalculation currentPlan = new CashflowCalculationService(_dbManager).GetAllCashflowCalculations()
                 .FirstOrDefault(c => c.StartDate <= DateTime.Now && DateTime.Now <= c.EndDate);
-            // Ohne Planung für heute gibt es kein Budget, das erreicht werden kann
+            // Without a plan for today there is no budget that can be reached.
             return currentPlan != null && SimulatedAccountBalance < (decimal)currentPlan.Puffer;
         }
     }

@@ -7,9 +7,9 @@ using System.IO;
 namespace EigenbelegToolAlpha.Services
 {
     /// <summary>
-    /// Eigenbeleg (selbst ausgestellter Beleg) für einen Ankauf ohne Rechnung: Käufer (die eigene Firma),
-    /// Verkäufer (der Kunde der Transaktion), Gegenstand, Betrag und Zahlungsdatum. Ergebnis ist das PDF
-    /// als Base64-Text, so wie es in der Tabelle Eigenbeleg gespeichert wird.
+    /// Eigenbeleg (self-issued receipt) for a purchase without an invoice: buyer (the own company),
+    /// seller (the transaction's customer), item, amount and payment date. The result is the PDF as
+    /// Base64 text, as it is stored in the table Eigenbeleg.
     /// </summary>
     public class EigenbelegPdfDocument
     {

@@ -4,9 +4,9 @@ using System.IO;
 namespace EigenbelegToolAlpha.Services.PdfFiles
 {
     /// <summary>
-    /// Schriften für PDFsharp, wo es keine Windows-Schriften gibt (Linux/Mono): jede Schrift, die der
-    /// Code nennt (Arial, Verdana), wird auf DejaVu Sans abgebildet. Unter Windows findet PDFsharp die
-    /// Schrift selbst und fragt diesen Resolver nie.
+    /// Fonts for PDFsharp where there are no Windows fonts (Linux/Mono): every font the code names
+    /// (Arial, Verdana) is mapped to DejaVu Sans. On Windows PDFsharp finds the font itself and never
+    /// asks this resolver.
     /// </summary>
     public class PdfFontResolver : IFontResolver
     {
@@ -14,7 +14,7 @@ namespace EigenbelegToolAlpha.Services.PdfFiles
         private const string FontFolder = "/usr/share/fonts/truetype/dejavu/";
 
         /// <summary>
-        /// Vor dem ersten XFont aufrufen; mehrfacher Aufruf schadet nicht.
+        /// Call before the first XFont; calling it again does no harm.
         /// </summary>
         public static void Register()
         {

@@ -30,7 +30,8 @@ namespace EigenbelegToolAlpha.Services.Rest
             // transactions from that point on.
             DateTime StartDate = this.DetermineStartDate();
             var transactions = this.QontoAPIHandler.GetAllTransactions(StartDate);
-            // Die zuletzt gespeicherte Transaktion kommt ab ihrem SettledAt erneut mit
+            // The API returns the newest stored transaction again (settled at StartDate), so stored
+            // ids are skipped.
             var storedIds = this.QontoTransactionService.GetAllQontoTransactions().Select(t => t.TransactionId).ToList();
             foreach(var transaction in transactions.Where(t => !storedIds.Contains(t.TransactionId)))
             {
@@ -51,7 +52,7 @@ namespace EigenbelegToolAlpha.Services.Rest
             .FirstOrDefault();
 
 
-            // Beim ersten Lauf ist noch nichts gespeichert: dann alles holen
+            // On the first run nothing is stored yet, so everything is fetched.
             return lastTransaction?.SettledAt ?? DateTime.MinValue;
         }
     }
