@@ -19,24 +19,15 @@ namespace EigenbelegToolAlpha.ConstsAndEnums
         private static readonly string[] crackedDefects = { "Display Glas Bruch", "Backcover Glas", "Kameraglas" };
 
         /// <summary>
-        /// Best optical condition (index in OpticalConditions.possibleValues) that still fits the
-        /// listed grade: A = "Wie Neu", B = "Sehr Gut", C = "Gut". D to F promise no optical condition.
-        /// </summary>
-        private static readonly Dictionary<Grade, int> worstConditionForGrade = new Dictionary<Grade, int>
-        {
-            { Grade.A, 0 },
-            { Grade.B, 1 },
-            { Grade.C, 2 },
-        };
-
-        /// <summary>
-        /// True when the observed optical condition is worse than the worst condition the listed
-        /// grade allows (e.g. "Gut" on a "Sehr Gut" listing). An unknown condition is no deviation.
+        /// True when the observed optical condition is worse than the listed grade allows (e.g. "Gut"
+        /// on a "Sehr Gut" listing): A allows "Wie Neu", B "Sehr Gut", C "Gut", the entries 0 to 2 of
+        /// OpticalConditions.possibleValues; D to F promise no optical condition. An unknown condition
+        /// is no deviation.
         /// </summary>
         public static bool IsConditionDeviation(string opticalCondition, Grade listedGrade)
         {
             int observed = Array.IndexOf(OpticalConditions.possibleValues, opticalCondition);
-            return observed >= 0 && worstConditionForGrade.TryGetValue(listedGrade, out int worst) && observed > worst;
+            return observed >= 0 && listedGrade <= Grade.C && observed > (int)listedGrade;
         }
 
         /// <summary>
