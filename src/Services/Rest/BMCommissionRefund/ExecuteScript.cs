@@ -67,7 +67,7 @@ namespace EigenbelegToolAlpha.Services.Rest.BMCommissionRefund
                 }
             }
 
-            Clipboard.SetText(String.Join(",\r\n", orderIds));
+            Clipboard.SetDataObject(String.Join(",\r\n", orderIds), true);
 
         }
 
