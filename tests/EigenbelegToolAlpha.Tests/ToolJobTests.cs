@@ -222,6 +222,21 @@ namespace EigenbelegToolAlpha.Tests
         }
 
         [Fact]
+        public void CommissionRefundWithoutWithdrawalsStillWritesTheList()
+        {
+            db.ExecuteQuery("DELETE FROM `Return`");
+            db.CreateEntrySafe("Order", new[] { "OrderId", "SalesChannel" }, new[] { "BM-400", "BackMarket" });
+            db.CreateEntrySafe("Return", new[] { "OrderId", "MainReturnReason", "State" }, new[] { db.GetLastInsertedId("Order").ToString(), "Defekt", "Erstattet" });
+            File.Delete(Path.Combine(Desktop, "BM Commission Refund.xlsx"));
+
+            var messages = RunWithDialogs(() => new ExecuteScript(Xlsx("none.xlsx", "Commission refunds", new object[] { "Order" })).Main());
+
+            Assert.Equal(new[] { "Erfolgreich ausgeführt." }, messages);
+            using (var book = new XLWorkbook(Path.Combine(Desktop, "BM Commission Refund.xlsx")))
+                Assert.Equal("BM-400", book.Worksheet("Commission refunds").Cell(2, 1).GetString());
+        }
+
+        [Fact]
         public void SparePartListOrdersShortfallBelowMinimum()
         {
             db.ExecuteQuery("DELETE FROM `MatchingTableSparePartSupplierLink`");
