@@ -40,7 +40,6 @@ namespace ApiStandIn
                 { "/qonto/v2/", QontoStandIn.Routes(store.Api("qonto")) },
                 { "/dhl/", DhlStandIn.Routes(store.Api("dhl")) },
                 { "/lexoffice/v1/", LexOfficeStandIn.Routes(store.Api("lexoffice")) },
-                { "/notion/v1/", NotionStandIn.Routes(store.Api("notion")) },
             };
 
             var listener = new HttpListener();

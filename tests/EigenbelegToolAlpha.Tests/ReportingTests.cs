@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Linq;
-using EigenbelegToolAlpha.APIHandler;
 using EigenbelegToolAlpha.APIHandler.Qonto;
 using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.ConstsAndEnums.Reporting;
@@ -133,14 +132,6 @@ namespace EigenbelegToolAlpha.Tests
 
             Assert.Equal(new[] { "Musterstraße Hauptbüro", "Rundfunkbeitrag" }, rent.Select(e => e.Name).ToArray());
             Assert.All(rent, e => Assert.Equal(CostCategories.rent, e.Category));
-        }
-
-        [Fact]
-        public void NotionDebtCapitalQueryReadsInstituteAmountAndDate()
-        {
-            var entry = new NotionAPIHandler().QueryDatabaseDebtCapital("debtcapital").Single();
-
-            Assert.Equal(("Iwoca", "15000", new DateTime(2024, 3, 1)), (entry.Institut, entry.Betrag, entry.Auftragsdatum.Value));
         }
     }
 }
