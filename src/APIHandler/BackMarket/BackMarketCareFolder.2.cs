@@ -22,10 +22,10 @@ namespace EigenbelegToolAlpha.APIHandler.BackMarket {
         [JsonProperty("date_last_message")]
         public DateTime DateLastMessage { get; set; }
         /// <summary>
-        /// DateTime is not nullable, so if date_closed arrives as null Json.NET fails rather than
-        /// leaving a default; an absent key leaves DateTime.MinValue.
+        /// DateTime is not nullable, so a null date_closed is ignored and leaves the default;
+        /// an absent key leaves DateTime.MinValue.
         /// </summary>
-        [JsonProperty("date_closed")]
+        [JsonProperty("date_closed", NullValueHandling = NullValueHandling.Ignore)]
         public DateTime DateClosed { get; set; }
         [JsonProperty("state")]
         public int State { get; set; }
