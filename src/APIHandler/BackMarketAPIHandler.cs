@@ -414,29 +414,67 @@ namespace EigenbelegToolAlpha.APIHandler
 
         public List<BackMarketOrder> GetAllOrdersByState(int state)
         {
-            var request = new RestRequest($"/orders?state={state}&page-size={50}", Method.Get);
-            AddHeaders(request);
+            var allOrders = new List<BackMarketOrder>();
+            int page = 1;
 
-            var response = _restClient.Execute(request);
+            while (true)
+            {
+                var request = new RestRequest($"/orders?state={state}&page-size={50}&page={page}", Method.Get);
+                AddHeaders(request);
 
-            var orders = JsonConvert.DeserializeObject<OrdersResponse>(response.Content);
+                var response = _restClient.Execute(request);
 
-            return orders.Orders;
+                if (!response.IsSuccessful || string.IsNullOrEmpty(response.Content))
+                    break;
+
+                var orders = JsonConvert.DeserializeObject<OrdersResponse>(response.Content);
+
+                if (orders?.Orders == null)
+                    break;
+
+                allOrders.AddRange(orders.Orders);
+
+                if (orders.Orders.Count < 50)
+                    break;
+
+                page++;
+            }
+
+            return allOrders;
         }
 
         public List<BackMarketOrder> GetAllCanceledOrders()
         {
-            var request = new RestRequest($"/orders?page-size={50}", Method.Get);
-            AddHeaders(request);
+            var allOrders = new List<BackMarketOrder>();
+            int page = 1;
 
-            var response = _restClient.Execute(request);
+            while (true)
+            {
+                var request = new RestRequest($"/orders?page-size={50}&page={page}", Method.Get);
+                AddHeaders(request);
 
-            var orders = JsonConvert.DeserializeObject<OrdersResponse>(response.Content);
+                var response = _restClient.Execute(request);
+
+                if (!response.IsSuccessful || string.IsNullOrEmpty(response.Content))
+                    break;
+
+                var orders = JsonConvert.DeserializeObject<OrdersResponse>(response.Content);
+
+                if (orders?.Orders == null)
+                    break;
+
+                allOrders.AddRange(orders.Orders);
+
+                if (orders.Orders.Count < 50)
+                    break;
+
+                page++;
+            }
 
             // Filtere alle Orders, bei denen mindestens eine orderline den State 4 hat
-            var filteredOrders = orders?.Orders?
+            var filteredOrders = allOrders
                 .Where(order => order.Orderlines.Any(line => line.State == 4))
-                .ToList() ?? new List<BackMarketOrder>();
+                .ToList();
 
             return filteredOrders;
         }
@@ -689,9 +727,12 @@ namespace EigenbelegToolAlpha.APIHandler
 
             var response = _restClient.Execute(request);
 
+            if (!response.IsSuccessful || string.IsNullOrEmpty(response.Content))
+                return null;
+
             var shipments = JsonConvert.DeserializeObject<ShipmentsReponse>(response.Content);
 
-            return shipments.Shipments[0];
+            return shipments?.Shipments?.FirstOrDefault();
         }
 
         public ApiResult<string> ResetWholeInventory()
@@ -718,6 +759,8 @@ namespace EigenbelegToolAlpha.APIHandler
                 return ApiResult<string>.Fail("No SKUs found.");
 
             var result = CreateOrUpdateListing(builder.ToString());
+            if (result != null && result.StartsWith("Failed to create or update listings."))
+                return ApiResult<string>.Fail(result);
             return ApiResult<string>.Ok(result);
         }
 
