@@ -63,6 +63,10 @@ namespace EigenbelegToolAlpha.APIHandler.DHL
             request.AddParameter("application/json", jsonBody, ParameterType.RequestBody);
 
             var response = _restClient.Execute(request);
+            if (!response.IsSuccessful || string.IsNullOrEmpty(response.Content))
+            {
+                return null;
+            }
             var parsedResponse = JsonConvert.DeserializeObject<EigenbelegToolAlpha.APIHandler.DHL.Responses.ShipmentOrderResponse>(response.Content);
             return parsedResponse;
         }
