@@ -38,9 +38,9 @@ namespace EigenbelegToolAlpha.APIHandler
                 // An empty JSON object is the query body, so no filter or sort is sent and the API
                 // returns its default first page of results only.
                 var jsonContent = new StringContent(JsonConvert.SerializeObject(new { }), Encoding.UTF8, "application/json");
-                // Blocks on .Result; an exception other than HttpRequestException, such as an
-                // AggregateException, passes out of the catch below.
-                var response = httpClient.PostAsync(url, jsonContent).Result;
+                // Blocks until the response arrives; an exception other than HttpRequestException
+                // passes out of the catch below.
+                var response = httpClient.PostAsync(url, jsonContent).GetAwaiter().GetResult();
 
                 // Any non-success status gives null, not an empty list, so callers must tell
                 // "failed" apart from "no rows".
@@ -123,7 +123,7 @@ namespace EigenbelegToolAlpha.APIHandler
             try
             {
                 var jsonContent = new StringContent(JsonConvert.SerializeObject(new { }), Encoding.UTF8, "application/json");
-                var response = httpClient.PostAsync(url, jsonContent).Result;
+                var response = httpClient.PostAsync(url, jsonContent).GetAwaiter().GetResult();
 
                 if (response.IsSuccessStatusCode)
                 {
