@@ -49,8 +49,8 @@ namespace EigenbelegToolAlpha
             {
                 string reference = row["Reference"].ToString();
                 // Matches the first bank transaction whose reference contains the stored reference
-                // as a substring; an empty stored reference would match any transaction.
-                QontoTransaction qontoTransaction = allTransactions.FirstOrDefault((QontoTransaction bt) => bt.Reference.Contains(reference));
+                // as a substring; rows with an empty stored reference are not matched.
+                QontoTransaction qontoTransaction = allTransactions.FirstOrDefault((QontoTransaction bt) => !string.IsNullOrEmpty(reference) && bt.Reference != null && bt.Reference.Contains(reference));
                 if (qontoTransaction != null)
                 {
                     // Amount is stored unsigned with a dot decimal separator, e.g. -149.5 becomes
