@@ -58,8 +58,8 @@ namespace EigenbelegToolAlpha.ConstsAndEnums
         }
 
         /// <summary>
-        /// The end is the next cycle start: before the 16th it is the 16th, from the 16th it is the
-        /// 26th, from the 26th it is the 6th of next month.
+        /// The end is the next cycle start: before the 6th it is the 6th, before the 16th it is the 16th,
+        /// from the 16th it is the 26th, from the 26th it is the 6th of next month.
         /// </summary>
         public static DateTime DetermineEndDateCurrentTimeSpace(DateTime aktuellesDatum)
         {
@@ -75,6 +75,7 @@ namespace EigenbelegToolAlpha.ConstsAndEnums
 
             if (aktuellesDatum >= new DateTime(jahr, monat, 26)) return definitiverNextSpecialZyklusDatum;
             if (aktuellesDatum >= new DateTime(jahr, monat, 16)) return zweitagerDatum;
+            if (aktuellesDatum < new DateTime(jahr, monat, 6)) return new DateTime(jahr, monat, 6);
             return enstagerDatum;
         }
         /// <summary>
