@@ -311,10 +311,8 @@ namespace EigenbelegToolAlpha.DBInteraction
             {
                 byte[] bytes = Convert.FromBase64String(base64String);
 
-                using (var ms = new MemoryStream(bytes))
-                {
-                    return Image.FromStream(ms);
-                }
+                var ms = new MemoryStream(bytes);
+                return Image.FromStream(ms);
             }
             catch (Exception ex)
             {
