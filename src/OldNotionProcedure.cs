@@ -229,6 +229,8 @@ namespace EigenbelegToolAlpha
 
             }
 
+            xlWorkbook.Close(false);
+            xlApp.Quit();
         }
         public void NotionDBFile()
         {
@@ -262,6 +264,8 @@ namespace EigenbelegToolAlpha
                 }
             }
 
+            xlWorkbook.Close(false);
+            xlApp.Quit();
         }
 
     }
