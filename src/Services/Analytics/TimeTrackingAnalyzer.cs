@@ -266,12 +266,13 @@ namespace EigenbelegToolAlpha.Services.Analytics
                         })
                         .ToList();
 
-                    // Only the first day's value found for the month is taken, not a month
-                    // average; that day's value may itself be empty.
+                    // The month value is the average of the non-empty daily values, rounded up;
+                    // it stays empty if the user has no records in that month.
                     if (userMonthRows.Any())
                     {
-                        // Ersten Zeitwert des Monats übernehmen
-                        var avgTime = userMonthRows.Select(row => row.Field<string>("AverageTime")).FirstOrDefault();
+                        // Durchschnitt der Tageswerte des Monats berechnen
+                        var dayValues = userMonthRows.Select(row => row.Field<string>("AverageTime")).Where(v => !string.IsNullOrEmpty(v)).Select(int.Parse).ToList();
+                        var avgTime = dayValues.Any() ? ((int)Math.Ceiling(dayValues.Average())).ToString() : "";
                         newRow[user] = avgTime;
                     }
                     else
