@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -72,9 +73,9 @@ namespace EigenbelegToolAlpha.Services.Cashflow
 
             foreach (var item in data)
             {
-                // A null Price yields an empty price cell, and ToString uses the current culture,
-                // so a decimal comma would split the value into an extra column.
-                csvContent.AppendLine($"{item.ProductId},{item.ListingId},{item.Sku},{item.GradeCode},{item.Market},{item.Price.ToString()}");
+                // A null Price yields an empty price cell, and the invariant culture keeps
+                // a decimal point so the value stays in one column.
+                csvContent.AppendLine($"{item.ProductId},{item.ListingId},{item.Sku},{item.GradeCode},{item.Market},{item.Price?.ToString(CultureInfo.InvariantCulture)}");
             }
 
             File.WriteAllText(filePath, csvContent.ToString());
