@@ -12,9 +12,12 @@ namespace EigenbelegToolAlpha.Services.Ebay
 
             // Start Excel
             dynamic excelApp = Activator.CreateInstance(Type.GetTypeFromProgID("Excel.Application"));
+            dynamic workbook = null;
+            try
+            {
 
             // Open the Excel file
-            dynamic workbook = excelApp.Workbooks.Open(filePath);
+            workbook = excelApp.Workbooks.Open(filePath);
             dynamic worksheet = workbook.Sheets[1];
 
             // Get used range
@@ -39,9 +42,13 @@ namespace EigenbelegToolAlpha.Services.Ebay
                 }
             }
 
-            // Close everything
-            workbook.Close(false);
-            excelApp.Quit();
+            }
+            finally
+            {
+                // Close everything
+                if (workbook != null) workbook.Close(false);
+                excelApp.Quit();
+            }
 
             return orders;
         }
@@ -52,9 +59,12 @@ namespace EigenbelegToolAlpha.Services.Ebay
 
             // Start Excel
             dynamic excelApp = Activator.CreateInstance(Type.GetTypeFromProgID("Excel.Application"));
+            dynamic workbook = null;
+            try
+            {
 
             // Open the Excel file
-            dynamic workbook = excelApp.Workbooks.Open(filePath);
+            workbook = excelApp.Workbooks.Open(filePath);
             dynamic worksheet = workbook.Sheets[1];
 
             // Get used range
@@ -83,9 +93,13 @@ namespace EigenbelegToolAlpha.Services.Ebay
                 }
             }
 
-            // Close everything
-            workbook.Close(false);
-            excelApp.Quit();
+            }
+            finally
+            {
+                // Close everything
+                if (workbook != null) workbook.Close(false);
+                excelApp.Quit();
+            }
 
             return stocks;
         }
