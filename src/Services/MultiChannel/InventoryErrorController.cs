@@ -96,7 +96,11 @@ namespace EigenbelegToolAlpha.Services.MultiChannel
             {
                 // eBay is queried by inventory SKU and Kaufland by marketplace id, one remote call
                 // per listing.
-                return _ebayAPIHandler.GetOfferBySKU(sku).Data.availableQuantity;
+                var ebayOffer = _ebayAPIHandler.GetOfferBySKU(sku);
+                // An offer missing on eBay counts as zero stock, like a missing Back Market listing.
+                if (ebayOffer == null || ebayOffer.Data == null)
+                    return 0;
+                return ebayOffer.Data.availableQuantity;
             }
             else if (listing.SalesChannel == SalesChannel.kaufland)
             {
