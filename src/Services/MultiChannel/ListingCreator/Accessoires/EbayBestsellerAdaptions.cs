@@ -60,7 +60,12 @@ namespace EigenbelegToolAlpha.Services.MultiChannel.ListingCreator.Accessoires
         {
             // Fetches the live description and writes it back under the same EAN; if the
             // placeholder is already gone, the description is sent back unchanged.
-            string original = this._ebayApiHandler.GetOfferBySKU(this._product.EAN).Data.listingDescription;
+            EbayOffer currentOffer = this._ebayApiHandler.GetOfferBySKU(this._product.EAN).Data;
+            if (currentOffer == null)
+            {
+                return;
+            }
+            string original = currentOffer.listingDescription;
 
             string modifiedA = ReplaceBestsellerSection(original);
             this._ebayApiHandler.UpdateOffer(this._product.EAN, modifiedA);
@@ -92,6 +97,10 @@ namespace EigenbelegToolAlpha.Services.MultiChannel.ListingCreator.Accessoires
                 if (inventory != null) {
 
                     EbayOffer offer = this._ebayApiHandler.GetOfferBySKU(product.EAN).Data;
+                    if (offer == null || offer.Listing == null)
+                    {
+                        continue;
+                    }
 
                     string offerLink = @"https://www.ebay.de/itm/" + offer.Listing.listingId;
 
