@@ -114,9 +114,9 @@ namespace EigenbelegToolAlpha.Services.MultiChannel.ListingCreator
             Inventory inventory = this._inventoryService.GetInventoryBySKU(product.EAN);
 
             decimal accessoryPrice = 0.0M;
-            // This check is case-sensitive, unlike the name matching below, so only the lower-case
-            // spelling skips the product.
-            if (product.Title.Contains("schutzglas"))
+            // This check ignores case, like the name matching below, so any spelling skips the
+            // product.
+            if (product.Title.IndexOf("schutzglas", StringComparison.OrdinalIgnoreCase) >= 0)
             {
                 return null;
             }
