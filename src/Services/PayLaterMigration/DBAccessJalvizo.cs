@@ -3,6 +3,7 @@ using System.Data;
 using MySql.Data.MySqlClient;
 using System.Windows.Forms;
 using System.Linq;
+using System.Globalization;
 
 namespace EigenbelegToolAlpha.Services.PayLaterMigration
 {
@@ -95,12 +96,14 @@ namespace EigenbelegToolAlpha.Services.PayLaterMigration
                 {
                     try
                     {
-                        // Drop the existing table
-                        string dropTableQuery = $"DROP TABLE `{table}`";
-                        ExecuteQuery(dropTableQuery);
+                        // The rows go into a new table first and the existing table is replaced only
+                        // after all of them are in, because DROP and CREATE end the transaction.
+                        string newTable = table + "_new";
+                        string dropTableQuery = $"DROP TABLE IF EXISTS `{newTable}`";
+                        new MySqlCommand(dropTableQuery, conn, transaction).ExecuteNonQuery();
 
                         // Create a new table with the same structure as the DataTable
-                        string createTableQuery = $"CREATE TABLE IF NOT EXISTS `{table}` (";
+                        string createTableQuery = $"CREATE TABLE IF NOT EXISTS `{newTable}` (";
                         foreach (DataColumn column in data.Columns)
                         {
                             createTableQuery += $"`{column.ColumnName}` {GetMySqlDataType(column.DataType)}, ";
@@ -118,16 +121,18 @@ namespace EigenbelegToolAlpha.Services.PayLaterMigration
                         foreach (DataRow row in data.Rows)
                         {
                             string columns = string.Join(", ", data.Columns.Cast<DataColumn>().Select(c => $"`{c.ColumnName}`"));
-                            string values = string.Join(", ", data.Columns.Cast<DataColumn>().Select(c => $"'{EscapeValue(row[c])}'"));
-                            string query = $"INSERT INTO `{table}` ({columns}) VALUES ({values})";
+                            string values = string.Join(", ", data.Columns.Cast<DataColumn>().Select(c => row[c] == DBNull.Value ? "NULL" : $"'{EscapeValue(row[c])}'"));
+                            string query = $"INSERT INTO `{newTable}` ({columns}) VALUES ({values})";
 
 
 
                             Console.WriteLine("INSERT Query: " + query);
-                            ExecuteQuery(query);
+                            new MySqlCommand(query, conn, transaction).ExecuteNonQuery();
 
                         }
 
+                        new MySqlCommand($"DROP TABLE IF EXISTS `{table}`", conn, transaction).ExecuteNonQuery();
+                        new MySqlCommand($"RENAME TABLE `{newTable}` TO `{table}`", conn, transaction).ExecuteNonQuery();
                         transaction.Commit();
 
 
@@ -157,9 +162,13 @@ namespace EigenbelegToolAlpha.Services.PayLaterMigration
             {
                 return ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss");
             }
+            else if (value is bool)
+            {
+                return (bool)value ? "1" : "0";
+            }
             else
             {
-                return value.ToString();
+                return Convert.ToString(value, CultureInfo.InvariantCulture);
             }
         }
 
@@ -555,7 +564,8 @@ namespace EigenbelegToolAlpha.Services.PayLaterMigration
             {
                 conn.Open();
                 MySqlCommand cmd = new MySqlCommand(query, conn);
-                return Convert.ToInt32(cmd.ExecuteScalar());
+                object result = cmd.ExecuteScalar();
+                return result == DBNull.Value ? 0 : Convert.ToInt32(result);
             }
             catch (MySqlException exc)
             {
