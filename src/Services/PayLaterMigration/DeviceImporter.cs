@@ -72,7 +72,7 @@ namespace EigenbelegToolAlpha.Services.PayLaterMigration
 
                 return new Device
                 {
-                    Id = id,
+                    Id = Convert.ToInt32(row["Id"]),
                     RepairId = row["RepairId"] != DBNull.Value ? Convert.ToInt32(row["RepairId"]) : 0,
                     IMEI = row["IMEI"] != DBNull.Value ? row["IMEI"].ToString() : "",
                     Model = row["Model"] != DBNull.Value ? row["Model"].ToString() : "",
