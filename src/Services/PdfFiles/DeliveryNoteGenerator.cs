@@ -11,7 +11,7 @@ using System.Text;
 namespace EigenbelegToolAlpha.Services.PdfFiles
 {
     /// <summary>
-    /// Renders a one-page delivery note for a single order and saves it as a PDF.
+    /// Renders a delivery note for a single order and saves it as a PDF.
     /// </summary>
     public class DeliveryNoteGenerator
     {
@@ -188,16 +188,24 @@ namespace EigenbelegToolAlpha.Services.PdfFiles
             positionY += lineHeigth;
 
             int count = 1;
-            // All positions are drawn on the single page created above. The body and the footer
-            // use separate y values.
+            // A position that would reach the footer area starts a new page. The body and the
+            // footer use separate y values.
             foreach (var position in _orderlines)
             {
+                // Product name and SKU are wrapped to the 300-wide article column.
+                var itemLines = SplitTextToLines(position.ProductName + " (SKU: " + position.SKU + ")", gfx, fontSegoe, 300);
+                if (positionY + (lineHeigth * imageMultiplyer) * itemLines.Count > maxTextHeight - 120)
+                {
+                    gfx.Dispose();
+                    page = invoice.AddPage();
+                    gfx = XGraphics.FromPdfPage(page);
+                    positionY = margin;
+                }
+
                 gfx.DrawString(count.ToString(), fontSegoe, XBrushes.Black, new XRect(posX, positionY, 40, lineHeigth), XStringFormats.TopLeft);
                 gfx.DrawString(position.Quantity.ToString(), fontSegoe, XBrushes.Black, new XRect(nrX, positionY, 60, lineHeigth), XStringFormats.TopLeft);
 
                 var itemRect = new XRect(itemX, positionY, 300, lineHeigth);
-                // Product name and SKU are wrapped to the 300-wide article column.
-                var itemLines = SplitTextToLines(position.ProductName + " (SKU: " + position.SKU + ")", gfx, fontSegoe, 300);
 
                 foreach (string itemLine in itemLines)
                 {
@@ -218,6 +226,14 @@ namespace EigenbelegToolAlpha.Services.PdfFiles
             }
             positionY += lineHeigth;
             // Article List
+
+            if (positionY + 4 * lineHeigth > maxTextHeight - 120)
+            {
+                gfx.Dispose();
+                page = invoice.AddPage();
+                gfx = XGraphics.FromPdfPage(page);
+                positionY = margin;
+            }
 
             gfx.DrawString(
                 "Bei Rückfragen stehen wir selbstverständlich jederzeit gerne zur Verfügung.",
