@@ -5,6 +5,7 @@ using EigenbelegToolAlpha.ConstsAndEnums;
 using EigenbelegToolAlpha.ConstsAndEnums.Reporting;
 using System;
 using System.Collections.Generic;
+using MySql.Data.MySqlClient;
 
 namespace EigenbelegToolAlpha.Services.Reporting
 {
@@ -272,14 +273,13 @@ namespace EigenbelegToolAlpha.Services.Reporting
         {
             List<DeviceSoldProfitCost> objectList = new List<DeviceSoldProfitCost>();
 
-            string query = "SELECT COUNT(*) AS total_sum AS row_count FROM `Orderline` INNER JOIN `Order` o ON ol.OrderId = o.Id WHERE o.DateShipped = {item}";
+            string query = "SELECT COUNT(*) AS row_count FROM `Orderline` ol INNER JOIN `Order` o ON ol.OrderId = o.Id " +
+                           "WHERE o.DateShipped >= @start AND o.DateShipped <= @end";
 
-            dBManager.ExecuteQuery(query);
+            int counter = dBManager.CountQuery(query, new MySqlParameter("@start", startDate.Date), new MySqlParameter("@end", endDate.Date));
 
-            int counter = 0;
-
-            double profitPerDevice = salesOrderProcessor.ProfitTotal/ counter;
-            double costPerDevice = salesOrderProcessor.MonthlyCosts / counter;
+            double profitPerDevice = counter > 0 ? salesOrderProcessor.ProfitTotal / counter : 0;
+            double costPerDevice = counter > 0 ? salesOrderProcessor.MonthlyCosts / counter : 0;
 
             var newObject = new DeviceSoldProfitCost()
             {
