@@ -127,10 +127,17 @@ namespace EigenbelegToolAlpha.Services.Rest
                 UploadFileToDBAndSaveToDesktop(base64String, "Lieferschein");
                 // The printer reads deliverynotes.pdf from the Desktop, which
                 // UploadFileToDBAndSaveToDesktop writes just before. If that write failed
-                // silently, this call throws and the catch below records it.
-                PrintWithSumatra("deliverynotes.pdf", "Brother A4", "bgworker");
-                // Labels are uploaded after printing. An exception in the print step therefore
-                // skips all label uploads for this run.
+                // silently, this call throws and the catch here records it.
+                try
+                {
+                    PrintWithSumatra("deliverynotes.pdf", "Brother A4", "bgworker");
+                }
+                catch (Exception printEx)
+                {
+                    _errorList.Add("Error in PrintWithSumatra: " + printEx.Message);
+                }
+                // Labels are uploaded after printing. An exception in the print step is recorded
+                // and does not skip the label uploads for this run.
                 UploadShippingLabels();
 
             }
