@@ -152,9 +152,30 @@ namespace EigenbelegToolAlpha.Services.Rest
             return value.Replace("\\", "\\\\").Replace("'", "''");
         }
 
+        /// <summary>
+        /// Recognises a workbook by its leading bytes: a ZIP container (xlsx) or an OLE compound
+        /// document (xls).
+        /// </summary>
+        private static bool IsExcelWorkbook(string filePath)
+        {
+            var header = new byte[4];
+            using (var stream = System.IO.File.OpenRead(filePath))
+            {
+                stream.Read(header, 0, header.Length);
+            }
+
+            return (header[0] == 0x50 && header[1] == 0x4B && header[2] == 0x03 && header[3] == 0x04)
+                || (header[0] == 0xD0 && header[1] == 0xCF && header[2] == 0x11 && header[3] == 0xE0);
+        }
+
         public List<SparePartInput> ReadSparePartsFromFile(string filePath)
         {
             var spareParts = new List<SparePartInput>();
+            if (IsExcelWorkbook(filePath))
+            {
+                return ReadExcelFile(filePath);
+            }
+
             var firstLine = System.IO.File.ReadLines(filePath).FirstOrDefault();
 
             // An empty file or an empty first line yields an empty list.
