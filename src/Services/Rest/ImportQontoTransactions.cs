@@ -38,11 +38,16 @@ namespace EigenbelegToolAlpha.Services.Rest
         }
 
         /// <summary>
-        /// Requires at least one stored transaction; otherwise FirstOrDefault yields null.
+        /// Without any stored transaction, the earliest possible date is used.
         /// </summary>
         private DateTime DetermineStartDate()
         {
             QontoTransaction myTransaction =  QontoTransactionService.GetAllQontoTransactions().OrderByDescending(t => t.SettledAt).FirstOrDefault();
+
+            if (myTransaction == null)
+            {
+                return DateTime.MinValue;
+            }
 
             return myTransaction.SettledAt;
         }
