@@ -63,7 +63,10 @@ namespace EigenbelegToolAlpha.Services.Rest
             List<InventoryProduct> inventoryProducts = new List<InventoryProduct>();
             OpenFileDialog FileOpenanden = new OpenFileDialog();
             FileOpenanden.Title = "BackMarket Datei";
-            FileOpenanden.ShowDialog();
+            if (FileOpenanden.ShowDialog() != DialogResult.OK)
+            {
+                return inventoryProducts;
+            }
             var existingListings = this.listing.ReadExistingListingsFromExcel(FileOpenanden.FileName);
 
             foreach (var item in existingListings)
