@@ -410,13 +410,17 @@ namespace EigenbelegToolAlpha.Services.Rest
 
             // The rendered document id returned here is the key used to download the PDF; if the
             // download reports false, neither the customer mail nor the marketplace upload happens
-            // and nothing is logged.
+            // and an error is logged.
             string why = lexOfficeAPIHandler.RenderInvoiceDocument(lexOfficeAPIHandler.CreateInvoice(lexofficeInvoice).Id);
 
             if (lexOfficeAPIHandler.DownloadInvoiceFile(why, tempFilePath, "*/*"))
             {
                 SendInvoiceEmail(customer, address, tempFilePath);
                 HandleSalesChannelInvoiceUpload(order, tempFilePath);
+            }
+            else
+            {
+                LogError($"Fehler: Rechnung für Bestellung {order.OrderId} konnte nicht heruntergeladen werden.");
             }
         }
 
