@@ -469,12 +469,16 @@ namespace EigenbelegToolAlpha.Services.Rest
             var createdInvoice = lexOfficeAPIHandler.CreateInvoice(invoice);
             var fileID = lexOfficeAPIHandler.RenderInvoiceDocument(createdInvoice.Id);
 
-            // Email and upload happen only after a successful download. A failed download is not
+            // Email and upload happen only after a successful download. A failed download is
             // logged here.
             if (lexOfficeAPIHandler.DownloadInvoiceFile(fileID, tempFilePath))
             {
                 SendInvoiceEmail(customer, address, tempFilePath);
                 HandleSalesChannelInvoiceUpload(order, tempFilePath);
+            }
+            else
+            {
+                LogError($"Fehler: Rechnung für Bestellung {order.OrderId} konnte nicht heruntergeladen werden.");
             }
         }
 
