@@ -32,6 +32,7 @@ namespace EigenbelegToolAlpha.Services.Rest
 
         private DateTime _startDate;
         private DateTime _endDate;
+        private bool _datesConfirmed;
         private string _desktopPath;
 
         public PayLaterInvoicingHandler()
@@ -52,6 +53,10 @@ namespace EigenbelegToolAlpha.Services.Rest
             // The entered dates feed both the invoice text and the stored PeriodStartDate that the
             // final run later looks up.
             OpenUIForDateInputs();
+            if (!_datesConfirmed)
+            {
+                return;
+            }
 
             // Display an input box to enter the amount and validate it
             if (decimal.TryParse(Interaction.InputBox("Bitte Abschlagsbetrag eingeben (€):", "Abschlagsbetrag eingeben", "0"), out decimal invoiceAmount) && invoiceAmount > 0)
@@ -140,6 +145,10 @@ namespace EigenbelegToolAlpha.Services.Rest
         public void ExecuteFinalInvoiceProcedure()
         {
             OpenUIForDateInputs();
+            if (!_datesConfirmed)
+            {
+                return;
+            }
 
             // Get the related transactions for the defined period
             List<QontoTransaction> transactions = GetRelatedTransactions();
@@ -353,7 +362,7 @@ namespace EigenbelegToolAlpha.Services.Rest
                     {
                         Date = transaction.SettledAt,
                         OrderId = orderId,
-                        Amount = Math.Round(Convert.ToDecimal(transaction.Amount), 1),
+                        Amount = Math.Round(Convert.ToDecimal(transaction.Amount), 2),
                         Article = buyBackOrder.Listing.Title,
                         IsPayLater = isPayLater,
                         Buyer = buyer
@@ -384,13 +393,12 @@ namespace EigenbelegToolAlpha.Services.Rest
             using (DateRangeSelectorForm dateRangeSelectorForm = new DateRangeSelectorForm())
             {
                 // Show the form as a modal dialog and check the result.
-                if (dateRangeSelectorForm.ShowDialog() == DialogResult.OK)
+                _datesConfirmed = dateRangeSelectorForm.ShowDialog() == DialogResult.OK;
+                if (_datesConfirmed)
                 {
                     // Retrieve the selected start and end dates from the dialog
                     _startDate = dateRangeSelectorForm.StartDate;
-                    // If the dialog is cancelled, the dates from the previous run, or DateTime
-                    // defaults on the first run, stay in place and the procedure continues with
-                    // them.
+                    // If the dialog is cancelled, the procedure stops without using any dates.
                     _endDate = dateRangeSelectorForm.EndDate;
                 }
             }
