@@ -36,6 +36,7 @@ namespace EigenbelegToolAlpha.Services.Rest
         /// </summary>
         private DateTime _startDate;
         private DateTime _endDate;
+        private bool _datesSelected;
         private string _desktopPath;
 
         /// <summary>
@@ -64,6 +65,10 @@ namespace EigenbelegToolAlpha.Services.Rest
             // Open UI for date inputs
             // Determine start and end date of invoice days
             OpenUIForDateInputs();
+            if (!_datesSelected)
+            {
+                return;
+            }
 
             string input = Interaction.InputBox(
                 "Bitte Abschlagsbetrag eingeben (€):",
@@ -200,6 +205,10 @@ namespace EigenbelegToolAlpha.Services.Rest
             // Determine start and end date of billing days
             // Components: Qonto invoice report, Back Market report
             OpenUIForDateInputs();
+            if (!_datesSelected)
+            {
+                return;
+            }
 
             // Get all related transactions
             List<QontoTransaction> transactions = GetRelatedTransactions();
@@ -465,13 +474,14 @@ namespace EigenbelegToolAlpha.Services.Rest
 
         /// <summary>
         /// If the dialog is not confirmed, the dates keep their previous values, or
-        /// DateTime.MinValue on the first call. The calling procedure continues anyway.
+        /// DateTime.MinValue on the first call. The calling procedure then stops.
         /// </summary>
         private void OpenUIForDateInputs()
         {
             using (DateRangeSelectorForm form = new DateRangeSelectorForm())
             {
-                if (form.ShowDialog() == DialogResult.OK)
+                _datesSelected = form.ShowDialog() == DialogResult.OK;
+                if (_datesSelected)
                 {
                     _startDate = form.StartDate;
                     _endDate = form.EndDate;
