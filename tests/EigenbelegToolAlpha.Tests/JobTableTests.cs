@@ -55,7 +55,7 @@ namespace EigenbelegToolAlpha.Tests
         [Fact]
         public void BMFormularNichtErhaltenWritesCertificateToDesktop()
         {
-            string file = Path.Combine(Desktop, DateTime.Now.ToShortDateString() + "-Certificat_De_Non_Reception.pdf");
+            string file = Path.Combine(Desktop, DateTime.Now.ToString("yyyy-MM-dd") + "-BB-2026-000301-Certificat_De_Non_Reception.pdf");
             File.Delete(file);
 
             Assert.Equal(0, Program.RunJob("BMFormularNichtErhalten", new[] { "BB-2026-000301", "DHL", "David Fischer", "Elbchaussee 10", "22763", "Hamburg", "00340434161094042001", "iPhone 12 64GB", "true", "false", "false", "true" }));

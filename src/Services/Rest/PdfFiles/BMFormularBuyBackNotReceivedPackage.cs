@@ -192,11 +192,11 @@ namespace EigenbelegToolAlpha.Services.Rest.PdfFiles
             // Save the document
             string path = Path.Combine(
                 Environment.GetFolderPath(Environment.SpecialFolder.Desktop),
-                DateTime.Now.ToShortDateString() + "-Certificat_De_Non_Reception.pdf"
+                DateTime.Now.ToString("yyyy-MM-dd") + "-" + orderId + "-Certificat_De_Non_Reception.pdf"
                 );
-            // The file name has no order ID, so a second certificate made on the same day
-            // overwrites the first; the short date format follows the current culture, and a
-            // format using slashes would put directory separators into the file name.
+            // The file name carries the date and the order ID, so certificates for different
+            // orders on the same day get separate files; the date uses a fixed format whose only
+            // separator is a hyphen.
             document.Save(path);
         }
         /// <summary>
