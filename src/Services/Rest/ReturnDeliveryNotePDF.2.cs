@@ -148,9 +148,9 @@ namespace EigenbelegToolAlpha.Services.Rest
             // the formatter wraps text.
             yPosition += (int)textsize.Height + 40;
 
-            // The footer is fixed at 100 points above the bottom edge, so the details box leaves
+            // The footer is fixed at 120 points above the bottom edge, so the details box leaves
             // 200 points free to keep clear of it.
-            double yPositionFOOTER = page.Height - 100;
+            double yPositionFOOTER = page.Height - 120;
             gfx.DrawString("If you have any questions, please feel free to contact us by phone or WhatsApp.", font, XBrushes.Black, new XRect(40, yPositionFOOTER, page.Width, page.Height), XStringFormats.TopLeft);
             yPositionFOOTER += 20;
             gfx.DrawString("Phone: 0000 00000000", font, XBrushes.Black, new XRect(40, yPositionFOOTER, page.Width, page.Height), XStringFormats.TopLeft);
@@ -264,9 +264,9 @@ namespace EigenbelegToolAlpha.Services.Rest
             // the formatter wraps text.
             yPosition += (int)textsize.Height + 40;
 
-            // The footer is fixed at 100 points above the bottom edge, so the details box leaves
+            // The footer is fixed at 120 points above the bottom edge, so the details box leaves
             // 200 points free to keep clear of it.
-            double yPositionFOOTER = page.Height - 100;
+            double yPositionFOOTER = page.Height - 120;
             gfx.DrawString("Bei Rückfragen melden Sie sich gerne telefonisch oder per WhatsApp.", font, XBrushes.Black, new XRect(40, yPositionFOOTER, page.Width, page.Height), XStringFormats.TopLeft);
             yPositionFOOTER += 20;
             gfx.DrawString("Tel.: 0000 00000000", font, XBrushes.Black, new XRect(40, yPositionFOOTER, page.Width, page.Height), XStringFormats.TopLeft);
