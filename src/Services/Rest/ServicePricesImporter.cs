@@ -52,11 +52,15 @@ namespace EigenbelegToolAlpha.Services.Rest
 
             int rowCount = excelRange.Rows.Count;
 
+            try
+            {
             // Start reading from row 2
             for (int row = 2; row <= rowCount; row++)
             {
                 // The price cell decides the skip; a "-" entry means no service for that model. A
-                // blank cell in column 1 or 2 has a null Value, so ToString throws here or below.
+                // row with a blank cell in column 1 or 2 has a null Value and is skipped.
+                if (excelRange.Cells[row, 1].Value == null || excelRange.Cells[row, 2].Value == null)
+                    continue;
                 if ((string)excelRange.Cells[row, 2].Value.ToString() != "-")
                 {
                     ExcelInput input = new ExcelInput();
@@ -74,9 +78,13 @@ namespace EigenbelegToolAlpha.Services.Rest
                 
             }
 
-            // Close and Quit are skipped if any row throws, leaving Excel running.
+            }
+            finally
+            {
+            // Close and Quit run even if a row throws, so Excel does not keep running.
             excelWorkbook.Close();
             excelApp.Quit();
+            }
 
             return excelInputList;
         }
