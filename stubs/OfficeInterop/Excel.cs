@@ -4,6 +4,7 @@
 // .xlsx through ClosedXML, .xls and .csv (separator ';' or ',') through ExcelDataReader.
 using System;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using ClosedXML.Excel;
 using ExcelDataReader;
@@ -18,6 +19,8 @@ namespace Microsoft.Office.Interop.Excel
         public bool DisplayAlerts { get; set; }
         public void Quit() { }
     }
+
+    public enum XlFileFormat { xlCSV = 6 }
 
     public class Workbooks
     {
@@ -76,10 +79,17 @@ namespace Microsoft.Office.Interop.Excel
 
         public void Save() => SaveAs(_path);
 
-        // Written as xlsx whatever the file name says, as Excel does when no format is given.
-        public void SaveAs(object filename)
+        // Written as xlsx whatever the file name says, as Excel does when no format is given; xlCSV writes the
+        // first sheet's used cells comma-separated.
+        public void SaveAs(object filename, object fileFormat = null)
         {
             _path = filename.ToString();
+            if (Equals(fileFormat, XlFileFormat.xlCSV))
+            {
+                File.WriteAllLines(_path, _book.Worksheet(1).RangeUsed().Rows().Select(row => string.Join(",", row.Cells().Select(c =>
+                    c.GetFormattedString().IndexOfAny(new[] { ',', '"', '\n' }) < 0 ? c.GetFormattedString() : "\"" + c.GetFormattedString().Replace("\"", "\"\"") + "\""))));
+                return;
+            }
             using (var stream = new FileStream(_path, FileMode.Create, FileAccess.ReadWrite)) _book.SaveAs(stream);
         }
 

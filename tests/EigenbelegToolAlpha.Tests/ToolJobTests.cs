@@ -189,11 +189,9 @@ namespace EigenbelegToolAlpha.Tests
 
             RunWithDialogs(() => new ConverterExportFileToImportFile().ProcessEntries(), export);
 
-            using (var book = new XLWorkbook(File.OpenRead(Path.Combine(Desktop, "Listingsimport.csv"))))
-            {
-                Assert.Equal(2, book.Worksheet(1).LastRowUsed().RowNumber());
-                Assert.Equal("0194252030479", book.Worksheet(1).Cell(2, 1).GetString());
-            }
+            var lines = File.ReadAllLines(Path.Combine(Desktop, "Listingsimport.csv"));
+            Assert.Equal(2, lines.Length);
+            Assert.StartsWith("0194252030479,pid,sku,2,", lines[1]);
         }
 
         // ---------- J27 Excel tools ----------

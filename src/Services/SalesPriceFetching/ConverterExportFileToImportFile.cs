@@ -16,9 +16,11 @@ namespace EigenbelegToolAlpha.Services.SalesPriceFetching
 
             // Show the Choose File Dialog
             OpenFileDialog openFileDialog = new OpenFileDialog();
-            // The dialog result is ignored; on cancel FileName is empty and the open call below
-            // receives it.
-            openFileDialog.ShowDialog();
+            // On cancel nothing is read or written.
+            if (openFileDialog.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
 
             // Read data from Excel file
             var importObjects = ReadExcelFile(openFileDialog.FileName);
@@ -62,9 +64,8 @@ namespace EigenbelegToolAlpha.Services.SalesPriceFetching
                 counter++;
             }
 
-            // The file is named .csv, but no format is passed, so the workbook is saved in the
-            // application's default format.
-            wb.SaveAs(path);
+            // The workbook is saved in CSV format to match the .csv file name.
+            wb.SaveAs(path, Microsoft.Office.Interop.Excel.XlFileFormat.xlCSV);
             wb.Close();
             // Quit ends the hidden instance; if an earlier call throws, that instance is left
             // running.
