@@ -144,25 +144,31 @@ namespace EigenbelegToolAlpha.Services
             int time = 1000;
             int totaltime = time;
 
-            // update the listing
-            _backMarketAPIHandlerNew.UpdateListingByListingId(i, 1, newPrice.ToString("F2", CultureInfo.InvariantCulture)); // activate listing
-
-            // wait some time
-            System.Threading.Thread.Sleep(time);
-
-            // while the listing has not been loaded retry every two seconds
-            while (backmarketListing == null)
+            try
             {
-                System.Threading.Thread.Sleep(2000);
-                totaltime += 2000;
-                backmarketListing = _backMarketAPIHandlerNew.GetListingByListingId(i);
-                if (totaltime >= 60000)
+                // update the listing
+                _backMarketAPIHandlerNew.UpdateListingByListingId(i, 1, newPrice.ToString("F2", CultureInfo.InvariantCulture)); // activate listing
+
+                // wait some time
+                System.Threading.Thread.Sleep(time);
+
+                // while the listing has not been loaded retry every two seconds
+                while (backmarketListing == null)
                 {
-                    break;
+                    System.Threading.Thread.Sleep(2000);
+                    totaltime += 2000;
+                    backmarketListing = _backMarketAPIHandlerNew.GetListingByListingId(i);
+                    if (totaltime >= 60000)
+                    {
+                        break;
+                    }
                 }
             }
-            // reset listing
-            _backMarketAPIHandlerNew.UpdateListingByListingId(i, 0, p.ToString("F2", CultureInfo.InvariantCulture)); // reset price and deactivate listing
+            finally
+            {
+                // reset listing
+                _backMarketAPIHandlerNew.UpdateListingByListingId(i, 0, p.ToString("F2", CultureInfo.InvariantCulture)); // reset price and deactivate listing
+            }
             // If polling ran out, backmarketListing is still null at this point, and reading Sku
             // throws before the time is recorded.
             Console.WriteLine("time" + DateTime.Now + " device:" + backMarketListing.Sku + " Time past: " +  totaltime);
