@@ -36,7 +36,7 @@ namespace EigenbelegToolAlpha.Services.UIHelper
             // refocusing.
             if (_isPlaceholderActive)
             {
-                Text = "";
+                if (Text == _placeholder) Text = "";
                 ForeColor = SystemColors.WindowText;
                 _isPlaceholderActive = false;
             }
