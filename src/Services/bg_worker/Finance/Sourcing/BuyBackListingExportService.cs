@@ -62,7 +62,7 @@ namespace EigenbelegToolAlpha.Services.bg_worker.Finance.Sourcing
             {
                 // Offline listings and listings with no price both export as 0.
                 decimal price = (entry.Status == "Offline") ? 0m : (entry.Price ?? 0m);
-                sb.AppendLine($"{entry.ProductId},{entry.ListingId},{entry.Sku},{entry.GradeCode},{entry.Market},{price}");
+                sb.AppendLine($"{entry.ProductId},{entry.ListingId},{entry.Sku},{entry.GradeCode},{entry.Market},{price.ToString(System.Globalization.CultureInfo.InvariantCulture)}");
             }
 
             File.WriteAllText(exportPath, sb.ToString());
