@@ -152,7 +152,7 @@ namespace EigenbelegToolAlpha.Tests
 
             review.ExportReviewResult(Path.Combine(dir, "review.csv"), review.GenerateReview(own, market));
 
-            Assert.Equal(new[] { "ListingId,SKU,Title,CurrentPrice,PriceToWin,Delta,SuggestedPrice", "\"L1\",\"sku-L1\",\"iPhone 12 64GB\",130,120,10,119,0" },
+            Assert.Equal(new[] { "ListingId,SKU,Title,CurrentPrice,PriceToWin,Delta,SuggestedPrice", "\"L1\",\"sku-L1\",\"iPhone 12 64GB\",130,120,10,119.0" },
                 File.ReadAllLines(Path.Combine(dir, "review.csv")));
         }
 

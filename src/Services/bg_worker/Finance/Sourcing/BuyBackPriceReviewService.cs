@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -75,10 +76,10 @@ namespace EigenbelegToolAlpha.Services.bg_worker.Finance.Sourcing
                     sw.WriteLine($"{Wrap(item.ListingId)}," +
                                  $"{Wrap(item.Sku)}," +
                                  $"{Wrap(item.Title)}," +
-                                 $"{item.CurrentPrice}," +
-                                 $"{item.PriceToWin}," +
-                                 $"{item.Delta}," +
-                                 $"{item.SuggestedPrice}");
+                                 $"{item.CurrentPrice.ToString(CultureInfo.InvariantCulture)}," +
+                                 $"{item.PriceToWin.ToString(CultureInfo.InvariantCulture)}," +
+                                 $"{item.Delta.ToString(CultureInfo.InvariantCulture)}," +
+                                 $"{item.SuggestedPrice.ToString(CultureInfo.InvariantCulture)}");
                 }
             }
         }
@@ -110,7 +111,7 @@ namespace EigenbelegToolAlpha.Services.bg_worker.Finance.Sourcing
                               $"{entry.Sku}," +
                               $"{entry.GradeCode}," +
                               $"{entry.Market}," +
-                              $"{entry.Price.Value}");
+                              $"{entry.Price.Value.ToString(CultureInfo.InvariantCulture)}");
             }
 
             File.WriteAllText(exportPath, sb.ToString());
