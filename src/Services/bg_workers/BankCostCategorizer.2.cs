@@ -83,7 +83,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers
             // checks elsewhere; a reference spelled in another case is not counted as a tax
             // payment.
             var taxPayments = transactions.Where(t =>
-                t.Reference.Contains("Umsatzsteuer")
+                t.Reference != null && t.Reference.Contains("Umsatzsteuer")
             ).ToList();
             return taxPayments;
         }
