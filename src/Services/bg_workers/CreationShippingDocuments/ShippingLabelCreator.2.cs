@@ -73,6 +73,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers.CreationShippingDocuments
                 _shippingProductDetails = _shippingProductSelector.GetShippingProduct(order, _address.Country);
             }
 
+            _orderShipment = null;
             if(_shippingProductDetails.Shipper == ShippingCompanies.DHL)
             {
                 _orderShipment = CreateDHLLabel();
@@ -82,7 +83,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers.CreationShippingDocuments
                 _orderShipment = CreateDPLabel();
             }
 
-            // Holds the value from the previous call if the shipper matched neither branch.
+            // Stays null if the shipper matched neither branch.
             return _orderShipment;
         }
 
