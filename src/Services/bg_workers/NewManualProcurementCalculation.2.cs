@@ -23,6 +23,8 @@ namespace EigenbelegToolAlpha.Services.bg_workers
             var range = worksheet.UsedRange;
             int rows = range.Rows.Count;
             
+            try
+            {
             // Starts at 2 to skip the header; with only a header row the list comes back empty.
             for (int i = 2; i <= rows; i++)
             {
@@ -37,9 +39,13 @@ namespace EigenbelegToolAlpha.Services.bg_workers
                 verkaufspreis.SKU = "-";
                 verkaufspreise.Add(verkaufspreis);
             }
+            }
+            finally
+            {
             // Closing and quitting here ends the Excel process opened for this read.
             workbook.Close();
             excelApp.Quit();
+            }
             
             return verkaufspreise;
         }
