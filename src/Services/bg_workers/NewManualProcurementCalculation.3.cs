@@ -106,13 +106,16 @@ namespace EigenbelegToolAlpha.Services.bg_workers
 							ankaufbewertungsDatensatz.Marge = marge;
 							ankaufbewertungsDatensatz.VerkaufspreisSum = verkaufspreis[0].Preis;
 							ankaufbewertungsDatensatz.Ankaufspreis = einkaufspreis.Preis;
-							// These reads dereference the catalog entry directly, unlike the label
-							// lookup above, so they need a catalog entry for the grade.
-							ankaufbewertungsDatensatz.Annahmeempfehlung = AnkaufbewertungsDatensatzNeu.Annahmeempfehlung.GetTranslation(buyBackGradeDefinitions.AnnahmeempfehlungKuerzel);
-							ankaufbewertungsDatensatz.AnnahmeempfehlungKuerzel = buyBackGradeDefinitions.GradeTranslation;
+							// These reads dereference the catalog entry, so they run only when
+							// the catalog has an entry for the grade.
+							if (buyBackGradeDefinitions != null)
+							{
+								ankaufbewertungsDatensatz.Annahmeempfehlung = AnkaufbewertungsDatensatzNeu.Annahmeempfehlung.GetTranslation(buyBackGradeDefinitions.AnnahmeempfehlungKuerzel);
+								ankaufbewertungsDatensatz.AnnahmeempfehlungKuerzel = buyBackGradeDefinitions.AnnahmeempfehlungKuerzel;
 
-							ankaufbewertungsDatensatz.Prüf1 = buyBackGradeDefinitions.Prüf1;
-							ankaufbewertungsDatensatz.Prüf2 = buyBackGradeDefinitions.Prüf2;
+								ankaufbewertungsDatensatz.Prüf1 = buyBackGradeDefinitions.Prüf1;
+								ankaufbewertungsDatensatz.Prüf2 = buyBackGradeDefinitions.Prüf2;
+							}
 
 							gewinnDatensaetze.Add(ankaufbewertungsDatensatz);
 						}
