@@ -24,7 +24,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers
     /// Recalculates purchase valuations by matching every purchase price against the sale prices
     /// for the same model, storage and translated condition.
     /// </summary>
-    public class NewManualProcurementCalculation
+    public partial class NewManualProcurementCalculation
     {
         public void RecalculateProcurementBackground(string connectionString)
 
