@@ -341,7 +341,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers
                 Order newOrder = new Order
                 {
                     Price = (double)(order.OrderUnits.Sum(u => u.Price) / 100), // Assuming Price is in cents
-                    DateShipped = DateTime.Now,
+                    DateShipped = DateTime.MinValue,
                     SalesChannel = SalesChannel.kaufland,
                     OrderId = order.IdOrder,
                     TrackingNumber = "",
