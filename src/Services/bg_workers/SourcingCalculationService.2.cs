@@ -30,6 +30,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers
             // Cell indices count from the top-left cell of UsedRange.
             for (int row = 2; row <= rowCount; row++)
             {
+                if (usedRange.Cells[row, 13].Value == null || usedRange.Cells[row, 7].Value == null || usedRange.Cells[row, 11].Value == null || usedRange.Cells[row, 4].Value == null || usedRange.Cells[row, 1].Value == null || usedRange.Cells[row, 3].Value == null) { continue; }
                 if (usedRange.Cells[row, 13].Value.ToString() == "None") { continue; }
                 Einkaufspreis price = new Einkaufspreis();
                 price.GradeCode = GradeCodeTranslation.purchase[usedRange.Cells[row, 7].Value.ToString()]; //BuyBackGrade => list of buyback grade codes (abfragen)
