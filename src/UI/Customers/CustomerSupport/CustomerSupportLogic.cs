@@ -426,6 +426,11 @@ namespace EigenbelegToolAlpha.UI.Customers.CustomerSupport
         public void FindMyPhoneCheck(CustomerSupportRequest request)
         {
             Transaction transaction = _transactionService.GetTransactionByReference(request.OrderId);
+            if (transaction == null)
+            {
+                MessageBox.Show("Zu der BuyBack Order wurde kein Eintrag in unserem System gefunden.");
+                return;
+            }
             Device device = _deviceService.GetDeviceByTransactionId(transaction.Id);
             string devicesImei = device.IMEI;
 
