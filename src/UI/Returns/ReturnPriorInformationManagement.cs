@@ -19,7 +19,7 @@ namespace EigenbelegToolAlpha.UI.Returns
 
         /// <summary>
         /// Id of the row last clicked in the grid; stays 0 until a row has been clicked, and Edit
-        /// saves against it.
+        /// saves against it only once it is set.
         /// </summary>
         private int currentId;
         public ReturnPriorInformationManagement()
@@ -92,6 +92,11 @@ namespace EigenbelegToolAlpha.UI.Returns
 
         private void btn_Edit_Click(object sender, EventArgs e)
         {
+            if (currentId == 0)
+            {
+                MessageBox.Show("Bitte zuerst einen Eintrag in der Tabelle auswählen.");
+                return;
+            }
             // Edit does not rerun the order checks; the typed order number is saved as is under
             // currentId.
             _returnPriorInformationService.UpdateReturnPriorInformation(
