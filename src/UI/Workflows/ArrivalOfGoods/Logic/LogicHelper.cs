@@ -157,7 +157,7 @@ namespace EigenbelegToolAlpha.UI.Workflows.ArrivalOfGoods.Logic
             };
 
             DataCollection.ModelIMEICheck = model;
-            DataCollection.StorageIMEICheck = Convert.ToInt32(modelAndStorage[1]);
+            DataCollection.StorageIMEICheck = int.TryParse(modelAndStorage[1], out int storage) ? storage : 0;
         }
 
         private static string DetectBrandFromTitle(string title)
