@@ -345,7 +345,7 @@ namespace EigenbelegToolAlpha.Services.Rest
 
             foreach (var transaction in transactions)
             {
-                if (transaction.Reference.Contains("Back Market"))
+                if (transaction.Reference != null && transaction.Reference.Contains("Back Market"))
                 {
                     // The order id is taken as the 14 characters right after "Back Market " in the
                     // reference; a reference that contains "Back Market" but not followed by a
