@@ -418,7 +418,7 @@ namespace EigenbelegToolAlpha.Services.Rest
             // Get required buy back data
             foreach (QontoTransaction transaction in transactions)
             {
-                if (transaction.Reference.Contains("Back Market"))
+                if (transaction.Reference != null && transaction.Reference.Contains("Back Market"))
                 {
                     // Assumes the order id is exactly the 14 characters after "Back Market " in
                     // the reference. A shorter remainder makes Substring throw and stops the whole
