@@ -71,6 +71,21 @@ namespace EigenbelegToolAlpha.Tests
         }
 
         [Fact]
+        public void MatchingLeavesPurchaseWithoutReferenceUnpaid()
+        {
+            // Only the row below is open, so no purchase left by another test is matched
+            db.ExecuteQuery("UPDATE `Transaction` SET `IsPricePostProcessed` = 1");
+            var transactions = new TransactionService(db);
+            transactions.AddTransaction(new Transaction { Date = DateTime.Now, Reference = "", Amount = 99, Type = "Einkauf" });
+            int withoutReference = transactions.GetLastTransactionId();
+
+            new BankTransactionMatchingService().Execute(new DateTime(2026, 12, 1));
+
+            Assert.Equal(99.0, transactions.GetTransactionById(withoutReference).Amount);
+            Assert.Equal(0, db.CountQuery("SELECT COUNT(*) FROM `Transaction` WHERE `Id` = @id AND `IsPricePostProcessed` = 1", new MySqlParameter("@id", withoutReference)));
+        }
+
+        [Fact]
         public void DailyJobMailsBalanceMinusBuyBacksStillToPay()
         {
             SetOpenBuyBacks();
