@@ -1,3 +1,4 @@
+using System;
 using EigenbelegToolAlpha.Calculation;
 using EigenbelegToolAlpha.ConstsAndEnums;
 using Xunit;
@@ -26,6 +27,15 @@ namespace EigenbelegToolAlpha.Tests
             Assert.Contains(ProductColors.Jetblack, colors);
             Assert.Contains(ProductColors.Schwarz, colors);
             Assert.Empty(ProductColors.GetColorsForModel("Nokia 3310"));
+        }
+
+        [Fact]
+        public void CycleOfADayBeforeTheSixthEndsOnTheSixth()
+        {
+            var dates = BackMarketCycleLogic.CalculateDates(new DateTime(2026, 3, 3));
+
+            Assert.Equal(new DateTime(2026, 2, 26), dates.StartDate);
+            Assert.Equal(new DateTime(2026, 3, 6), dates.EndDate);
         }
     }
 }
