@@ -113,11 +113,11 @@ namespace EigenbelegToolAlpha.UI.Workflows.ArrivalOfGoods.Logic
                     "Die automatische Abfrage des Speichers anhand der IMEI schlug erneut fehl.\r\n" +
                     "Bitte prüfe manuell, ob der angegebene Speicher " + DataCollection.WorkflowData.Storage + " stimmt."
                 );
-                DataCollection.StorageIMEICheck = Convert.ToInt32(DataCollection.WorkflowData.Storage);
+                DataCollection.StorageIMEICheck = int.TryParse(DataCollection.WorkflowData.Storage, out int listedStorage) ? listedStorage : 0;
                 return;
             }
 
-            var storageOffer = Convert.ToInt32(DataCollection.WorkflowData.Storage);
+            var storageOffer = int.TryParse(DataCollection.WorkflowData.Storage, out int offeredStorage) ? offeredStorage : 0;
             DataCollection.StorageIMEICheck = productAttributes.Storage;
 
             // Only less storage than offered leads to a counter-offer; more storage is accepted.
