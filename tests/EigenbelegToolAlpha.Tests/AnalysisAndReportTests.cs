@@ -123,6 +123,19 @@ namespace EigenbelegToolAlpha.Tests
         }
 
         [Fact]
+        public void HRStatisticsAverageTheMonthOverTheDaysWithRecords()
+        {
+            var timeTracking = new TimeTrackingService(db);
+            timeTracking.AddTimeTracking(new TimeTracking { User = "Sam", Task = "Refurbishment", Time = new TimeSpan(0, 3, 0), DateCreated = new DateTime(2031, 10, 2, 9, 0, 0) });
+            timeTracking.AddTimeTracking(new TimeTracking { User = "Jordan", Task = "Refurbishment", Time = new TimeSpan(0, 4, 0), DateCreated = new DateTime(2031, 10, 6, 9, 0, 0) });
+            timeTracking.AddTimeTracking(new TimeTracking { User = "Jordan", Task = "Refurbishment", Time = new TimeSpan(0, 6, 0), DateCreated = new DateTime(2031, 10, 7, 9, 0, 0) });
+
+            new HRStatistics().Execute();
+
+            Assert.Equal("5", db.GetDataTable("SELECT `Jordan` FROM `TimeTracking_AnalysisPerMonth` WHERE `Monat` = '2031-10'").Rows[0][0]);
+        }
+
+        [Fact]
         public void KpiCountsTheMonthsEventsPerUser()
         {
             // OrderCreated entries are held in the dd.MM.yyyy text form; nothing in the program writes them.
