@@ -39,6 +39,18 @@ namespace EigenbelegToolAlpha.Tests
         }
 
         [Fact]
+        public void ImportedKauflandOrderHasNoShipDate()
+        {
+            var backMarket = new BackMarketAPIHandler();
+            var waiting = backMarket.GetAllOrdersByState(1).Select(o => o.OrderId.ToString()).ToList();
+
+            new OrderSynchronizationJob().ExecuteSync();
+            waiting.ForEach(id => backMarket.SetOrderToState(1, id));
+
+            Assert.Equal(DateTime.MinValue, new OrderService(new DBManager()).GetOrderByOrderId("KL200001").DateShipped);
+        }
+
+        [Fact]
         public void OrderCancelledOnBackMarketIsSetToCanceled()
         {
             var orderService = new OrderService(new DBManager());
