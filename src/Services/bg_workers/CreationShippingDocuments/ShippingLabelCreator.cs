@@ -85,6 +85,7 @@ namespace EigenbelegToolAlpha.Services.bg_workers.CreationShippingDocuments
                 _shippingProductDetails = _shippingProductSelector.GetShippingProduct(order, _address.Country);
             }
 
+            _orderShipment = null;
             // Only the product's Shipper decides which carrier call is made.
             if (_shippingProductDetails.Shipper == ShippingCompanies.DHL)
             {
