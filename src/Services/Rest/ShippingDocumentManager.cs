@@ -68,8 +68,8 @@ namespace EigenbelegToolAlpha.Services.Rest
 
         /// <summary>
         /// Per-order failures are caught inside the per-order steps, so one bad order does not stop
-        /// the loop. An exception in merging, printing or uploading skips the remaining steps. The
-        /// mail is sent outside the try, so it goes out on every run.
+        /// the loop. A failure in writing or printing the merged notes is recorded and the labels are
+        /// still uploaded. The mail is sent outside the try, so it goes out on every run.
         /// </summary>
         public void CreateDocuments()
         {
@@ -94,12 +94,19 @@ namespace EigenbelegToolAlpha.Services.Rest
                 string combinedpdfString = MergeFilesGetString(_pdfDeliveryNotesB64);
                 string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), fileNameMerged);
                 // If merging failed, combinedpdfString is null, and this throws into the catch
-                // below. Printing and the label upload are then skipped.
-                byte[] bytes = Convert.FromBase64String(combinedpdfString);
-                File.WriteAllBytes(filePath, bytes);
-                // Takes only the file name and resolves it on the desktop itself, so it must match
-                // fileNameMerged.
-                PrintWithSumatra(fileNameMerged, "Brother A4", "bgworker");
+                // here. The error is recorded and the label upload below still runs.
+                try
+                {
+                    byte[] bytes = Convert.FromBase64String(combinedpdfString);
+                    File.WriteAllBytes(filePath, bytes);
+                    // Takes only the file name and resolves it on the desktop itself, so it must match
+                    // fileNameMerged.
+                    PrintWithSumatra(fileNameMerged, "Brother A4", "bgworker");
+                }
+                catch (Exception printEx)
+                {
+                    _errorList.Add("Error in PrintWithSumatra: " + printEx.Message);
+                }
 
                 // Printing errors from starting the process are logged rather than thrown, so
                 // labels are still stored after a failed print.
