@@ -95,17 +95,24 @@ namespace EigenbelegToolAlpha.Services.Rest
                 string deliveryNoteFileName = "deliverynotes.pdf";
                 string deliveryNotesB64 = MergeFilesGetString(_pdfDeliveryNotesB64);
                 string finalTempDeliveryPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), deliveryNoteFileName);
-                // If the merge failed and returned null, this throws. The outer catch records it
-                // and skips printing and label upload, but the admin mail is still sent.
-                byte[] pdfBytes = Convert.FromBase64String(deliveryNotesB64);
-                File.WriteAllBytes(finalTempDeliveryPath, pdfBytes);
+                // If the merge failed and returned null, this throws. The catch here records it
+                // and skips printing, but the labels are still uploaded below.
+                try
+                {
+                    byte[] pdfBytes = Convert.FromBase64String(deliveryNotesB64);
+                    File.WriteAllBytes(finalTempDeliveryPath, pdfBytes);
 
-                // The printer reads the merged file from the desktop by its file name, so it must
-                // match the file written just above.
-                PrintWithSumatra(deliveryNoteFileName, "Brother A4", "bgworker");
+                    // The printer reads the merged file from the desktop by its file name, so it must
+                    // match the file written just above.
+                    PrintWithSumatra(deliveryNoteFileName, "Brother A4", "bgworker");
+                }
+                catch (Exception printEx)
+                {
+                    _errorList.Add("Error in PrintWithSumatra: " + printEx.Message);
+                }
 
-                // Labels are stored only after printing, so a print failure that throws leaves
-                // this run's labels unsaved.
+                // Labels are stored after printing; a print failure is recorded above and does
+                // not skip them.
                 UploadShippingLabels();
             }
             catch (Exception ex)
