@@ -182,7 +182,7 @@ namespace EigenbelegToolAlpha.Services.Rest
 
             XTextFormatter tf = new XTextFormatter(gfx);
             // The box ends 200 points above the page bottom, clear of the footer at page.Height -
-            // 100. On A4 (842 pt) with startingY 360, it is 282 points high.
+            // 120. On A4 (842 pt) with startingY 360, it is 282 points high.
             XRect rect = new XRect(40, startingY, page.Width - 80, page.Height - startingY - 200);
             // XTextFormatter wraps the text to the box width, which leaves 40 points of margin on
             // each side.
@@ -192,7 +192,7 @@ namespace EigenbelegToolAlpha.Services.Rest
             startingY += (int)size.Height + 40;
 
             // Footer
-            double yPosition = page.Height - 100;
+            double yPosition = page.Height - 120;
             gfx.DrawString(footerText, font, XBrushes.Black,
                 new XRect(40, yPosition, page.Width, page.Height), XStringFormats.TopLeft);
             yPosition += 20;
