@@ -133,6 +133,17 @@ namespace EigenbelegToolAlpha.Tests
             Assert.Contains("FMI Status: True", label);
         }
 
+        [Fact]
+        public void SecondLabelForShipperWithoutLabelCallIsEmpty()
+        {
+            var creator = new ShippingLabelCreator();
+            Assert.NotNull(creator.CreateShippingLabel(AddOrder("12-44444-00007", SalesChannel.ebay, "Hauptstraße 5", "DE", OrderState.InFulfillment)));
+
+            Order second = AddOrder("12-44444-00008", SalesChannel.ebay, "Hauptstraße 7", "DE", OrderState.InFulfillment);
+
+            Assert.Null(creator.CreateShippingLabel(second, new ShippingProductDetails { Shipper = ShippingCompanies.DHL_EXPRESS_BACKSHIP }));
+        }
+
         private Order AddOrder(string orderId, string channel, string street, string country, string state)
         {
             var addresses = new AddressService(_db);
