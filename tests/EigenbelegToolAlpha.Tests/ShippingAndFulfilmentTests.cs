@@ -10,6 +10,7 @@ using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Services;
 using EigenbelegToolAlpha.Services.bg_workers.CreationShippingDocuments;
 using EigenbelegToolAlpha.Services.ModelServices;
+using EigenbelegToolAlpha.Services.PdfFiles;
 using EigenbelegToolAlpha.Services.Printing.Labels;
 using EigenbelegToolAlpha.Services.Rest;
 using Newtonsoft.Json.Linq;
@@ -142,6 +143,19 @@ namespace EigenbelegToolAlpha.Tests
             Order second = AddOrder("12-44444-00008", SalesChannel.ebay, "Hauptstraße 7", "DE", OrderState.InFulfillment);
 
             Assert.Null(creator.CreateShippingLabel(second, new ShippingProductDetails { Shipper = ShippingCompanies.DHL_EXPRESS_BACKSHIP }));
+        }
+
+        [Fact]
+        public void DeliveryNoteWithEightLinesContinuesOnSecondPage()
+        {
+            Order order = AddOrder("12-44444-00009", SalesChannel.ebay, "Hauptstraße 5", "DE", OrderState.InFulfillment);
+            for (int i = 0; i < 7; i++)
+                new OrderlineService(_db).AddOrderline(new Orderline { OrderId = order.Id, Price = 19.9, Quantity = 1, ProductName = "Huelle iPhone 13", SKU = "ship-case-13" });
+            string file = Path.Combine(Path.GetTempPath(), order.OrderId + ".pdf");
+
+            new DeliveryNoteGenerator(order, order.OrderId).CreateDeliveryNote("PayPal", file);
+
+            Assert.Equal(2, PdfSharp.Pdf.IO.PdfReader.Open(file, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount);
         }
 
         private Order AddOrder(string orderId, string channel, string street, string country, string state)
