@@ -158,6 +158,20 @@ namespace EigenbelegToolAlpha.Tests
             Assert.Equal(2, PdfSharp.Pdf.IO.PdfReader.Open(file, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount);
         }
 
+        [Fact]
+        public void ReturnDeliveryNoteShowsBicLineOnThePage()
+        {
+            var returnNote = new ReturnDeliveryNotePDF(new Customer { Name = "Erika Muster" }, new Return(), new Order { OrderId = "12-44444-00010", SalesChannel = SalesChannel.ebay },
+                new Device { Brand = "Apple", Model = "iPhone 13" }, new Address { Country = "DE" }, "Reparatur", "Display getauscht", 1).GeneratePdf();
+
+            var page = PdfSharp.Pdf.IO.PdfReader.Open(new MemoryStream(Convert.FromBase64String(returnNote)), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).Pages[0];
+            string content = Encoding.ASCII.GetString(page.Contents.CreateSingleContent().Stream.UnfilteredValue);
+            // Each text block starts at BT; its Td moves add up to the line's baseline, counted from the page bottom.
+            string textBlock = content.Substring(0, content.IndexOf("(BIC: ")).Split(new[] { "BT" }, StringSplitOptions.None).Last();
+            double baseline = Regex.Matches(textBlock, @"[-\d.]+ ([-\d.]+) Td").Cast<Match>().Sum(m => double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture));
+            Assert.InRange(baseline, 0, page.Height.Point);
+        }
+
         private Order AddOrder(string orderId, string channel, string street, string country, string state)
         {
             var addresses = new AddressService(_db);
