@@ -435,7 +435,7 @@ namespace EigenbelegToolAlpha.Services.Rest
                     {
                         Date = transaction.SettledAt,
                         OrderId = orderId,
-                        Amount = Math.Round(Convert.ToDecimal(transaction.Amount), 1),
+                        Amount = Math.Round(Convert.ToDecimal(transaction.Amount), 2),
                         Article = bbOrder.Listing.Title,
                         IsPayLater = isPayLater,
                         Buyer = buyer,
