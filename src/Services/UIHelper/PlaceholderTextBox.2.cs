@@ -40,7 +40,7 @@ namespace EigenbelegToolAlpha.Services.UIHelper
             // text.
             if (_isPlaceholderActive)
             {
-                Text = "";
+                if (Text == _placeholder) Text = "";
                 ForeColor = SystemColors.WindowText; // Normale Farbe für den Text
                 _isPlaceholderActive = false;
             }
