@@ -172,6 +172,18 @@ namespace EigenbelegToolAlpha.Services.PdfFiles
             int posIndex = 1;
             foreach (var item in _orderlines)
             {
+                // The SKU is appended to the name so that it wraps together with the name inside
+                // the 300-point column.
+                List<string> nameLines = SplitTextToLines(item.ProductName + " (SKU: " + item.SKU + ")", gfx, normalFont, 300);
+                // A position that would reach the footer area starts a new page.
+                if (y + (lineHeight * rowSpacingFactor) * nameLines.Count > page.Height - margin - 120)
+                {
+                    gfx.Dispose();
+                    page = document.AddPage();
+                    gfx = XGraphics.FromPdfPage(page);
+                    y = margin;
+                }
+
                 // Position und Anzahl
                 gfx.DrawString(posIndex.ToString(), normalFont, XBrushes.Black,
                     new XRect(posX, y, 40, lineHeight), XStringFormats.TopLeft);
@@ -180,9 +192,6 @@ namespace EigenbelegToolAlpha.Services.PdfFiles
 
                 // Artikelname mit automatischem Zeilenumbruch innerhalb der Spalte (Breite: 300 Punkte)
                 XRect nameRect = new XRect(nameX, y, 300, lineHeight);
-                // The SKU is appended to the name so that it wraps together with the name inside
-                // the 300-point column.
-                List<string> nameLines = SplitTextToLines(item.ProductName + " (SKU: " + item.SKU + ")", gfx, normalFont, 300);
 
                 foreach (string line in nameLines)
                 {
@@ -203,6 +212,14 @@ namespace EigenbelegToolAlpha.Services.PdfFiles
             }
 
             y += lineHeight;
+
+            if (y + 4 * lineHeight > page.Height - margin - 120)
+            {
+                gfx.Dispose();
+                page = document.AddPage();
+                gfx = XGraphics.FromPdfPage(page);
+                y = margin;
+            }
 
             // Abschließender Hinweis
             gfx.DrawString("Bei Rückfragen stehen wir selbstverständlich jederzeit gerne zur Verfügung.", normalFont, XBrushes.Black,
