@@ -132,7 +132,7 @@ namespace EigenbelegToolAlpha.Services.ExecuteQueued.CancellationDeliveryNote
             y += (int)size.Height + 40;
 
             // The footer is anchored to the page bottom, whatever the length of the body text.
-            double imgY = page.Height - 100;
+            double imgY = page.Height - 120;
             gfx.DrawString("If you have any questions, please feel free to contact us by phone or WhatsApp.", font, XBrushes.Black, new XRect(40, imgY, page.Width, page.Height), XStringFormats.TopLeft);
             imgY += 20;
             gfx.DrawString($"Phone: {UserFileManagement.MasterData.Phone}", font, XBrushes.Black, new XRect(40, imgY, page.Width, page.Height), XStringFormats.TopLeft);
