@@ -155,8 +155,8 @@ namespace EigenbelegToolAlpha.Services.Rest
             // Update yPosition by adding the height of the drawn text
             yPosition += (int)textSize.Height + 40;
 
-            // Calculate position for last block of text 100 from the bottom
-            double lastBlockPosition = page.Height - 100;
+            // Calculate position for last block of text 120 from the bottom
+            double lastBlockPosition = page.Height - 120;
 
             gfx.DrawString("If you have any questions, please feel free to contact us by phone or WhatsApp.", titleFont, XBrushes.Black,
                 new XRect(40, lastBlockPosition, page.Width, page.Height),
