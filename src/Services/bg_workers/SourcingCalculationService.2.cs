@@ -27,6 +27,8 @@ namespace EigenbelegToolAlpha.Services.bg_workers
             // Get the used range
             dynamic usedRange = worksheet.UsedRange;
             int rowCount = usedRange.Rows.Count;
+            try
+            {
             // Cell indices count from the top-left cell of UsedRange.
             for (int row = 2; row <= rowCount; row++)
             {
@@ -52,10 +54,13 @@ namespace EigenbelegToolAlpha.Services.bg_workers
 
                 einkaufspreise.Add(price);
             }
-
+            }
+            finally
+            {
             // Close the workbook and Excel application
             workbook.Close();
             excelApp.Quit();
+            }
             return einkaufspreise;
         }
     }
