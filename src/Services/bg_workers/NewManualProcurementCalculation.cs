@@ -21,13 +21,17 @@ namespace EigenbelegToolAlpha.Services.bg_workers
             dynamic usedRange = worksheet.UsedRange;
             int rowCount = usedRange.Rows.Count;
 
+            try
+            {
             // Row 1 is the header. Rows are counted from the used range, so the loop assumes that
             // range starts at row 1.
             for (int row = 2; row <= rowCount; row++)
             {
-                // Column 13 holds the price. A row whose price cell reads "None" is skipped before
-                // any other column is parsed. An empty cell has a null Value, so it throws here
-                // instead of being skipped.
+                // Column 13 holds the price. A row whose price cell reads "None", or with an empty
+                // price, grade, model, product, listing or market cell, is skipped before any
+                // other column is parsed.
+                if (usedRange.Cells[row, 13].Value == null || usedRange.Cells[row, 7].Value == null || usedRange.Cells[row, 11].Value == null || usedRange.Cells[row, 1].Value == null || usedRange.Cells[row, 3].Value == null || usedRange.Cells[row, 4].Value == null)
+                    continue;
                 if (usedRange.Cells[row, 13].Value.ToString() == "None")
                     continue;
 
@@ -79,11 +83,13 @@ namespace EigenbelegToolAlpha.Services.bg_workers
                 einkaufsPreis.BuyboxPrice += cost.GetBuyBackFees(einkaufsPreis.BuyboxPrice);
                 einkaufspreise.Add(einkaufsPreis);
             }
-
-            // Close and Quit are reached only when every row parses. An exception leaves Excel
-            // running with the workbook open.
+            }
+            finally
+            {
+            // Close and Quit run also when a row throws, so Excel does not keep running.
             workbook.Close();
             excelApp.Quit();
+            }
 
             return einkaufspreise;
         }
