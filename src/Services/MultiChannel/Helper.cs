@@ -71,10 +71,11 @@ namespace EigenbelegToolAlpha.Services.MultiChannel
             var openFileDialog = new OpenFileDialog();
             var listingCatalog = new OpenFileDialog();
 
-            // The dialog results are not checked, so a cancelled dialog passes an empty FileName
-            // to ReadDataFromExcel.
-            openFileDialog.ShowDialog();
-            listingCatalog.ShowDialog();
+            // A cancelled dialog ends the job before anything is read.
+            if (openFileDialog.ShowDialog() != DialogResult.OK || listingCatalog.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
 
             var bmCatalog = ExcelManager.ReadDataFromExcel(openFileDialog.FileName);
             var bmListings = ExcelManager.ReadDataFromExcel(listingCatalog.FileName);
