@@ -15,7 +15,7 @@ using EigenbelegToolAlpha.Services.Helpers;
 
 namespace EigenbelegToolAlpha.Services.bg_workers
 {
-	public class NewManualProcurementCalculation
+	public partial class NewManualProcurementCalculation
 	{
 		/// <summary>
 		/// Rates every purchase price against every grade that has a nonzero sale price, keeping
