@@ -181,6 +181,18 @@ namespace EigenbelegToolAlpha.Tests
         }
 
         [Fact]
+        public void OnlineImportFilesWriteFractionalPriceWithDecimalPoint()
+        {
+            string online = Path.Combine(Desktop, "BuyBackListings_online.csv");
+
+            new GenerateImportFileForBuyBack().GenerateFileCurrentOnlineState(new List<ExportObject> { new ExportObject { ProductId = "p1", ListingId = "L1", Sku = "s1", GradeCode = "FUNCTIONAL_GOOD", Market = "de-de", Price = 119.5m } });
+            Assert.Equal("p1,L1,s1,FUNCTIONAL_GOOD,de-de,119.5", File.ReadAllLines(online)[1]);
+
+            new BuyBackListingExportService().GenerateFileCurrentOnlineState(new List<BuyBackListingEntry> { new BuyBackListingEntry { ProductId = "p1", ListingId = "L1", Sku = "s1", GradeCode = "FUNCTIONAL_GOOD", Market = "de-de", Price = 119.5m, Status = "Online" } });
+            Assert.Equal("p1,L1,s1,FUNCTIONAL_GOOD,de-de,119.5", File.ReadAllLines(online)[1]);
+        }
+
+        [Fact]
         public void ListingsImportKeepsGermanListingsWithStock()
         {
             var header = Enumerable.Range(1, 27).Select(i => (object)("c" + i)).ToArray();
