@@ -126,5 +126,13 @@ namespace EigenbelegToolAlpha.Tests
             Assert.Equal(1595m, new KauflandAPIHandler().GetUnit(listing.ListingId).ListingPrice);
             Assert.Null(new KauflandListingCreator().CreateAccessoryListing(new Product { Title = "Panzer schutzglas", EAN = "lst-k-2" }));
         }
+
+        [Fact]
+        public void KauflandAccessoryListingSkipsScreenProtectorWithCapitalisedTitle()
+        {
+            UserFileManagement.MasterData = new MasterDataService(_db).GetMasterDataById(1);
+
+            Assert.Null(new KauflandListingCreator().CreateAccessoryListing(new Product { Title = "Schutzglas iPhone 13", EAN = "lst-k-3" }));
+        }
     }
 }
