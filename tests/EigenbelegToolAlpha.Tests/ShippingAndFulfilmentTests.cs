@@ -10,6 +10,7 @@ using EigenbelegToolAlpha.Objects;
 using EigenbelegToolAlpha.Services;
 using EigenbelegToolAlpha.Services.bg_workers.CreationShippingDocuments;
 using EigenbelegToolAlpha.Services.ModelServices;
+using EigenbelegToolAlpha.Services.PdfFiles;
 using EigenbelegToolAlpha.Services.Printing.Labels;
 using EigenbelegToolAlpha.Services.Rest;
 using Newtonsoft.Json.Linq;
@@ -131,6 +132,44 @@ namespace EigenbelegToolAlpha.Tests
             Assert.Contains("Barcode barcode: " + returnId, label);
             Assert.Contains("orderId: Retoure: 12-44444-00006", label);
             Assert.Contains("FMI Status: True", label);
+        }
+
+        [Fact]
+        public void SecondLabelForShipperWithoutLabelCallIsEmpty()
+        {
+            var creator = new ShippingLabelCreator();
+            Assert.NotNull(creator.CreateShippingLabel(AddOrder("12-44444-00007", SalesChannel.ebay, "Hauptstraße 5", "DE", OrderState.InFulfillment)));
+
+            Order second = AddOrder("12-44444-00008", SalesChannel.ebay, "Hauptstraße 7", "DE", OrderState.InFulfillment);
+
+            Assert.Null(creator.CreateShippingLabel(second, new ShippingProductDetails { Shipper = ShippingCompanies.DHL_EXPRESS_BACKSHIP }));
+        }
+
+        [Fact]
+        public void DeliveryNoteWithEightLinesContinuesOnSecondPage()
+        {
+            Order order = AddOrder("12-44444-00009", SalesChannel.ebay, "Hauptstraße 5", "DE", OrderState.InFulfillment);
+            for (int i = 0; i < 7; i++)
+                new OrderlineService(_db).AddOrderline(new Orderline { OrderId = order.Id, Price = 19.9, Quantity = 1, ProductName = "Huelle iPhone 13", SKU = "ship-case-13" });
+            string file = Path.Combine(Path.GetTempPath(), order.OrderId + ".pdf");
+
+            new DeliveryNoteGenerator(order, order.OrderId).CreateDeliveryNote("PayPal", file);
+
+            Assert.Equal(2, PdfSharp.Pdf.IO.PdfReader.Open(file, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount);
+        }
+
+        [Fact]
+        public void ReturnDeliveryNoteShowsBicLineOnThePage()
+        {
+            var returnNote = new ReturnDeliveryNotePDF(new Customer { Name = "Erika Muster" }, new Return(), new Order { OrderId = "12-44444-00010", SalesChannel = SalesChannel.ebay },
+                new Device { Brand = "Apple", Model = "iPhone 13" }, new Address { Country = "DE" }, "Reparatur", "Display getauscht", 1).GeneratePdf();
+
+            var page = PdfSharp.Pdf.IO.PdfReader.Open(new MemoryStream(Convert.FromBase64String(returnNote)), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).Pages[0];
+            string content = Encoding.ASCII.GetString(page.Contents.CreateSingleContent().Stream.UnfilteredValue);
+            // Each text block starts at BT; its Td moves add up to the line's baseline, counted from the page bottom.
+            string textBlock = content.Substring(0, content.IndexOf("(BIC: ")).Split(new[] { "BT" }, StringSplitOptions.None).Last();
+            double baseline = Regex.Matches(textBlock, @"[-\d.]+ ([-\d.]+) Td").Cast<Match>().Sum(m => double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture));
+            Assert.InRange(baseline, 0, page.Height.Point);
         }
 
         private Order AddOrder(string orderId, string channel, string street, string country, string state)

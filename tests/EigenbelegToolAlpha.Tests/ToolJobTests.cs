@@ -152,7 +152,7 @@ namespace EigenbelegToolAlpha.Tests
 
             review.ExportReviewResult(Path.Combine(dir, "review.csv"), review.GenerateReview(own, market));
 
-            Assert.Equal(new[] { "ListingId,SKU,Title,CurrentPrice,PriceToWin,Delta,SuggestedPrice", "\"L1\",\"sku-L1\",\"iPhone 12 64GB\",130,120,10,119,0" },
+            Assert.Equal(new[] { "ListingId,SKU,Title,CurrentPrice,PriceToWin,Delta,SuggestedPrice", "\"L1\",\"sku-L1\",\"iPhone 12 64GB\",130,120,10,119.0" },
                 File.ReadAllLines(Path.Combine(dir, "review.csv")));
         }
 
@@ -181,6 +181,18 @@ namespace EigenbelegToolAlpha.Tests
         }
 
         [Fact]
+        public void OnlineImportFilesWriteFractionalPriceWithDecimalPoint()
+        {
+            string online = Path.Combine(Desktop, "BuyBackListings_online.csv");
+
+            new GenerateImportFileForBuyBack().GenerateFileCurrentOnlineState(new List<ExportObject> { new ExportObject { ProductId = "p1", ListingId = "L1", Sku = "s1", GradeCode = "FUNCTIONAL_GOOD", Market = "de-de", Price = 119.5m } });
+            Assert.Equal("p1,L1,s1,FUNCTIONAL_GOOD,de-de,119.5", File.ReadAllLines(online)[1]);
+
+            new BuyBackListingExportService().GenerateFileCurrentOnlineState(new List<BuyBackListingEntry> { new BuyBackListingEntry { ProductId = "p1", ListingId = "L1", Sku = "s1", GradeCode = "FUNCTIONAL_GOOD", Market = "de-de", Price = 119.5m, Status = "Online" } });
+            Assert.Equal("p1,L1,s1,FUNCTIONAL_GOOD,de-de,119.5", File.ReadAllLines(online)[1]);
+        }
+
+        [Fact]
         public void ListingsImportKeepsGermanListingsWithStock()
         {
             var header = Enumerable.Range(1, 27).Select(i => (object)("c" + i)).ToArray();
@@ -189,11 +201,9 @@ namespace EigenbelegToolAlpha.Tests
 
             RunWithDialogs(() => new ConverterExportFileToImportFile().ProcessEntries(), export);
 
-            using (var book = new XLWorkbook(File.OpenRead(Path.Combine(Desktop, "Listingsimport.csv"))))
-            {
-                Assert.Equal(2, book.Worksheet(1).LastRowUsed().RowNumber());
-                Assert.Equal("0194252030479", book.Worksheet(1).Cell(2, 1).GetString());
-            }
+            var lines = File.ReadAllLines(Path.Combine(Desktop, "Listingsimport.csv"));
+            Assert.Equal(2, lines.Length);
+            Assert.StartsWith("0194252030479,pid,sku,2,", lines[1]);
         }
 
         // ---------- J27 Excel tools ----------

@@ -27,9 +27,12 @@ namespace EigenbelegToolAlpha.Services.bg_workers
             // Get the used range
             dynamic usedRange = worksheet.UsedRange;
             int rowCount = usedRange.Rows.Count;
+            try
+            {
             // Cell indices count from the top-left cell of UsedRange.
             for (int row = 2; row <= rowCount; row++)
             {
+                if (usedRange.Cells[row, 13].Value == null || usedRange.Cells[row, 7].Value == null || usedRange.Cells[row, 11].Value == null || usedRange.Cells[row, 4].Value == null || usedRange.Cells[row, 1].Value == null || usedRange.Cells[row, 3].Value == null) { continue; }
                 if (usedRange.Cells[row, 13].Value.ToString() == "None") { continue; }
                 Einkaufspreis price = new Einkaufspreis();
                 price.GradeCode = GradeCodeTranslation.purchase[usedRange.Cells[row, 7].Value.ToString()]; //BuyBackGrade => list of buyback grade codes (abfragen)
@@ -51,10 +54,13 @@ namespace EigenbelegToolAlpha.Services.bg_workers
 
                 einkaufspreise.Add(price);
             }
-
+            }
+            finally
+            {
             // Close the workbook and Excel application
             workbook.Close();
             excelApp.Quit();
+            }
             return einkaufspreise;
         }
     }
