@@ -16,7 +16,7 @@ using Xunit;
 namespace EigenbelegToolAlpha.Tests
 {
     /// <summary>
-    /// Model analysis (J09), sales report (J20), HR statistics, KPI counts and the bg-worker status reset (J21).
+    /// Model analysis, sales report, HR statistics, KPI counts and the bg-worker status reset.
     /// Each test uses its own model or its own dates in 2031, so rows of other tests don't count.
     /// </summary>
     [Collection("Database")]

@@ -36,7 +36,7 @@ namespace EigenbelegToolAlpha.Tests
             Assert.Equal(1, Program.RunJob("KeinJob", new string[0]));
         }
 
-        // ---------- J29 returns ----------
+        // ---------- returns ----------
 
         [Fact]
         public void BuyBackAbgelehntStoresCancelNoteForNextPrintRun()
@@ -63,7 +63,7 @@ namespace EigenbelegToolAlpha.Tests
             Assert.StartsWith("%PDF", File.ReadAllText(file));
         }
 
-        // ---------- J28 PayLater ----------
+        // ---------- PayLater ----------
 
         [Fact]
         public void PayLaterFinalInvoiceBillsIxritorBuyBacksLessTheAdvance()
@@ -91,7 +91,7 @@ namespace EigenbelegToolAlpha.Tests
             Assert.Contains("1 x Geleisteter Abschlag -200", invoice);
         }
 
-        // ---------- J31 listing tools ----------
+        // ---------- listing tools ----------
 
         [Fact]
         public void PushSKUsToDBStoresEveryVariantWithPlaceholderListings()

@@ -30,7 +30,7 @@ namespace EigenbelegToolAlpha.Tests
         private static readonly string Desktop = Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop)).FullName;
         private readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "tooljobs-" + Guid.NewGuid().ToString("N"))).FullName;
 
-        // ---------- J22 price jobs ----------
+        // ---------- price jobs ----------
 
         [Fact]
         public void PriceFetchingStoresCompetitorPriceOfDevListing()
@@ -88,7 +88,7 @@ namespace EigenbelegToolAlpha.Tests
             }
         }
 
-        // ---------- J25 sourcing calculation ----------
+        // ---------- sourcing calculation ----------
 
         [Fact]
         public void SourcingCalculationRatesGermanGradeAOrBOffersOnly()
@@ -120,7 +120,7 @@ namespace EigenbelegToolAlpha.Tests
             }
         }
 
-        // ---------- J26 buy-back listing files ----------
+        // ---------- buy-back listing files ----------
 
         private string BuyBackListings(string name, params (string Listing, string Price, string Buybox, bool IsBuybox, string Status)[] rows)
         {
@@ -206,7 +206,7 @@ namespace EigenbelegToolAlpha.Tests
             Assert.StartsWith("0194252030479,pid,sku,2,", lines[1]);
         }
 
-        // ---------- J27 Excel tools ----------
+        // ---------- Excel tools ----------
 
         [Fact]
         public void CommissionRefundListsRefundedReturnsNotYetClaimed()
@@ -294,7 +294,7 @@ namespace EigenbelegToolAlpha.Tests
                 Assert.Equal(new[] { "iPhone 12", "", "BackMarket", "Yes", "Yes", "Display JK Incell" }, book.Worksheet("raw data").Row(2).Cells(1, 6).Select(c => c.GetString()));
         }
 
-        // ---------- J28 PayLater invoicing, device import from the second database ----------
+        // ---------- PayLater invoicing, device import from the second database ----------
 
         [Fact]
         public void BudgetInvoiceIsCreatedInLexofficeAndStoredWithPeriodStart()
