@@ -414,12 +414,18 @@ namespace EigenbelegToolAlpha.APIHandler
 
         public List<BackMarketOrder> GetAllOrdersByState(int state)
         {
+            return GetOrdersOfAllPages($"state={state}&");
+        }
+
+        // Fetches the orders page by page, 50 a page, until a page is not full.
+        private List<BackMarketOrder> GetOrdersOfAllPages(string filter)
+        {
             var allOrders = new List<BackMarketOrder>();
             int page = 1;
 
             while (true)
             {
-                var request = new RestRequest($"/orders?state={state}&page-size={50}&page={page}", Method.Get);
+                var request = new RestRequest($"/orders?{filter}page-size={50}&page={page}", Method.Get);
                 AddHeaders(request);
 
                 var response = _restClient.Execute(request);
@@ -445,31 +451,7 @@ namespace EigenbelegToolAlpha.APIHandler
 
         public List<BackMarketOrder> GetAllCanceledOrders()
         {
-            var allOrders = new List<BackMarketOrder>();
-            int page = 1;
-
-            while (true)
-            {
-                var request = new RestRequest($"/orders?page-size={50}&page={page}", Method.Get);
-                AddHeaders(request);
-
-                var response = _restClient.Execute(request);
-
-                if (!response.IsSuccessful || string.IsNullOrEmpty(response.Content))
-                    break;
-
-                var orders = JsonConvert.DeserializeObject<OrdersResponse>(response.Content);
-
-                if (orders?.Orders == null)
-                    break;
-
-                allOrders.AddRange(orders.Orders);
-
-                if (orders.Orders.Count < 50)
-                    break;
-
-                page++;
-            }
+            var allOrders = GetOrdersOfAllPages("");
 
             // Filtere alle Orders, bei denen mindestens eine orderline den State 4 hat
             var filteredOrders = allOrders
