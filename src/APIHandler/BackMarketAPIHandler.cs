@@ -25,7 +25,7 @@ namespace EigenbelegToolAlpha.APIHandler
 
         public BackMarketAPIHandler(bool jalvizo = false)
         {
-            var credentials = CredentialsLoader.Load("http://203.0.113.10/app.publish/credentials.json");
+            var credentials = CredentialsLoader.Load("https://203.0.113.10/app.publish/credentials.json");
 
             Backmarket mpApi = jalvizo ? credentials.MarketplaceApis.BackmarketJalvizo : credentials.MarketplaceApis.Backmarket;
 

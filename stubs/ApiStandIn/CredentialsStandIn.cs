@@ -1,4 +1,4 @@
-// Stand-in for the credentials file http://203.0.113.10/app.publish/credentials.json (CredentialsLoader):
+// Stand-in for the credentials file https://203.0.113.10/app.publish/credentials.json (CredentialsLoader):
 // serves the "credentials" object of the data file (shape of Entities.Config.Credentials).
 namespace ApiStandIn
 {

@@ -1,5 +1,5 @@
 // Stand-in for the outside HTTP servers the program talks to: the credentials file
-// (http://203.0.113.10/app.publish/credentials.json) and the marketplace/bank/carrier APIs, each under its own
+// (https://203.0.113.10/app.publish/credentials.json) and the marketplace/bank/carrier APIs, each under its own
 // path prefix on 127.0.0.1. Its state comes from a JSON data file named at the start and is changed by the calls.
 // usage: mono ApiStandIn.exe <data.json> [port (default 8089)]
 using System;

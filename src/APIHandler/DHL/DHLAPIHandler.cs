@@ -26,7 +26,7 @@ namespace EigenbelegToolAlpha.APIHandler.DHL
 
         public DHLAPIHandler(bool usePost = false)
         {
-            var dhl = CredentialsLoader.Load("http://203.0.113.10/app.publish/credentials.json").Dhl;
+            var dhl = CredentialsLoader.Load("https://203.0.113.10/app.publish/credentials.json").Dhl;
             _user = dhl.User;
             _pass = dhl.Password;
             _apiKey = dhl.ApiKey;

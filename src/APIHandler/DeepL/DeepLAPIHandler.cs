@@ -18,7 +18,7 @@ namespace EigenbelegToolAlpha.APIHandler.DeepL
 
         public DeepLAPIHandler()
         {
-            var deepl = CredentialsLoader.Load("http://203.0.113.10/app.publish/credentials.json").Deepl;
+            var deepl = CredentialsLoader.Load("https://203.0.113.10/app.publish/credentials.json").Deepl;
             _apiKey = deepl.ApiKey;
 
             var options = new RestClientOptions(_baseUrl)

@@ -10,7 +10,7 @@ namespace EigenbelegToolAlpha.Services.Config
         private static Credentials _cached;
 
         // 👇 Konstruktorlose Methode, nur mit URL
-        public static Credentials Load(string url = "http://203.0.113.10/app.publish/credentials.json")
+        public static Credentials Load(string url = "https://203.0.113.10/app.publish/credentials.json")
         {
             if (_cached != null)
                 return _cached;

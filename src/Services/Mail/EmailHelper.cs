@@ -15,7 +15,7 @@ namespace EigenbelegToolAlpha.Services.Mail
 
         public EmailHelper()
         {
-            var credentialsPath = "http://203.0.113.10/app.publish/credentials.json";
+            var credentialsPath = "https://203.0.113.10/app.publish/credentials.json";
             var theCreds = CredentialsLoader.Load(credentialsPath);
             var smtpConfig = theCreds.Email;
 
