@@ -49,10 +49,9 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
             List<TimeTracking> timeTrackings = new List<TimeTracking>();
             foreach (DataRow row in data.Rows)
             {
-                // Id is not copied from the row, so TimeTracking objects loaded here keep the
-                // default Id.
                 timeTrackings.Add(new TimeTracking
                 {
+                    Id = Convert.ToInt32(row["Id"]),
                     User = row["User"].ToString(),
                     Task = row["Task"].ToString(),
                     Time = TimeSpan.Parse(row["Time"].ToString()),
@@ -79,6 +78,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
                 DataRow row = data.Rows[0];
                 return new TimeTracking
                 {
+                    Id = Convert.ToInt32(row["Id"]),
                     User = row["User"].ToString(),
                     Task = row["Task"].ToString(),
                     Time = TimeSpan.Parse(row["Time"].ToString()),
@@ -101,6 +101,7 @@ namespace EigenbelegToolAlpha.DatabaseInteraction
                 DataRow row = data.Rows[0];
                 return new TimeTracking
                 {
+                    Id = Convert.ToInt32(row["Id"]),
                     User = row["User"].ToString(),
                     Task = row["Task"].ToString(),
                     Time = TimeSpan.Parse(row["Time"].ToString()),

@@ -100,5 +100,17 @@ namespace EigenbelegToolAlpha.Tests
             Assert.Equal(45, service.GetLatestRefurbishmentByRepairId(9001).Time.TotalMinutes);
             Assert.Null(service.GetLatestRefurbishmentByRepairId(9002));
         }
+
+        [Fact]
+        public void TimeTrackingLoadedFromTheListIsDeletedByItsId()
+        {
+            var service = new TimeTrackingService(_db);
+            service.AddTimeTracking(new TimeTracking { User = "DS", Task = "Reparatur", Time = TimeSpan.FromMinutes(20), DateCreated = new DateTime(2024, 4, 1), RepairId = 9003 });
+
+            TimeTracking loaded = service.GetAllTimeTrackings().Single(t => t.RepairId == 9003);
+            service.DeleteTimeTracking(loaded.Id);
+
+            Assert.DoesNotContain(service.GetAllTimeTrackings(), t => t.RepairId == 9003);
+        }
     }
 }
