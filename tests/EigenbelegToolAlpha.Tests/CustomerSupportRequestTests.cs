@@ -35,6 +35,28 @@ namespace EigenbelegToolAlpha.Tests
         }
 
         [Fact]
+        public void FailedCareFolderReplyLeavesTheCaseOpen()
+        {
+            var request = new CustomerSupportRequest
+            {
+                Channel = SalesChannel.backMarket,
+                OrderId = "2999",
+                TicketIdAPI = "699",
+                ChatHistory = new System.Collections.Generic.List<ChatEntry> { new ChatEntry { Author = "client", Body = "Wo bleibt mein Gerät?", Date = DateTime.Now } }
+            };
+
+            using (var form = new HandlingCustomerSupportRequest(request))
+            {
+                FormDriver.Click(form.Show);
+                FormDriver.Field<TextBox>(form, "textBox_message").Text = "Es ist unterwegs.";
+                var messages = FormDriver.Click(FormDriver.Field<Button>(form, "btn_SendMessage"));
+                Assert.Contains(messages, m => m.StartsWith("Fehler beim Senden"));
+            }
+
+            Assert.DoesNotContain(new BackMarketSupportCaseTrackingService(new DBManager()).GetAllTrackingsList(), t => t.OrderlineId == "2999");
+        }
+
+        [Fact]
         public void EbayAnswerWithAPictureGoesThroughFirebaseAndAnswersTheQuestion()
         {
             var inbox = new CustomerSupportInbox();

@@ -628,9 +628,9 @@ namespace EigenbelegToolAlpha.UI.Customers.CustomerSupport
 
             var result = _customerSupportLogic.SendMessage(_request);
 
-            SetBackMarketTicketClosed();
             if (result.Success)
             {
+                SetBackMarketTicketClosed();
                 // Ask user if they want to continue
                 var answer = MessageBox.Show(
                     "Nachricht erfolgreich gesendet.\n\nMöchten Sie direkt zur nächsten Anfrage fortfahren?",
