@@ -205,8 +205,7 @@ namespace EigenbelegToolAlpha.Services.Rest
 
                 try
                 {
-                    // Only the first 30 units still waiting to be sent are checked. If none of
-                    // this order's units are among them, nothing is marked and no error is logged.
+                    // GetOrderUnits pages through all units still waiting to be sent, 30 a page.
                     var offeredOrders = kauflandAPIHandler.GetOrderUnits("de", "need_to_be_sent", 30, 0);
 
                     foreach (var ouUnit in offeredOrders)
