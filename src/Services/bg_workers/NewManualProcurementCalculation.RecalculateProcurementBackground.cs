@@ -119,6 +119,8 @@ namespace EigenbelegToolAlpha.Services.bg_workers
                 offset += batchSize;
             }
 
+            // Keeps the valuations for WriteToExcel.
+            _ankaufBewertungen.AddRange(gewinnDatensaetze);
         }
         public void RecalculateProcurementBackgroundOld(string connectionString)
 
