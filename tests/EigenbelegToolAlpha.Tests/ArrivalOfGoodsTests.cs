@@ -76,6 +76,28 @@ namespace EigenbelegToolAlpha.Tests
             Assert.Equal(120, new BuyBackOrderService(new DBManager()).GetBuyBackOrderByOrderId("BB-2026-000350").CounterOfferPrice);
         }
 
+        [Fact]
+        public void EachSelectedOpticalDefectGetsItsOwnCounterOfferAndCancellingGetsNone()
+        {
+            DataCollection.WorkflowData = new WorkflowData { Grade = Grade.A };
+            ArrivalOfGoodsWorkflow.opticalCondition = "Sehr Gut";
+            var checker = new CounterOfferChecker();
+
+            FormDriver.Click(checker.CheckOpticalDeviation, dialog =>
+            {
+                var list = FormDriver.Field<System.Windows.Forms.ListBox>(dialog, "listBox");
+                list.SetSelected(0, true);
+                list.SetSelected(1, true);
+                FormDriver.Field<System.Windows.Forms.Button>(dialog, "btn_OK").PerformClick();
+                return true;
+            });
+            Assert.Equal(new[] { CounterOfferCatalog.OpticalCase, CounterOfferCatalog.OpticalDisplay }, CounterOfferChecker.DetectedCounterOffers.ConvertAll(item => item.Identifier));
+
+            checker = new CounterOfferChecker();
+            FormDriver.Click(checker.CheckOpticalDeviation);
+            Assert.Empty(CounterOfferChecker.DetectedCounterOffers);
+        }
+
         /// <summary>Back Market's trade-in catalog (sheet "Smartphones", data from row 5) with the row of the test device.</summary>
         private static void WriteTradeInCatalog()
         {

@@ -227,6 +227,7 @@ namespace EigenbelegToolAlpha.UI.Workflows.ArrivalOfGoods.Logic
                 {
                     if (dlg.ShowDialog() == DialogResult.OK)
                     {
+                        // One item per selected defect; a cancelled or empty selection adds none.
                         foreach (string str in dlg.SelectedDefects)
                         {
                             if (str == "Gehäuse")
@@ -239,16 +240,15 @@ namespace EigenbelegToolAlpha.UI.Workflows.ArrivalOfGoods.Logic
                             }
 
                             defects = str;
+
+                            isCounterOfferRequired = true;
+                            var item = new CounterOfferCatalog().Catalog.First((c) => c.Identifier == counterOfferIdentifier);
+                            item.Details = String.Format("Optischer Zustand {0} statt {1} ({2})",
+                                ArrivalOfGoodsWorkflow.opticalCondition, DataCollection.WorkflowData.Grade, defects);
+                            DetectedCounterOffers.Add(item);
                         }
                     }
                 }
-
-                isCounterOfferRequired = true;
-                // The item is chosen by the identifier the dialog loop set.
-                var item = new CounterOfferCatalog().Catalog.First((c) => c.Identifier == counterOfferIdentifier);
-                item.Details = String.Format("Optischer Zustand {0} statt {1} ({2})",
-                    ArrivalOfGoodsWorkflow.opticalCondition, DataCollection.WorkflowData.Grade, defects);
-                DetectedCounterOffers.Add(item);
             }
         }
 
