@@ -94,8 +94,11 @@ namespace EigenbelegToolAlpha.Services.Rest.BMCommissionRefund
             List<string> orderIds = new List<string>();
 
             var excelApp = new Microsoft.Office.Interop.Excel.Application();
+            dynamic workbook = null;
 
-            dynamic workbook = excelApp.Workbooks.Open(_pathComparionFile);
+            try
+            {
+            workbook = excelApp.Workbooks.Open(_pathComparionFile);
             dynamic worksheet = workbook.Worksheets["Commission refunds"];
 
             dynamic usedRange = worksheet.UsedRange;
@@ -111,6 +114,14 @@ namespace EigenbelegToolAlpha.Services.Rest.BMCommissionRefund
                 {
                     orderIds.Add(value);
                 }
+            }
+            }
+            finally
+            {
+            // Close and Quit run also when opening or reading the sheet throws, so Excel does not keep running.
+            if (workbook != null)
+                workbook.Close(false);
+            excelApp.Quit();
             }
 
             return orderIds;
