@@ -35,9 +35,13 @@ namespace EigenbelegToolAlpha.APIHandler
 
             try
             {
-                // An empty JSON object is the query body, so no filter or sort is sent and the API
-                // returns its default first page of results only.
-                var jsonContent = new StringContent(JsonConvert.SerializeObject(new { }), Encoding.UTF8, "application/json");
+                var entries = new List<DatabaseEntryDebtCapital>();
+                string cursor = null;
+                do
+                {
+                // No filter or sort is sent; each page after the first starts at the cursor that
+                // the page before returned.
+                var jsonContent = new StringContent(JsonConvert.SerializeObject(cursor == null ? (object)new { } : new { start_cursor = cursor }), Encoding.UTF8, "application/json");
                 // Blocks until the response arrives; an exception other than HttpRequestException
                 // passes out of the catch below.
                 var response = httpClient.PostAsync(url, jsonContent).GetAwaiter().GetResult();
@@ -48,8 +52,8 @@ namespace EigenbelegToolAlpha.APIHandler
                 {
                     string result = response.Content.ReadAsStringAsync().Result;
                     var queryResult = JsonConvert.DeserializeObject<NotionQueryResultDebtCapital>(result);
-                    var entries = ConvertToDatabaseEntriesDebtCapital(queryResult.Results);
-                    return entries;
+                    entries.AddRange(ConvertToDatabaseEntriesDebtCapital(queryResult.Results));
+                    cursor = queryResult.HasMore ? queryResult.NextCursor : null;
                 }
                 else
                 {
@@ -58,6 +62,8 @@ namespace EigenbelegToolAlpha.APIHandler
                     Console.WriteLine($"Response Content: {errorContent}");
                     return null;
                 }
+                } while (cursor != null);
+                return entries;
             }
             catch (HttpRequestException e)
             {
@@ -122,15 +128,19 @@ namespace EigenbelegToolAlpha.APIHandler
 
             try
             {
-                var jsonContent = new StringContent(JsonConvert.SerializeObject(new { }), Encoding.UTF8, "application/json");
+                var entries = new List<DatabaseEntry>();
+                string cursor = null;
+                do
+                {
+                var jsonContent = new StringContent(JsonConvert.SerializeObject(cursor == null ? (object)new { } : new { start_cursor = cursor }), Encoding.UTF8, "application/json");
                 var response = httpClient.PostAsync(url, jsonContent).GetAwaiter().GetResult();
 
                 if (response.IsSuccessStatusCode)
                 {
                     string result = response.Content.ReadAsStringAsync().Result;
                     var queryResult = JsonConvert.DeserializeObject<NotionQueryResult>(result);
-                    var entries = ConvertToDatabaseEntriesRepairManagement(queryResult.Results);
-                    return entries;
+                    entries.AddRange(ConvertToDatabaseEntriesRepairManagement(queryResult.Results));
+                    cursor = queryResult.HasMore ? queryResult.NextCursor : null;
                 }
                 else
                 {
@@ -139,6 +149,8 @@ namespace EigenbelegToolAlpha.APIHandler
                     Console.WriteLine($"Response Content: {errorContent}");
                     return null;
                 }
+                } while (cursor != null);
+                return entries;
             }
             catch (HttpRequestException e)
             {

@@ -1,20 +1,33 @@
 using System;
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace EigenbelegToolAlpha.Objects.NotionAPI
 {
     /// <summary>
-    /// Answer of the Notion database query (POST /databases/{id}/query): {results:[{properties:{...}}]}.
-    /// Only the properties NotionAPIHandler reads are declared.
+    /// Answer of the Notion database query (POST /databases/{id}/query):
+    /// {results:[{properties:{...}}], has_more, next_cursor}. Only the properties NotionAPIHandler
+    /// reads are declared.
     /// </summary>
-    public class NotionQueryResult
+    public class NotionQueryResult : NotionQueryCursor
     {
         public List<NotionPage> Results { get; set; }
     }
 
-    public class NotionQueryResultDebtCapital
+    public class NotionQueryResultDebtCapital : NotionQueryCursor
     {
         public List<NotionPageDebtCapital> Results { get; set; }
+    }
+
+    /// <summary>
+    /// Whether more pages follow, and the start_cursor of the next one.
+    /// </summary>
+    public class NotionQueryCursor
+    {
+        [JsonProperty("has_more")]
+        public bool HasMore { get; set; }
+        [JsonProperty("next_cursor")]
+        public string NextCursor { get; set; }
     }
 
     public class NotionPage
