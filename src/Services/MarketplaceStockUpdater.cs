@@ -68,6 +68,15 @@ namespace EigenbelegToolAlpha.Services
                     continue;
                 }
 
+                var listings = _listingService.GetAllIxritorListingsByInventoryId(inventory.Id);
+                if (listings == null || listings.Count == 0)
+                {
+                    _errorList.Add($"Keine Listings für Inventory {inventory.Id} gefunden.");
+                    // Without listings the entry is neither flagged as listed nor counted in the
+                    // stock, so a later run raises the quantity once when listings exist.
+                    continue;
+                }
+
                 // The quantity is saved and the movement logged before any marketplace call, so a
                 // failed push still leaves the local stock raised.
                 inventory.Quantity += 1;
@@ -79,15 +88,6 @@ namespace EigenbelegToolAlpha.Services
                     Trigger = "Listing",
                     DateCreated = System.DateTime.Now
                 });
-
-                var listings = _listingService.GetAllIxritorListingsByInventoryId(inventory.Id);
-                if (listings == null || listings.Count == 0)
-                {
-                    _errorList.Add($"Keine Listings für Inventory {inventory.Id} gefunden.");
-                    // Without listings the entry is not flagged as listed, so the next run raises
-                    // the quantity again for the same SKU.
-                    continue;
-                }
 
                 foreach (var listing in listings)
                 {

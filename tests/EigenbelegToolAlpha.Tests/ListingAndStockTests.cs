@@ -53,6 +53,20 @@ namespace EigenbelegToolAlpha.Tests
         }
 
         [Fact]
+        public void StockUpdaterLeavesStockOfAnEntryWithoutListingsAsItIs()
+        {
+            var inventoryService = new InventoryService(_db);
+            inventoryService.AddInventory(new Inventory { SKU = "lst-case-3", Quantity = 2, Price = 9.95m });
+            _db.ExecuteQuery("INSERT INTO `InventoryNeedToBeListed` (`SKU`, `IsListed`) VALUES ('lst-case-3', 0)");
+
+            new MarketplaceStockUpdater().ExecuteNewStock();
+            new MarketplaceStockUpdater().ExecuteNewStock();
+
+            Assert.Equal(2, inventoryService.GetInventoryBySKU("lst-case-3").Quantity);
+            Assert.Equal(1, _db.CountQuery("SELECT COUNT(*) FROM `InventoryNeedToBeListed` WHERE `SKU` = 'lst-case-3' AND `IsListed` = 0"));
+        }
+
+        [Fact]
         public void StockErrorsReportChannelStockThatDiffersFromWarehouse()
         {
             AddInventory("lst-unit-1", 4, 10m, SalesChannel.kaufland, "300000900");
