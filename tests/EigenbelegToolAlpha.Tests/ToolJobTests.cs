@@ -196,8 +196,8 @@ namespace EigenbelegToolAlpha.Tests
         public void ListingsImportKeepsGermanListingsWithStock()
         {
             var header = Enumerable.Range(1, 27).Select(i => (object)("c" + i)).ToArray();
-            object[] Row(string lang, int qty, string ean) { var r = new object[27]; for (int i = 0; i < 27; i++) r[i] = "x"; r[0] = "pid"; r[7] = ean; r[9] = lang; r[16] = qty; r[17] = "sku"; r[22] = "Apple iPhone 12 64GB - Schwarz"; r[26] = "GOLD"; return r; }
-            string export = Xlsx("bmexport.xlsx", header, Row("de-de", 2, "0194252030479"), Row("fr-fr", 2, "1"), Row("de-de", 0, "2"));
+            object[] Row(string lang, int qty, string ean, string grade = "GOLD") { var r = new object[27]; for (int i = 0; i < 27; i++) r[i] = "x"; r[0] = "pid"; r[7] = ean; r[9] = lang; r[16] = qty; r[17] = "sku"; r[22] = "Apple iPhone 12 64GB - Schwarz"; r[26] = grade; return r; }
+            string export = Xlsx("bmexport.xlsx", header, Row("de-de", 2, "0194252030479"), Row("fr-fr", 2, "1"), Row("de-de", 0, "2"), Row("de-de", 1, "3", "PLATINUM"));
 
             RunWithDialogs(() => new ConverterExportFileToImportFile().ProcessEntries(), export);
 

@@ -93,9 +93,10 @@ namespace EigenbelegToolAlpha.Services.SalesPriceFetching
                 // An empty quantity cell gives null, and Convert.ToInt32 turns null into 0, so
                 // such rows are skipped; non-numeric text throws instead.
                 int rowUsed = Convert.ToInt32(usedrange.Cells[i, 17].Value?.ToString());
-                // Only rows whose language is exactly "de-de" with a non-zero quantity are kept;
-                // the match is case-sensitive.
-                if (language == "de-de" && rowUsed != 0)
+                string condition = usedrange.Cells[i, 27].Value?.ToString();
+                // Only rows whose language is exactly "de-de" with a non-zero quantity and a grade
+                // that translationCondition maps are kept; the match is case-sensitive.
+                if (language == "de-de" && rowUsed != 0 && condition != null && translationCondition.ContainsKey(condition))
                 {
                     string title = (usedrange.Cells[i, 23].Value?.ToString());
 
@@ -111,7 +112,7 @@ namespace EigenbelegToolAlpha.Services.SalesPriceFetching
                         SKU = usedrange.Cells[i, 18].Value?.ToString(), //Column 18 = SKU
                         Quantity = Convert.ToInt32(usedrange.Cells[i, 17].Value?.ToString()), //Column 17 = Quantity
                         Price = "2000.00",
-                        State = translationCondition[usedrange.Cells[i, 27].Value?.ToString()],
+                        State = translationCondition[condition],
                         Currency = "EUR",
                     };
 
