@@ -79,12 +79,14 @@ namespace EigenbelegToolAlpha.UI.Workflows.ArrivalOfGoods.Logic
                 return;
             }
 
-            // Polls the shared Config flag once per second, for at most 30 seconds, before
-            // claiming it. The calling thread is blocked meanwhile.
+            // Tries once per second, for at most 30 seconds, to claim the shared Config flag; the
+            // claim sets it in one statement and only while it is 0, so two workstations cannot
+            // both take it. After 30 seconds it is set all the same. The calling thread is blocked
+            // meanwhile.
             DateTime waitEndTime = DateTime.Now.AddSeconds(30);
             while (DateTime.Now < waitEndTime)
             {
-                if (!IsWorkflowBlocked())
+                if (MySqlHelper.ExecuteNonQuery(DBManager._connString, "UPDATE `Config` SET `Nummer` = '1' WHERE `Typ` = 'WorkflowBlockedStatus' AND `Nummer` = '0'") == 1)
                     break;
 
                 System.Threading.Thread.Sleep(1000); // Check every second
