@@ -57,8 +57,8 @@ namespace EigenbelegToolAlpha.Services.Rest.BMCommissionRefund
 
             foreach (DataRow item in dataTable.Rows)
             {
-                // The query's OrderId column is the marketplace order number from the join alias,
-                // yet it is parsed as an int and looked up as an internal id.
+                // r.* comes first, so the OrderId column is the return's internal order id; the
+                // alias o.OrderId gets another column name.
                 Order order = orderService.GetOrderById(Convert.ToInt32(item["OrderId"].ToString()));
 
                 if (!orderIdsAlreadyProcessed.Contains(order.OrderId))
